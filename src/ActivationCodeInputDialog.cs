@@ -1,7 +1,5 @@
 using System.Security.Cryptography;
 using UnityEngine;
-using HttpParams;
-using Utils.RegexUtil;
 
 public class ActivationCodeInputDialog : Dialog
 {

@@ -478,7 +478,7 @@ public class Brick : StateMachineFlowController {
 		}
 
 		// The doubler var may be absent, so its presence is checked before it is read.
-		if(Singleton<VarManager>.Instance.HasVar("WA_IAP_COIN_DOUBLER") && Singleton<VarManager>.Instance.GetVar<bool>("WA_IAP_COIN_DOUBLER")){
+		if(Singleton<VarManager>.Instance.HasVar("ItemDoubleCoin") && Singleton<VarManager>.Instance.GetVar<int>("ItemDoubleCoin") > 0){
 			coinObjectsAmount*=2;
 		}
 

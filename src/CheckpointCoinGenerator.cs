@@ -74,7 +74,7 @@ public class CheckpointCoinGenerator : MonoBehaviour
 
 		_coinsGenerated = 0;
 
-		if (Singleton<VarManager>.Instance.HasVar("WA_IAP_COIN_DOUBLER") && Singleton<VarManager>.Instance.GetVar<bool>("WA_IAP_COIN_DOUBLER"))
+		if (Singleton<VarManager>.Instance.HasVar("ItemDoubleCoin") && Singleton<VarManager>.Instance.GetVar<int>("ItemDoubleCoin") > 0)
 		{			
 			// The doubled total only decides how many coins _CheckCoinsLeft adds on destroy. The
 			// counter itself follows brickCountOfLastTowerLevel * coinCheckpoint.

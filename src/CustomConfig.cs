@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Net.Sockets;
 using JsonFx.Json;
-using Assets.Scripts.Social;
 
 /// <summary>
 /// Developer panel that reads tunable settings from CSV files listed in config_file_list.csv and

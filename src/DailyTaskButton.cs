@@ -38,6 +38,6 @@ public class DailyTaskButton : MonoBehaviour {
     }
 
 	void OnClick() {
-        Singleton<EventManager>.Instance.DispatchEvent(new DialogEvent(GameEvent.DIALOG_CREATED, DialogType.DAILY_TASK));
+        Singleton<EventManager>.Instance.DispatchEvent(new DialogEvent(DialogEvent.DIALOG_CREATED, DialogType.DAILY_TASK));
 	}
 }

@@ -178,7 +178,7 @@ public class EnemyManager : Singleton<EnemyManager> {
     
     void _HandleHeightChanged(BaseEvent evt) {
         // No regular or task enemies spawn during special tower levels.
-        if(Singleton<SpecialTowerLevelManager>.Instance.levelType != SpecialTowerLevelType.NONE)
+        if(Singleton<SpecialTowerLevelManager>.Instance.levelType != STLevelType.None)
             return;
             
         // check if an enemy should be shown

@@ -76,6 +76,7 @@ public class GameManager : Singleton<GameManager> {
 		new InitResourcesCommand ().Execute ();
 		new InitAudioCommand ().Execute ();
 		new InitMenuCommand ().Execute ();
+		new InitSuggestionsCommand ().Execute ();
 		new InitTowerLevelsCommand ().Execute ();
 		new InitColorsCommand ().Execute ();
 		new InitSocialCommand ().Execute ();

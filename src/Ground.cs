@@ -5,10 +5,10 @@ public class Ground : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // Subscribes to HEADSTART in Start; OnDestroy unsubscribes only while the event manager
+        // Subscribes to START_HEAD_START in Start; OnDestroy unsubscribes only while the event manager
         // still exists.
         bottom = WBTools.FindChildByName(gameObject, "Bottom");
-        Singleton<EventManager>.Instance.AddEventListener("HEADSTART", _HandleHeadStart);
+        Singleton<EventManager>.Instance.AddEventListener(GameEvent.START_HEAD_START, _HandleHeadStart);
 	}
 	
 	// Update is called once per frame
@@ -18,7 +18,7 @@ public class Ground : MonoBehaviour {
 
 	void OnDestroy(){
 		if (Singleton<EventManager>.exists) {
-			Singleton<EventManager>.Instance.RemoveEventListener("HEADSTART", _HandleHeadStart);
+			Singleton<EventManager>.Instance.RemoveEventListener(GameEvent.START_HEAD_START, _HandleHeadStart);
 		}
 	}
 	

@@ -14,5 +14,6 @@ public class InitMenuCommand : AbstractCommand {
 		new InitStaffsMenuCommand().Execute();
 		new InitWardrobeMenuCommand().Execute();
 		new InitDranoTroMenuCommand().Execute();
+		new InitInsufficientCoinsMenuCommand().Execute();
 	}
 }

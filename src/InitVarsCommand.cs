@@ -1,5 +1,4 @@
 using UnityEngine;
-using RalmeTor.Utils;
 using System.Xml.Serialization;
 
 /// <summary>

@@ -3,7 +3,7 @@ public class ObjectiveResettableVarTarget : ObjectiveVarTarget
     public ObjectiveResettableVarTarget(string varNameIn, float targetValueIn, string[] resetEventNames, 
         ComparisonType comparisonTypeIn = ComparisonType.GREATER_THAN_OR_EQUAL, 
         bool relativeIn = false, string replaceTextIn = null, 
-        ValueDirection valueDirectionIn = ValueDirection.UP) : 
+        ValueDirection valueDirectionIn = ValueDirection.ASCENDING) : 
         base(varNameIn, targetValueIn, comparisonTypeIn, relativeIn, replaceTextIn, valueDirectionIn)
     {
         for(int i = 0; i < resetEventNames.Length; i++)

@@ -55,7 +55,7 @@ public class Props : MonoBehaviour {
 		int time = Singleton<VarManager>.Instance.GetVar<int>(_varName);
 		// No check here keeps the count from going below zero.
 		Singleton<VarManager>.Instance.SetVar(_varName, time - 1);
-		Singleton<LogUtil>.Instance.SaveItemChangeInfo("UseItem", _varName);
+		Singleton<LogUtil>.Instance.SaveItemChangeInfo("UseItem", _varName, false);
 		Singleton<HttpBusiness>.Instance.PostItemChangeInfo();
 	}
 }

@@ -9,25 +9,25 @@ public class RankingListButton : MonoBehaviour {
 
         if (firstTime)
         {
-            Singleton<EventManager>.Instance.DispatchEvent(new DialogEvent(GameEvent.DIALOG_CREATED, DialogType.NICKNAME_INPUT));
+            Singleton<EventManager>.Instance.DispatchEvent(new DialogEvent(DialogEvent.DIALOG_CREATED, DialogType.NICKNAME_INPUT));
             // Any DIALOG_CLOSED triggers this, not only the nickname dialog's.
-            Singleton<EventManager>.Instance.AddEventListener(GameEvent.DIALOG_CLOSED, _HandleDialogClosed);
+            Singleton<EventManager>.Instance.AddEventListener(DialogEvent.DIALOG_CLOSED, _HandleDialogClosed);
         }
         else {
-            Singleton<EventManager>.Instance.DispatchEvent(new DialogEvent(GameEvent.DIALOG_CREATED, DialogType.RANKING_LIST));
+            Singleton<EventManager>.Instance.DispatchEvent(new DialogEvent(DialogEvent.DIALOG_CREATED, DialogType.RANKING_LIST));
         }
     }
 
     private void _HandleDialogClosed(BaseEvent evt) {
         if (Singleton<EventManager>.exists)
         {
-            Singleton<EventManager>.Instance.RemoveEventListener(GameEvent.DIALOG_CLOSED, _HandleDialogClosed);
+            Singleton<EventManager>.Instance.RemoveEventListener(DialogEvent.DIALOG_CLOSED, _HandleDialogClosed);
         }
 
         // Clearing the flag only after the prompt closes means later clicks go straight to the
         // ranking list.
         Singleton<VarManager>.Instance.SetVar<bool>("FIRST_OPEN_RANKING_LIST", false);
 
-        Singleton<EventManager>.Instance.DispatchEvent(new DialogEvent(GameEvent.DIALOG_CREATED, DialogType.RANKING_LIST));
+        Singleton<EventManager>.Instance.DispatchEvent(new DialogEvent(DialogEvent.DIALOG_CREATED, DialogType.RANKING_LIST));
     }
 }

@@ -36,7 +36,7 @@ public class Roof : Brick
     {
         // HasVar is checked first because the doubler var exists only when the purchase has been
         // recorded. Example: 5 coins become 10.
-        if (VarManager.Instance.HasVar ("WA_IAP_COIN_DOUBLER") && VarManager.Instance.GetVar<bool> ("WA_IAP_COIN_DOUBLER")) {
+        if (VarManager.Instance.HasVar ("ItemDoubleCoin") && VarManager.Instance.GetVar<int> ("ItemDoubleCoin") > 0) {
             coinObjectsAmount *= 2;
         }
         VarManager.Instance.SetVar<int>("BrickWorth", coinObjectsAmount);

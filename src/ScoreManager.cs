@@ -111,7 +111,7 @@ public class ScoreManager : Singleton<ScoreManager>
         }
         
         
-        LogUtil.Instance.SaveLevelInfo(true, ret);
+        LogUtil.Instance.SaveLevelInfo(true, ret, false);
 
         HttpBusiness.Instance.PostLevelInfo();   
         

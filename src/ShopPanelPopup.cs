@@ -408,7 +408,7 @@ public class ShopPanelPopup : BasePopup
             }
 
             //添加日志信息
-            Singleton<LogUtil>.Instance.SavePrepaidInfo("Unknown", iDiamond, curItemData.GetPrice(), "Unknown", iProductId);
+            Singleton<LogUtil>.Instance.SavePrepaidInfo("Unknown", iDiamond, curItemData.GetPrice(), "Unknown", iProductId, string.Empty);
             //发送日志信息
             Singleton<HttpBusiness>.Instance.PostPrepaidInfo();
 

@@ -3,7 +3,7 @@ using UnityEngine;
 public class StoreKitManager : MonoBehaviour
 {
 
-    string productsString = "com.zenvalor.brick.403";
+    string productsString = "com.zenvalor.brick.404";
 
     void Start()
     {
@@ -21,7 +21,7 @@ public class StoreKitManager : MonoBehaviour
             if ("ItemCoin0" == itemData.sItemName)
             {
                 _itemData = itemData;
-                StoreKitBinding.purchaseProduct("com.zenvalor.brick.403", 1);
+                StoreKitBinding.purchaseProduct("com.zenvalor.brick.404", 1);
                 Debug.Log("dbg] itemData.sItemName = " + _itemData.sItemName);
             }
         }

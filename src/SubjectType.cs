@@ -13,4 +13,6 @@ public enum SubjectType
     MEDUSA,
     SPEED,
     MULTI_BRICK,
+    TASK_CLASSIC,
+    TASK_LIFE,
 }

@@ -1,11 +1,11 @@
 using UnityEngine;
 
-public class TK2dUtil {
+public static class TK2dUtil {
 
     /// <summary>
     /// Sets alpha on this sprite and every descendant, keeping each one's own RGB.
     /// </summary>
-    public static void ChangeAlphaColor(GameObject g,float value) {
+    public static void ChangeAlphaColor(this GameObject g,float value) {
 
         tk2dBaseSprite sprite = g.GetComponent(typeof(tk2dBaseSprite)) as tk2dBaseSprite;
         if(sprite) {
@@ -39,7 +39,7 @@ public class TK2dUtil {
     /// Returns the first sprite alpha found depth-first, or -1 when no sprite exists in the
     /// hierarchy.
     /// </summary>
-    public static float GetAlpha(GameObject g) { 
+    public static float GetAlpha(this GameObject g) { 
         tk2dBaseSprite sprite = g.GetComponent(typeof(tk2dBaseSprite)) as tk2dBaseSprite;
         if(sprite) {
             return sprite.color.a;

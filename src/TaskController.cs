@@ -85,8 +85,7 @@ public class TaskController : MonoBehaviour
             case SubjectType.MULTI_BRICK:
                 return (NETools.CreateComponent<MultiBrickSubject>());
             case SubjectType.TIME:
-                NELogger.LogError("Time Task had been removed by Sam Lee!");
-                return (null);
+                return (NETools.CreateComponent<TimeSubject>());
             default:
                 return null; 
         }

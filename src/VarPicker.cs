@@ -1,5 +1,4 @@
 using System;
-using XInputDotNetPure;
 using UnityEngine;
 
 /// <summary>
