@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Component and Behaviour (engine not available here): the parts attached to a GameObject.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -17,6 +18,7 @@ namespace UnityEngine
 		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
+		public void GetComponentsInChildren<T>(List<T> results) { results.Clear(); results.AddRange(_gameObject.GetComponentsInChildren<T>()); }
 		public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { _gameObject.SendMessage(methodName, value, options); }

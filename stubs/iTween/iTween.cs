@@ -28,6 +28,7 @@ public class iTween : MonoBehaviour
 	public static void MoveFrom(GameObject target, Hashtable args) { Launch(target, args, "move", "from"); }
 	public static void MoveAdd(GameObject target, Hashtable args) { Launch(target, args, "move", "add"); }
 	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, args, "scale", "to"); }
+	public static void ScaleTo(GameObject target, Vector3 scale, float time) { ScaleTo(target, Hash("scale", scale, "time", time)); }
 	public static void ScaleFrom(GameObject target, Hashtable args) { Launch(target, args, "scale", "from"); }
 	public static void RotateTo(GameObject target, Hashtable args) { Launch(target, args, "rotate", "to"); }
 	public static void RotateBy(GameObject target, Hashtable args) { Launch(target, args, "rotate", "by"); }
