@@ -114,6 +114,10 @@ public static class RoundScene
 		GameObject enemy = Prefab("EnemyLarge", typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(EnemyLargeController));
 		Child(enemy, "CastEffect");
 		Register("Game/Enemy/EnemyLarge", enemy);
+		Register("Game/Wizard/CastBang", Prefab("CastBang", typeof(tk2dSpriteAnimator)));
+		GameObject lightning = Prefab("Lightning", typeof(Lightning));
+		lightning.GetComponent<Lightning>().segments = 10;
+		Register("Game/Lightning", lightning);
 
 		GameObject inputManager = Make("InputManager", typeof(InputManager));
 		GameObject manager = new GameObject("BrickManager");
