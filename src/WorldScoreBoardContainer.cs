@@ -11,7 +11,7 @@ public class WorldScoreBoardContainer : MonoBehaviour {
 		set {
 			_worldIndex = value;
 			string worldName = Singleton<WorldManager>.Instance.worldNames[Mathf.RoundToInt(_worldIndex)];
-			GetComponentInChildren<UILabel>().text = ((int)Singleton<VarManager>.Instance.GetVar<float>(worldName + "Score_MaxOverall")).ToString();
+			GetComponentsInChildren<UILabel>(true)[0].text = ((int)Singleton<VarManager>.Instance.GetVar<float>(worldName + "Score_MaxOverall")).ToString();
 		}
 	}
 }

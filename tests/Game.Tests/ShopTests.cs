@@ -13,33 +13,59 @@ public class ShopTests
 	{
 		new InitVarsCommand().Execute();
 		new InitSaveDataCommand().Execute();
-		foreach (string w in new[]{"WORLD_1","WORLD_2","WORLD_3","WORLD_4","WORLD_5"}) Vars.RegisterVar(new VarData<int>(w, 0));
+		new InitWorldsCommand().Execute();
+		new InitTutorialsCommand().Execute();
 	}
 
 	static UpgradableShopItem BootShop(string varName)
 	{
 		Boot();
-		Vars.RegisterVar(new VarData<bool>("TUTORIAL_MANA", false));
 		new InitShopCommand().Execute();
 		return Singleton<MenuManager>.Instance.GetMenuByName("Magic").menuItems.OfType<UpgradableShopItem>().Single(i => i.varName == varName);
 	}
 
 	[Fact]
-	public void BuyingAnUpgradeWithEnoughCoinsRaisesItsLevelAndChargesItsPrice()
+	public void BuyingAnUpgradePickedInAShopColumnRaisesItsLevelAndChargesItsPrice()
 	{
 		UpgradableShopItem health = BootShop("UpgradableHealth");
+		new InitResourcesCommand().Execute();
+		var rowPrefab = new GameObject("ShopListItemUpgradable");
+		rowPrefab.AddComponent<BuyableShopListItemRenderer>();
+		foreach (string path in new[] { "Button/Normal", "Button/Locked", "SelectGraphic/Normal", "SelectGraphic/Locked", "Content/Flags/New" })
+		{
+			Transform parent = rowPrefab.transform;
+			foreach (string name in path.Split('/'))
+			{
+				Transform child = parent.Find(name) ?? new GameObject(name).transform;
+				child.parent = parent;
+				parent = child;
+			}
+		}
+		Resources.Register("Menu/Shop/ShopListItemUpgradable", rowPrefab);
+		var column = new GameObject("ShopList");
+		column.AddComponent<UIRelativeTable>();
+		var picked = new List<ShopListItemRenderer>();
+		var updated = new List<ShopListItemRenderer>();
+		column.AddComponent<ShopListRenderer>().OnItemSelect += picked.Add;
+		column.GetComponent<ShopListRenderer>().OnItemUpdated += updated.Add;
+		column.GetComponent<ShopListRenderer>().SetData(Singleton<MenuManager>.Instance.GetMenuByName("Magic"));
+		Engine.Frame();
+		var row = column.GetComponentsInChildren<BuyableShopListItemRenderer>().Single(r => r.shopItem == health);
 		var purchases = new List<object>();
 		Singleton<EventManager>.Instance.AddEventListener(ShopEvent.PURCHASE, e => purchases.Add(e.data));
 		Vars.SetVar<int>("Coins", 1500);
-		var row = new GameObject("Row").AddComponent<BuyableShopListItemRenderer>();
-		row.Init(health);
 
+		Assert.True(UICamera.Click(WBTools.FindChildByName(row.gameObject, "Button")));
+		Assert.Equal(new[] { row }, picked);
+		row.selected = true;
+		Assert.True(health.seen);
 		row.BuyItem();
 		Assert.Equal(1, Vars.GetVar<int>("UpgradableHealth"));
 		Assert.Equal(500, Vars.GetVar<int>("Coins"));
 		Assert.Equal(1000, Vars.GetVar<int>("CoinsSpent"));
 		Assert.Equal(new object[] { "UpgradableHealth" }, purchases);
-		Assert.Equal(5000, health.GetPrice());
+		Assert.Equal(new[] { row }, updated);
+		Assert.True(WBTools.FindChildByName(row.gameObject, "Button/Locked").activeSelf);
 	}
 
 	[Fact]
