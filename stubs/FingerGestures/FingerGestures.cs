@@ -43,6 +43,9 @@ public class FingerGestures : MonoBehaviour
 
 	void Awake() { _instance = this; }
 
+	/// <summary>Engine.Reset: the handlers of scripts destroyed without their OnDisable go too.</summary>
+	internal static void Reset() { OnGestureEvent = null; }
+
 	/// <summary>Screen dpi, or a desktop's 96 when the screen does not tell.</summary>
 	static float _ScreenDpi { get { return Screen.dpi > 0 ? Screen.dpi : 96f; } }
 

@@ -65,6 +65,7 @@ namespace UnityEngine
 			_loadedLevel = -1;
 			Time.Reset();
 			Input.Reset();
+			FingerGestures.Reset();
 			PlayerPrefs.Clear();
 			Resources.Clear();
 			quitRequested = false;

@@ -1,0 +1,139 @@
+// The start: does what Unity's player does for this game (the scenes' objects, the frames, the input)
+// and lets a person play by typing one input a line. With no input it runs the boot and stops.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+public static class Program {
+	private static readonly string[] _vars = { "Score", "Height", "Health", "Coins", "Mana" };
+	private static Dictionary<string, string> _shown = new Dictionary<string, string>();
+
+	public static int Main(string[] args) {
+		Engine.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "tower-game");
+		HttpBusiness.serverUrl = GameServer.Start();
+		Scenes.Register();
+		Application.LoadLevel("Preloader");
+		_Boot();
+
+		Console.WriteLine("Type one input a line: tap X Y | drag DX DY | swipe left|right|up|down | click NAME | back | frames N | quit");
+		string line;
+		while (!Engine.quitRequested && (line = Console.ReadLine()) != null) {
+			if (!_Input(line.Trim())) {
+				break;
+			}
+			_PrintChanges();
+		}
+		GameServer.Stop();
+		return 0;
+	}
+
+	/// <summary>Runs frames until the game has reached its main menu (or a popup waits), printing the loading bar and each change.</summary>
+	private static void _Boot() {
+		int lastWidth = -1;
+		for (int i = 0; i < 900; i++) {
+			Engine.Frame();
+			Preloader preloader = UnityEngine.Object.FindObjectOfType<Preloader>();
+			if (preloader != null && preloader.fill != null && preloader.fill.width != lastWidth) {
+				lastWidth = preloader.fill.width;
+				Console.WriteLine("loading bar: " + lastWidth + " of 500");
+			}
+			_PrintChanges();
+			if (Singleton<StateManager>.exists && Singleton<StateManager>.Instance.state == "MAIN") {
+				break;
+			}
+		}
+		Engine.RunSeconds(1f);
+		_PrintChanges();
+	}
+
+	private static bool _Input(string line) {
+		string[] word = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (word.Length == 0) {
+			Engine.Frame();
+			return true;
+		}
+		switch (word[0]) {
+		case "quit":
+			return false;
+		case "frames":
+			Engine.RunFrames(int.Parse(word[1]));
+			return true;
+		case "back":
+			Input.SetKeyDown(KeyCode.Escape);
+			break;
+		case "tap":
+			FingerGestures.RaiseTap(new Vector2(float.Parse(word[1]), float.Parse(word[2])));
+			break;
+		case "drag":
+			Vector2 center = new Vector2(Screen.width / 2, Screen.height / 2);
+			FingerGestures.RaiseDrag(center, Vector2.zero, ContinuousGesturePhase.Started);
+			FingerGestures.RaiseDrag(center, new Vector2(float.Parse(word[1]), word.Length > 2 ? float.Parse(word[2]) : 0), ContinuousGesturePhase.Updated);
+			FingerGestures.RaiseDrag(center, Vector2.zero, ContinuousGesturePhase.Ended);
+			break;
+		case "swipe":
+			FingerGestures.RaiseSwipe(new Vector2(Screen.width / 2, Screen.height / 2), (FingerGestures.SwipeDirection) Enum.Parse(typeof(FingerGestures.SwipeDirection), word[1], true));
+			break;
+		case "click":
+			GameObject button = GameObject.Find(line.Substring(6).Trim());
+			if (button == null || !UICamera.Click(button)) {
+				Console.WriteLine("no button to click: " + line.Substring(6).Trim());
+			}
+			break;
+		default:
+			Console.WriteLine("unknown input: " + line);
+			return true;
+		}
+		Engine.RunSeconds(1f);
+		return true;
+	}
+
+	private static void _PrintChanges() {
+		// An exception shows as its message and the line that threw; repeats of one show once.
+		HashSet<string> seen = new HashSet<string>();
+		foreach (string entry in Engine.log) {
+			if (entry.StartsWith("Exception") || entry.StartsWith("Error")) {
+				string[] lines = entry.Split('\n');
+				string shown = lines.Length > 1 ? lines[0] + "\n" + lines[1] : lines[0];
+				if (seen.Add(shown)) {
+					Console.WriteLine(shown);
+				}
+			}
+		}
+		Engine.log.Clear();
+		Dictionary<string, string> now = new Dictionary<string, string>();
+		if (Singleton<StateManager>.exists) {
+			now["state"] = Singleton<StateManager>.Instance.state;
+		}
+		if (Singleton<PopupManager>.exists) {
+			Transform popups = Singleton<PopupManager>.Instance.transform;
+			now["popup"] = Singleton<PopupManager>.Instance.openPopupCount > 0 ? popups.GetChild(popups.childCount - 1).name.Replace("(Clone)", "") : "none";
+		}
+		if (Singleton<WorldManager>.exists) {
+			World world = Singleton<WorldManager>.Instance.currentWorld;
+			now["world"] = world.id + (world.unlocked ? "" : " (locked)");
+		}
+		if (Singleton<BrickManager>.exists && Singleton<BrickManager>.Instance.currentBrick != null) {
+			Transform brick = Singleton<BrickManager>.Instance.currentBrick.transform;
+			now["brick"] = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} at x {1:0.#} y {2:0.#}, turned {3:0}", brick.name.Replace("(Clone)", ""), brick.position.x, brick.position.y, brick.eulerAngles.z);
+		}
+		TextBubble bubble = UnityEngine.Object.FindObjectOfType<TextBubble>();
+		if (bubble != null && bubble.textLabels.Length > 0) {
+			now["tutorial"] = bubble.textLabels[0].text;
+		}
+		if (Singleton<VarManager>.exists) {
+			foreach (string name in _vars) {
+				if (Singleton<VarManager>.Instance.HasVar(name)) {
+					now[name] = Convert.ToString(Singleton<VarManager>.Instance.GetVarGeneric(name), System.Globalization.CultureInfo.InvariantCulture);
+				}
+			}
+		}
+		foreach (KeyValuePair<string, string> pair in now) {
+			string before;
+			if (!_shown.TryGetValue(pair.Key, out before) || before != pair.Value) {
+				Console.WriteLine(pair.Key + ": " + pair.Value);
+			}
+		}
+		_shown = now;
+	}
+}

@@ -1,0 +1,316 @@
+// The host's part of the scenes "Preloader" and "Game": the objects they hold and the inspector fields
+// that the scripts read, and the prefabs the game loads by path. Unity keeps these in scene and prefab
+// files; art and layout are not written, so every object is a blank one placed where the scripts look.
+using System;
+using UnityEngine;
+
+public static class Scenes {
+	public static void Register() {
+		Engine.RegisterScene("Preloader", _BuildPreloader);
+		Engine.RegisterScene("Game", _BuildGame);
+	}
+
+	/// <summary>Finds or makes the objects along a path such as "GUI/GuiCamera" and adds the given components to the last one.</summary>
+	public static GameObject Make(string path, params Type[] components) {
+		Transform parent = null;
+		foreach (string name in path.Split('/')) {
+			Transform child = parent != null ? parent.Find(name) : (GameObject.Find("/" + name) != null ? GameObject.Find("/" + name).transform : null);
+			if (child == null) {
+				child = new GameObject(name).transform;
+				child.parent = parent;
+			}
+			parent = child;
+		}
+		foreach (Type type in components) {
+			parent.gameObject.AddComponent(type);
+		}
+		return parent.gameObject;
+	}
+
+	/// <summary>A child object of the given one, with components.</summary>
+	public static GameObject Child(GameObject parent, string name, params Type[] components) {
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		foreach (Type type in components) {
+			go.AddComponent(type);
+		}
+		return go;
+	}
+
+	/// <summary>A prefab: an inactive object with components, placed at the path Resources loads it from.</summary>
+	public static GameObject Prefab(string path, params Type[] components) {
+		GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+		go.SetActive(false);
+		foreach (Type type in components) {
+			go.AddComponent(type);
+		}
+		Resources.Register(path, go);
+		return go;
+	}
+
+	/// <summary>Tags the object (Unity's tag field) and returns it.</summary>
+	static GameObject Tag(GameObject go, string tag) {
+		go.tag = tag;
+		return go;
+	}
+
+	/// <summary>A "Show" and a "Hide" position, as the menus' StateChangeMovement pairs hold them.</summary>
+	static GameObject Movements(GameObject go, string[] showStates, string[] hideStates) {
+		StateChangeMovement show = go.AddComponent<StateChangeMovement>();
+		show.label = "Show";
+		show.states = showStates;
+		StateChangeMovement delayed = go.AddComponent<StateChangeMovement>();
+		delayed.label = "ShowDelayed";
+		delayed.delay = 0.3f;
+		StateChangeMovement hide = go.AddComponent<StateChangeMovement>();
+		hide.label = "Hide";
+		hide.states = hideStates;
+		hide.position = new Vector3(0, -2000, 0);
+		return go;
+	}
+
+	/// <summary>A button that dispatches the game event when clicked.</summary>
+	static GameObject EventButton(string path, string eventName) {
+		return EventButton(Make(path), eventName);
+	}
+
+	static GameObject EventButton(GameObject go, string eventName) {
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<UIButton>();
+		go.AddComponent<UIButtonEvent>().eventPicker.selected = eventName;
+		return go;
+	}
+
+	private static void _BuildPreloader() {
+		GameObject root = Make("UI Root");
+		Preloader preloader = Make("Preloader", typeof(Preloader)).GetComponent<Preloader>();
+		preloader.label = Make("UI Root/Label", typeof(UILabel)).GetComponent<UILabel>();
+		preloader.fill = Make("UI Root/Fill", typeof(UISprite)).GetComponent<UISprite>();
+		preloader.nguiRoot = root;
+	}
+
+	private static void _BuildGame() {
+		// Made first, so its Start boots the game before the other objects' Start reads vars and managers.
+		Make("GameFlow", typeof(GameFlow));
+		// The settings' inspector values that the script leaves unset.
+		SettingsManager settings = Make("SettingsManager", typeof(SettingsManager)).GetComponent<SettingsManager>();
+		settings.dropDownSpeedParameterC = 1f;
+		settings.rewardingBrickSpeed = 6f;
+		settings.terminatingBrickSpeed = 6f;
+
+		GameObject mainCamera = Make("CameraContainer/Main Camera", typeof(Camera), typeof(ZoomCamera));
+		mainCamera.tag = "MainCamera";
+		mainCamera.transform.position = new Vector3(0, 14, -10);
+		mainCamera.GetComponent<Camera>().orthographic = true;
+		mainCamera.GetComponent<Camera>().orthographicSize = 10;
+		mainCamera.GetComponent<ZoomCamera>().mirrorCameras = new Camera[0];
+		Make("Checkpoint Camera", typeof(Camera)).GetComponent<Camera>().orthographic = true;
+		Make("GUI/GuiCamera", typeof(Camera), typeof(UICamera)).GetComponent<Camera>().orthographic = true;
+		Make("TopGUI/TopGUICamera", typeof(Camera), typeof(UICamera)).GetComponent<Camera>().orthographic = true;
+		Make("FingerGestures", typeof(FingerGestures), typeof(TouchControlManager));
+		Make("Curtain", typeof(Curtain));
+
+		// The world-select menu (SceneManager switches the objects tagged "WorldSelect" with the mode).
+		GameObject floor = Tag(Make("GameWorld/Floor", typeof(Floor)), TagName.WORLD_SELECT);
+		floor.transform.localPosition = new Vector3(0, 0, 5);
+		Child(floor, "HouseContainer");
+		string[] menu = { "MAIN", "MISSION_UPDATE", "MISSION_UPDATE_DONE", "MISSION_UPDATE_DONE_NEXT" }, play = { "INTRO", "GAME" };
+		Tag(Movements(Make("GUI/WorldItemListContainer", typeof(WorldItemListContainer)), menu, play), TagName.WORLD_SELECT);
+		Tag(Movements(Make("GUI/ScoreBoardContainer", typeof(WorldScoreBoardContainer)), menu, play), TagName.WORLD_SELECT);
+		Make("GUI/ScoreBoardContainer/Label", typeof(UILabel));
+		Tag(Movements(EventButton("GUI/StartButton", GameEvent.START_WORLD), menu, play), TagName.WORLD_SELECT);
+		Tag(Movements(Make("GUI/ShopButton", typeof(BoxCollider), typeof(UIButton)), menu, play), TagName.WORLD_SELECT);
+		Tag(Movements(Make("GUI/SettingButtons"), menu, play), TagName.WORLD_SELECT);
+		Tag(EventButton("GUI/WorldNavigationRight/NextButton", GameEvent.NEXT_WORLD), TagName.WORLD_SELECT);
+		Tag(EventButton("GUI/WorldNavigation/PrevButton", GameEvent.PREV_WORLD), TagName.WORLD_SELECT);
+
+		// The start screen and the main screen.
+		Make("MainGUI/InfiniteButton", typeof(BoxCollider), typeof(UIButton), typeof(InfiniteButton));
+		LoopDriftingMessage message = Make("MainGUI/StartDriftingMessage", typeof(LoopDriftingMessage)).GetComponent<LoopDriftingMessage>();
+		message.content = Make("MainGUI/StartDriftingMessage/Content");
+		message.message1Label = Make("MainGUI/StartDriftingMessage/Content/Message1", typeof(UILabel)).GetComponent<UILabel>();
+		message.message2Label = Make("MainGUI/StartDriftingMessage/Content/Message2", typeof(UILabel)).GetComponent<UILabel>();
+		Make("CharacterContainer");
+		Make("CenterTutorialGUI");
+		Make("TopGUI/Dialogs", typeof(DialogController));
+
+		// Play.
+		Make("GUIDangerLabels");
+		Make("GUI/Center");
+		Make("GUI/Top");
+		Make("GUI/ScoreLabelContainer");
+		Make("GUI/NextBricksContainer");
+		Make("GUI/MaxHeightFlag");
+		Make("GUI/ItemButtons");
+		Make("GUI/PowerupButtons");
+		string[] round = { "GAME" }, rest = { "MAIN", "BASK" };
+		Movements(Make("TopGUI/TopLeft/TopLeftContent/Flags"), round, rest);
+		for (int i = 1; i <= 3; i++) {
+			Make("TopGUI/TopLeft/TopLeftContent/Flags/HeartEmpty0" + i, typeof(UISprite));
+		}
+		Make("TopGUI/TopLeft/TopLeftContent/Life");
+		Movements(Make("TopGUI/TopRight/TopRightContent/ManaMeterContainer"), round, rest);
+		Make("TopGUI/TopRight/TopRightContent/ManaMeterContainer/ManaMeter");
+		Movements(Make("TopGUI/BoostButtons"), round, rest);
+		Make("TopGUI/BoostButtons/Undo Button", typeof(BoxCollider), typeof(UIButton));
+		Make("TopGUI/EnergyProgressBar/EnergyPipe");
+		Make("TopGUI/EnergyProgressBar/EnergyStarButton", typeof(BoxCollider), typeof(UIButton));
+		Make("TopGUI/EnergyProgressBar/RedEnergy");
+		Make("TopGUI/EnergyProgressBar/EnergyLiquid", typeof(UISprite));
+		Make("TopGUI/EnergyPotionButton", typeof(BoxCollider), typeof(UIButton));
+		GameObject inputManager = Make("InputManager", typeof(InputManager));
+		GameObject manager = new GameObject("BrickManager");
+		manager.SetActive(false);
+		BrickManager brickManager = manager.AddComponent<BrickManager>();
+		brickManager.objectPrefabs = new GameObject[7];
+		for (int i = 0; i < 7; i++) {
+			brickManager.objectPrefabs[i] = _Brick((BrickType) i);
+		}
+		brickManager.floor = floor;
+		brickManager._inputManager = inputManager.GetComponent<InputManager>();
+		inputManager.GetComponent<InputManager>().brickManager = brickManager;
+		inputManager.GetComponent<InputManager>().gameLogic = GameObject.Find("GameFlow").GetComponent<GameFlow>();
+		manager.SetActive(true);
+		mainCamera.GetComponent<ZoomCamera>().brickManager = brickManager;
+
+		_RegisterPrefabs();
+	}
+
+	/// <summary>The cells of each brick type, (x, y) a cell, one unit each.</summary>
+	static readonly float[][] _cells = {
+		new float[] { -1.5f, 0, -0.5f, 0, 0.5f, 0, 1.5f, 0 },
+		new float[] { -1, 0, 0, 0, 1, 0, 1, 1 },
+		new float[] { -1, 0, 0, 0, 1, 0, -1, 1 },
+		new float[] { -1, 1, 0, 1, 0, 0, 1, 0 },
+		new float[] { 1, 1, 0, 1, 0, 0, -1, 0 },
+		new float[] { -1, 0, 0, 0, 1, 0, 0, 1 },
+		new float[] { -0.5f, 0, 0.5f, 0, -0.5f, 1, 0.5f, 1 },
+	};
+
+	/// <summary>A brick prefab: a box per cell, each colliderSize smaller on every side.</summary>
+	static GameObject _Brick(BrickType type) {
+		GameObject brick = new GameObject("Brick" + type);
+		brick.SetActive(false);
+		foreach (Type component in new[] { typeof(Rigidbody), typeof(BrickCollider), typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(Brick) }) {
+			brick.AddComponent(component);
+		}
+		brick.GetComponent<Brick>().type = type;
+		float[] cells = _cells[(int) type];
+		for (int i = 0; i < cells.Length; i += 2) {
+			BoxCollider box = Child(brick, "Cell" + i / 2, typeof(BoxCollider)).GetComponent<BoxCollider>();
+			box.transform.localPosition = new Vector3(cells[i], cells[i + 1], 0);
+			box.size = new Vector3(0.75f, 0.75f, 1);
+		}
+		return brick;
+	}
+
+	/// <summary>A wizard's layers (outfit, mask, hat, staff), each a sprite animation, and the point its casts start from.</summary>
+	static GameObject _Character(GameObject go) {
+		foreach (string layer in new[] { "Outfit", "Mask", "Hat", "Staff" }) {
+			Child(go, layer, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		}
+		Child(go, "CastEffectsContainer");
+		return go;
+	}
+
+	static GameObject _NumberPanel(string path) {
+		GradientNumberPanel panel = Prefab(path, typeof(GradientNumberPanel)).GetComponent<GradientNumberPanel>();
+		panel.numberLabel = Child(panel.gameObject, "Label", typeof(UILabel)).GetComponent<UILabel>();
+		panel.container = panel.numberLabel;
+		return panel.gameObject;
+	}
+
+	static UIDialogButton DialogButton(GameObject parent, string name) {
+		return Child(parent, name, typeof(BoxCollider), typeof(UIButton), typeof(UIDialogButton)).GetComponent<UIDialogButton>();
+	}
+
+	/// <summary>A popup prefab at "Popup/NAME" with its script and a close button.</summary>
+	static GameObject Popup(string name, Type script) {
+		GameObject popup = Prefab("Popup/" + name, script);
+		Child(popup, "CloseButton", typeof(BoxCollider), typeof(UIButton), typeof(UIButtonPopupClose)).GetComponent<UIButtonPopupClose>().popup = popup;
+		return popup;
+	}
+
+	private static void _RegisterPrefabs() {
+		foreach (string name in new[] { PopupName.SET_QUALITY, PopupName.MENU, PopupName.PROMPT, PopupName.MISSION_UPDATE, PopupName.NO_FACEBOOK, PopupName.IAP_DISABLED, PopupName.PURCHASE, PopupName.NOT_GENUINE }) {
+			Popup(name, typeof(BasePopup));
+		}
+		GameObject pause = Popup(PopupName.PAUSE, typeof(Pause));
+		Child(pause, "ScrollBackground", typeof(UISprite));
+		Child(pause, "Table", typeof(UIRelativeTable), typeof(SubMenu));
+		EventButton(Child(pause, "ResumeButton"), GameEvent.BACK);
+		EventButton(Child(pause, "RestartButton"), GameEvent.REQUEST_RESTART);
+		EventButton(Child(pause, "QuitButton"), GameEvent.REQUEST_QUIT);
+
+		foreach (string house in new[] { "Bungalow", "Castle", "PotOfGold", "Ruins", "Ministry", "CloudCastle" }) {
+			GameObject prefab = Prefab("Game/Houses/" + house, typeof(BoxCollider), typeof(PlatformCollider));
+			prefab.GetComponent<BoxCollider>().size = new Vector3(8, 2, 1);
+			prefab.GetComponent<BoxCollider>().center = new Vector3(0, 1, 0);
+		}
+		GameObject worldItemList = Prefab("Menu/World/WorldItemList", typeof(WorldItemList));
+		Child(worldItemList, "Table", typeof(UIRelativeTable), typeof(SubMenu));
+		// The rows of the menus' lists.
+		foreach (string divider in new[] { "GreenDivider", "RedDivider", "RedSlimDivider", "RedLargeDivider", "OrangeDivider", "YellowDivider", "BlueDivider", "BlackDivider" }) {
+			Child(Prefab("Menu/Dividers/" + divider, typeof(DividerRenderer)), "Label", typeof(UILabel));
+		}
+		Child(Prefab("Menu/Text/TextItem", typeof(TextItemRenderer)), "Label", typeof(UILabel));
+		Child(Prefab("Menu/Text/ColoredTextItem", typeof(ColoredTextItemRenderer)), "Label", typeof(UILabel));
+		Child(Prefab("Menu/MissionItem", typeof(MissionRenderer)), "Label", typeof(UILabel));
+		Child(Prefab("Menu/NoActiveMissionsItem", typeof(TextItemRenderer)), "Label", typeof(UILabel));
+		GameObject diploma = Prefab("Menu/Diploma/Diploma", typeof(DiplomaRenderer));
+		Child(diploma, "Seal");
+		Child(diploma, "StarContainer");
+		Child(Prefab("Menu/Star", typeof(Star)), "Sprite", typeof(UISprite));
+
+		// The tutorials' helper, bubble, hand and line.
+		GameObject wizard = _Character(Prefab("Game/Tutorials/TutorialWizard", typeof(TutorialWizardAnimator)));
+		Child(wizard, "Swoosh", typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		TextBubble bubble = Prefab("Game/Tutorials/TutorialPanel", typeof(TextBubble)).GetComponent<TextBubble>();
+		bubble.titleLabel = Child(bubble.gameObject, "TitleLabel", typeof(UILabel)).GetComponent<UILabel>();
+		bubble.textLabels = new UILabel[] { Child(bubble.gameObject, "TextLabel", typeof(UILabel)).GetComponent<UILabel>(), Child(bubble.gameObject, "InstructionsLabel", typeof(UILabel)).GetComponent<UILabel>() };
+		Child(bubble.gameObject, "TapToContinueLabel", typeof(UILabel));
+		TutorialHandAnimator hand = Prefab("Game/Tutorials/TutorialHand", typeof(TutorialHandAnimator)).GetComponent<TutorialHandAnimator>();
+		hand.handSprite = Child(hand.gameObject, "Hand", typeof(UISprite)).GetComponent<UISprite>();
+		Prefab("Game/Tutorials/TutorialDottedLine", typeof(LineRenderer));
+		Prefab("Game/Lightning", typeof(LineRenderer), typeof(Lightning)).GetComponent<Lightning>().segments = 8;
+
+		// The round's effects, labels, messages, power-ups, enemies and roofs.
+		Prefab("Game/BrickDropEffect", typeof(tk2dSpriteAnimator));
+		Child(Prefab("Game/DangerLabel", typeof(DangerLabelBehaviour)), "DangerMarker");
+		_NumberPanel("GUI/Message/GradientNumberPanel");
+		_NumberPanel("GUI/Message/GradientWidthPanel");
+		Prefab("GUI/EnergyFire", typeof(UISprite));
+		Prefab("GUI/EnergyUpgrade", typeof(UISprite));
+		FloatingPowerUp floating = Prefab("Game/Powerups/FloatingPowerUp", typeof(FloatingPowerUp)).GetComponent<FloatingPowerUp>();
+		floating.graphicSun = Child(floating.gameObject, "Sun");
+		floating.graphicRing = Child(floating.gameObject, "Ring");
+		floating.graphicCircle = Child(floating.gameObject, "Circle");
+		Prefab("GUI/PowerUps/StabilizeButton", typeof(BoxCollider), typeof(UIDelegateButton));
+		Prefab("Game/InGameEvents/LargeBrick", typeof(LargeBrick)).GetComponent<LargeBrick>().varPicker.selected = "EnemyLarge";
+		Child(Prefab("Game/Enemy/EnemyLarge", typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(EnemyLargeController)), "CastEffect");
+		DriftingMessagePanel drifting = Prefab("GUI/DriftingMessagePanel", typeof(DriftingMessagePanel)).GetComponent<DriftingMessagePanel>();
+		drifting.content = Child(drifting.gameObject, "Content");
+		drifting.message1Label = Child(drifting.content, "Message1", typeof(UILabel)).GetComponent<UILabel>();
+		drifting.message2Label = Child(drifting.content, "Message2", typeof(UILabel)).GetComponent<UILabel>();
+		EndGameDialog endGame = Prefab("Game/Dialog/EndGameDialog", typeof(EndGameDialog)).GetComponent<EndGameDialog>();
+		endGame.endGameBtn = DialogButton(endGame.gameObject, "EndGameButton");
+		endGame.continuedBtn = DialogButton(endGame.gameObject, "ContinueForDiamondsButton");
+		endGame.reminderLabel = Child(endGame.gameObject, "ReminderLabel", typeof(UILabel)).GetComponent<UILabel>();
+		endGame.needLabel = Child(endGame.gameObject, "NeedLabel", typeof(UILabel)).GetComponent<UILabel>();
+		endGame.nicknameLabel = Child(endGame.gameObject, "NicknameLabel", typeof(UILabel)).GetComponent<UILabel>();
+		GameObject bask = Prefab("GUI/BaskMessage");
+		GameObject content = Child(bask, "Content");
+		Child(content, "CoinsEarnedLabel", typeof(UILabel));
+		Child(Child(content, "ScoreContainer"), "ScoreLabel", typeof(UILabel));
+		Child(content, "TaskMsgLabel", typeof(UILabel)).SetActive(false);
+		GameObject newScore = Child(content, "NewScoreTexture", typeof(UISprite));
+		Child(newScore, "StarParticle", typeof(ParticleSystem));
+		Child(newScore, "Sun", typeof(UISprite));
+		Child(content, "StarParticle", typeof(ParticleSystem));
+		EventButton(Child(content, "ContinueButton"), GameEvent.NEXT);
+		foreach (string roof in new[] { "RoofPointyRed", "RoofCastle", "RoofMinistry", "RoofRuins", "RoofPotOfGold", "RoofCloudCastle" }) {
+			GameObject prefab = Prefab("Game/Roofs/" + roof, typeof(Rigidbody), typeof(BrickCollider), typeof(BoxCollider), typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(Roof));
+			prefab.GetComponent<BoxCollider>().size = new Vector3(3.75f, 1.75f, 1);
+		}
+	}
+}
