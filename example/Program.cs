@@ -10,7 +10,8 @@ public static class Program {
 	private static Dictionary<string, string> _shown = new Dictionary<string, string>();
 
 	public static int Main(string[] args) {
-		Engine.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "tower-game");
+		// The saved game's folder: the first argument, or the user's application data.
+		Engine.persistentDataPath = args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "tower-game");
 		HttpBusiness.serverUrl = GameServer.Start();
 		Scenes.Register();
 		Application.LoadLevel("Preloader");
@@ -19,7 +20,7 @@ public static class Program {
 		Console.WriteLine("Type one input a line: tap X Y | drag DX DY | swipe left|right|up|down | click NAME | back | frames N | quit");
 		string line;
 		while (!Engine.quitRequested && (line = Console.ReadLine()) != null) {
-			if (!_Input(line.Trim())) {
+			if (!_Input(line.Trim()) || Engine.quitRequested) {
 				break;
 			}
 			_PrintChanges();
@@ -75,7 +76,8 @@ public static class Program {
 			FingerGestures.RaiseSwipe(new Vector2(Screen.width / 2, Screen.height / 2), (FingerGestures.SwipeDirection) Enum.Parse(typeof(FingerGestures.SwipeDirection), word[1], true));
 			break;
 		case "click":
-			GameObject button = GameObject.Find(line.Substring(6).Trim());
+			// A button made from a prefab may be named with or without its "(Clone)".
+			GameObject button = GameObject.Find(line.Substring(6).Trim()) ?? GameObject.Find(line.Substring(6).Trim() + "(Clone)");
 			if (button == null || !UICamera.Click(button)) {
 				Console.WriteLine("no button to click: " + line.Substring(6).Trim());
 			}
@@ -116,6 +118,11 @@ public static class Program {
 		if (Singleton<BrickManager>.exists && Singleton<BrickManager>.Instance.currentBrick != null) {
 			Transform brick = Singleton<BrickManager>.Instance.currentBrick.transform;
 			now["brick"] = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} at x {1:0.#} y {2:0.#}, turned {3:0}", brick.name.Replace("(Clone)", ""), brick.position.x, brick.position.y, brick.eulerAngles.z);
+		}
+		FloatingPowerUp powerUp = UnityEngine.Object.FindObjectOfType<FloatingPowerUp>();
+		if (powerUp != null && Camera.main != null) {
+			Vector3 point = Camera.main.WorldToScreenPoint(powerUp.transform.position);
+			now["power-up"] = string.Format("{0} floating at screen x {1:0} y {2:0}", powerUp.powerUp.id, point.x, point.y);
 		}
 		TextBubble bubble = UnityEngine.Object.FindObjectOfType<TextBubble>();
 		if (bubble != null && bubble.textLabels.Length > 0) {

@@ -126,15 +126,21 @@ public static class Scenes {
 
 		// The start screen and the main screen.
 		Make("MainGUI/InfiniteButton", typeof(BoxCollider), typeof(UIButton), typeof(InfiniteButton));
+		Tag(Make("GUI/InfiniteBackButton", typeof(BoxCollider), typeof(UIButton), typeof(InfiniteBackButton)), TagName.INFINITE);
 		LoopDriftingMessage message = Make("MainGUI/StartDriftingMessage", typeof(LoopDriftingMessage)).GetComponent<LoopDriftingMessage>();
 		message.content = Make("MainGUI/StartDriftingMessage/Content");
 		message.message1Label = Make("MainGUI/StartDriftingMessage/Content/Message1", typeof(UILabel)).GetComponent<UILabel>();
 		message.message2Label = Make("MainGUI/StartDriftingMessage/Content/Message2", typeof(UILabel)).GetComponent<UILabel>();
-		Make("CharacterContainer");
+		// The player's wizard beside the tower: wears the wardrobe, casts the magics.
+		GameObject character = _Character(Make("CharacterContainer/Character", typeof(FloatingCharacterPositioner), typeof(CharacterAnimator), typeof(CharacterCastEffects), typeof(CharacterWardrobe), typeof(CharacterStaff)));
+		Child(character, "Swoosh", typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		Child(character, "CloudPoint", typeof(CloudPointAnime));
+		Child(WBTools.FindChildByName(character, "CastEffectsContainer"), "Rays");
 		Make("CenterTutorialGUI");
 		Make("TopGUI/Dialogs", typeof(DialogController));
 
 		// Play.
+		Make("GameWorld/Checkpoint", typeof(Checkpoint));
 		Make("GUIDangerLabels");
 		Make("GUI/Center");
 		Make("GUI/Top");
@@ -153,25 +159,40 @@ public static class Scenes {
 		Make("TopGUI/TopRight/TopRightContent/ManaMeterContainer/ManaMeter");
 		Movements(Make("TopGUI/BoostButtons"), round, rest);
 		Make("TopGUI/BoostButtons/Undo Button", typeof(BoxCollider), typeof(UIButton));
-		Make("TopGUI/EnergyProgressBar/EnergyPipe");
-		Make("TopGUI/EnergyProgressBar/EnergyStarButton", typeof(BoxCollider), typeof(UIButton));
-		Make("TopGUI/EnergyProgressBar/RedEnergy");
-		Make("TopGUI/EnergyProgressBar/EnergyLiquid", typeof(UISprite));
+		// The energy bar of the reward stage; its star button enters the stage.
+		Make("TopGUI/EnergyProgressBar/EnergyPipe/EnergyLiquid", typeof(UISprite));
+		Make("TopGUI/EnergyProgressBar/EnergyStarLevel", typeof(EnergyStarLevel));
+		for (int i = 1; i <= 3; i++) {
+			Make("TopGUI/EnergyProgressBar/EnergyStarLevel/StarLv" + i, typeof(UISprite));
+		}
+		EnergyProgressButton star = Make("TopGUI/EnergyProgressBar/EnergyStarButton", typeof(BoxCollider), typeof(UIButton), typeof(EnergyProgressButton)).GetComponent<EnergyProgressButton>();
+		star.energyRed = Make("TopGUI/EnergyProgressBar/EnergyStarButton/RedEnergy", typeof(UISprite), typeof(UISpriteAnimationEx)).GetComponent<UISprite>();
+		Make("TopGUI/EnergyProgressBar", typeof(EnergyProgressController)).GetComponent<EnergyProgressController>().starButton = star;
 		Make("TopGUI/EnergyPotionButton", typeof(BoxCollider), typeof(UIButton));
 		GameObject inputManager = Make("InputManager", typeof(InputManager));
 		GameObject manager = new GameObject("BrickManager");
 		manager.SetActive(false);
 		BrickManager brickManager = manager.AddComponent<BrickManager>();
+		// The bricks' sprite collection: the frozen-brick fragments the reward stage lays over them.
+		GameObject sprites = Make("BrickSprites", typeof(tk2dSpriteCollectionData));
+		sprites.SetActive(false);
+		System.Collections.Generic.List<tk2dSpriteDefinition> definitions = new System.Collections.Generic.List<tk2dSpriteDefinition>();
 		brickManager.objectPrefabs = new GameObject[7];
 		for (int i = 0; i < 7; i++) {
 			brickManager.objectPrefabs[i] = _Brick((BrickType) i);
+			brickManager.objectPrefabs[i].GetComponent<tk2dSprite>().Collection = sprites.GetComponent<tk2dSpriteCollectionData>();
+			foreach (string kind in new[] { "", "golden_", "emerald_", "ruby_" }) {
+				definitions.Add(new tk2dSpriteDefinition { name = kind + "freeze_" + (BrickType) i });
+			}
 		}
+		sprites.GetComponent<tk2dSpriteCollectionData>().spriteDefinitions = definitions.ToArray();
 		brickManager.floor = floor;
 		brickManager._inputManager = inputManager.GetComponent<InputManager>();
 		inputManager.GetComponent<InputManager>().brickManager = brickManager;
 		inputManager.GetComponent<InputManager>().gameLogic = GameObject.Find("GameFlow").GetComponent<GameFlow>();
 		manager.SetActive(true);
 		mainCamera.GetComponent<ZoomCamera>().brickManager = brickManager;
+		character.GetComponent<FloatingCharacterPositioner>().brickManager = brickManager;
 
 		_RegisterPrefabs();
 	}
@@ -213,6 +234,15 @@ public static class Scenes {
 		return go;
 	}
 
+	/// <summary>A message panel that drifts across the tower.</summary>
+	static GameObject _Drifting(string path) {
+		DriftingMessagePanel drifting = Prefab(path, typeof(DriftingMessagePanel)).GetComponent<DriftingMessagePanel>();
+		drifting.content = Child(drifting.gameObject, "Content");
+		drifting.message1Label = Child(drifting.content, "Message1", typeof(UILabel)).GetComponent<UILabel>();
+		drifting.message2Label = Child(drifting.content, "Message2", typeof(UILabel)).GetComponent<UILabel>();
+		return drifting.content;
+	}
+
 	static GameObject _NumberPanel(string path) {
 		GradientNumberPanel panel = Prefab(path, typeof(GradientNumberPanel)).GetComponent<GradientNumberPanel>();
 		panel.numberLabel = Child(panel.gameObject, "Label", typeof(UILabel)).GetComponent<UILabel>();
@@ -234,6 +264,20 @@ public static class Scenes {
 	private static void _RegisterPrefabs() {
 		foreach (string name in new[] { PopupName.SET_QUALITY, PopupName.MENU, PopupName.PROMPT, PopupName.MISSION_UPDATE, PopupName.NO_FACEBOOK, PopupName.IAP_DISABLED, PopupName.PURCHASE, PopupName.NOT_GENUINE }) {
 			Popup(name, typeof(BasePopup));
+		}
+		// A world's level up, from its earned bricks; Next closes it.
+		foreach (Type levelUp in new[] { typeof(LevelUpPopup), typeof(LastLevelUpPopup), typeof(FinalLevelUpPopup) }) {
+			GameObject popup = Prefab("Popup/" + levelUp.Name.Replace("Popup", ""), levelUp);
+			foreach (string label in new[] { "CongratulationsText", "WizardTitleLabel", "WizardTitleLabel2", "EarnedLabel", "MessageText" }) {
+				Child(popup, label, typeof(UILabel));
+			}
+			Child(Child(popup, "Seal"), "LevelCountLabel", typeof(UILabel));
+			Child(Child(popup, "Diploma"), "BackgroundContainer");
+			Child(popup, "StarContainer");
+			Child(popup, "NextButton", typeof(BoxCollider), typeof(UIButton), typeof(UIDelegateButton));
+			Child(Child(popup, "Coins"), "CoinsValueLabel", typeof(UILabel));
+			Child(popup, "StarParticle", typeof(ParticleSystem));
+			Child(popup, "LegendSilhouette", typeof(UISprite));
 		}
 		GameObject pause = Popup(PopupName.PAUSE, typeof(Pause));
 		Child(pause, "ScrollBackground", typeof(UISprite));
@@ -281,23 +325,60 @@ public static class Scenes {
 		_NumberPanel("GUI/Message/GradientWidthPanel");
 		Prefab("GUI/EnergyFire", typeof(UISprite));
 		Prefab("GUI/EnergyUpgrade", typeof(UISprite));
-		FloatingPowerUp floating = Prefab("Game/Powerups/FloatingPowerUp", typeof(FloatingPowerUp)).GetComponent<FloatingPowerUp>();
-		floating.graphicSun = Child(floating.gameObject, "Sun");
-		floating.graphicRing = Child(floating.gameObject, "Ring");
-		floating.graphicCircle = Child(floating.gameObject, "Circle");
-		Prefab("GUI/PowerUps/StabilizeButton", typeof(BoxCollider), typeof(UIDelegateButton));
-		Prefab("Game/InGameEvents/LargeBrick", typeof(LargeBrick)).GetComponent<LargeBrick>().varPicker.selected = "EnemyLarge";
-		Child(Prefab("Game/Enemy/EnemyLarge", typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(EnemyLargeController)), "CastEffect");
-		DriftingMessagePanel drifting = Prefab("GUI/DriftingMessagePanel", typeof(DriftingMessagePanel)).GetComponent<DriftingMessagePanel>();
-		drifting.content = Child(drifting.gameObject, "Content");
-		drifting.message1Label = Child(drifting.content, "Message1", typeof(UILabel)).GetComponent<UILabel>();
-		drifting.message2Label = Child(drifting.content, "Message2", typeof(UILabel)).GetComponent<UILabel>();
+		// A power-up floats by until tapped; then its button casts it for a Mana.
+		foreach (string path in new[] { "Game/Powerups/FloatingPowerUp", "Game/Powerups/FloatingPowerUpWithCloud" }) {
+			FloatingPowerUp floating = Prefab(path, typeof(BoxCollider), typeof(FloatingPowerUp)).GetComponent<FloatingPowerUp>();
+			floating.GetComponent<BoxCollider>().size = new Vector3(2, 2, 1);
+			floating.graphicSun = Child(floating.gameObject, "Sun");
+			floating.graphicRing = Child(floating.gameObject, "Ring");
+			floating.graphicCircle = Child(floating.gameObject, "Circle");
+		}
+		Prefab("Game/PowerupTrailParticle", typeof(PowerupTrailParticle));
+		Prefab("Game/UndoParticle", typeof(ParticleSystem));
+		foreach (string button in new[] { "StabilizeButton", "GoldenBricksButton", "LongBricksButton", "MiniBaseButton" }) {
+			Child(Prefab("GUI/PowerUps/" + button, typeof(BoxCollider), typeof(UIButton), typeof(UIDelegateButton)), "Background", typeof(UISprite));
+		}
+		// The wizard enemies and the in-game events they cast, by height.
+		Type[][] enemies = {
+			new[] { typeof(SpeedUp), typeof(EnemySpeedUpController) }, new[] { typeof(IceAge), typeof(EnemyIceController) },
+			new[] { typeof(LargeBrick), typeof(EnemyLargeController) }, new[] { typeof(Obstacle), typeof(EnemyObstacleController) },
+			new[] { typeof(InvisibleBrick), typeof(EnemyInvisibleController) }, new[] { typeof(Tilt), typeof(EnemyTiltController) } };
+		string[] events = { "SpeedUp", "IceAge", "LargeBrick", "Obstacle", "InvisibleBrick", "Tilt" };
+		string[] names = { "EnemySpeedUp", "EnemyIce", "EnemyLarge", "EnemyObstacle", "EnemyInvisible", "EnemyTilt" };
+		for (int i = 0; i < events.Length; i++) {
+			((InGameEvent) Prefab("Game/InGameEvents/" + events[i], enemies[i][0]).GetComponent(enemies[i][0])).varPicker.selected = names[i];
+			GameObject enemy = Prefab("Game/Enemy/" + names[i], typeof(tk2dSprite), typeof(tk2dSpriteAnimator), enemies[i][1]);
+			Child(enemy, "CastEffect", typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+			Child(enemy, "SwooshEffect", typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		}
+		foreach (string effect in new[] { "Game/Poof", "Game/Wizard/CastBang", "Game/CastBlastEffect", "Game/CastBlast", "Game/BrickPlacedDust" }) {
+			Prefab(effect, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		}
+		TextBubble enemyBubble = Prefab("GUI/TextBubbleEnemy", typeof(TextBubble)).GetComponent<TextBubble>();
+		enemyBubble.titleLabel = Child(enemyBubble.gameObject, "TitleLabel", typeof(UILabel)).GetComponent<UILabel>();
+		enemyBubble.textLabels = new UILabel[] { Child(enemyBubble.gameObject, "TextLabel", typeof(UILabel)).GetComponent<UILabel>() };
+		_Drifting("GUI/DriftingMessagePanel");
 		EndGameDialog endGame = Prefab("Game/Dialog/EndGameDialog", typeof(EndGameDialog)).GetComponent<EndGameDialog>();
 		endGame.endGameBtn = DialogButton(endGame.gameObject, "EndGameButton");
 		endGame.continuedBtn = DialogButton(endGame.gameObject, "ContinueForDiamondsButton");
 		endGame.reminderLabel = Child(endGame.gameObject, "ReminderLabel", typeof(UILabel)).GetComponent<UILabel>();
 		endGame.needLabel = Child(endGame.gameObject, "NeedLabel", typeof(UILabel)).GetComponent<UILabel>();
 		endGame.nicknameLabel = Child(endGame.gameObject, "NicknameLabel", typeof(UILabel)).GetComponent<UILabel>();
+		// The end of a round continued for diamonds, and the reward stage.
+		DriftingMessage2 message = Prefab("GUI/Message/GUIDriftingMessage", typeof(DriftingMessage2)).GetComponent<DriftingMessage2>();
+		message.msgSprite = Child(message.gameObject, "Sprite", typeof(UISprite)).GetComponent<UISprite>();
+		message.msgLabel = Child(message.gameObject, "Label", typeof(UILabel)).GetComponent<UILabel>();
+		foreach (string effect in new[] { "DyingLeftEffect", "DyingRightEffect", "DyingBubbleLeft", "DyingBubbleRight" }) {
+			Prefab("Game/Termination/" + effect, typeof(UISprite));
+		}
+		Prefab("GUI/MagicToEnergy", typeof(UISprite));
+		_Drifting("GUI/Message/RewardMessagePanel");
+		Child(_Drifting("GUI/CheckpointMessagePanel"), "Coins", typeof(CheckpointCoinGenerator), typeof(UILabel));
+		Prefab("Game/SunRays", typeof(SunRays));
+		Prefab("Game/SunRay", typeof(RotationTween), typeof(SunRayGradient));
+		Prefab("Game/Checkpoint/CheckpointDiamond", typeof(tk2dSprite));
+		Prefab("Game/Checkpoint/CheckpointHeart", typeof(tk2dSprite), typeof(CheckpointHeartAnimator));
+		Prefab("Game/Checkpoint/HeartSprite", typeof(UISprite));
 		GameObject bask = Prefab("GUI/BaskMessage");
 		GameObject content = Child(bask, "Content");
 		Child(content, "CoinsEarnedLabel", typeof(UILabel));

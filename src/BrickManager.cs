@@ -720,6 +720,10 @@ public class BrickManager : Singleton<BrickManager>
 	
 	private void _HandleBrickPlaced (BaseEvent evt)
 	{
+		// The bricks standing in the tower, and the golden ones among them, which missions count.
+		List<Brick> placed = this._bricks.FindAll(brick => brick.placed);
+		Singleton<VarManager>.Instance.SetVar<int>("BricksInTower", placed.Count);
+		Singleton<VarManager>.Instance.SetVar<int>("GoldenBricksInTower", placed.FindAll(brick => brick.state == "GOLDEN").Count);
 		// Only the roof settling triggers a roof placement, and the height is refreshed first so
 		// the score sees the final tower.
 		if (this._roof != null && this._currentBrick == this._roof)

@@ -68,5 +68,7 @@ public class InitWorldsCommand : AbstractCommand {
 		// Registered under the world key "WORLD_6", so the key must match the world registered
 		// above.
 		Singleton<WorldManager>.Instance.RegisterMenuGroup("WORLD_6", objectiveGroup);
+		// The worlds level up as their bricks are earned.
+		Singleton<WizardLevelManager>.Instance.Init();
 	}
 }

@@ -9,12 +9,12 @@ using UnityEngine;
 public class NETools {
 
 	/// <summary>
-	/// Bricks are played in INTRO as well as in GAME; every other state, PAUSE included, is not
-	/// playing.
+	/// Bricks are played in INTRO and TERMINATING as well as in GAME; every other state, PAUSE
+	/// included, is not playing.
 	/// </summary>
 	public static bool IsPlayingGame() {
 		string state = Singleton<StateManager>.Instance.state;
-		return state == "GAME" || state == "INTRO";
+		return state == "GAME" || state == "INTRO" || state == "TERMINATING";
 	}
 
 	public static bool IsNotPlayingGame() {

@@ -6,7 +6,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string dataPath { get { return Engine.dataPath; } }
-		public static string persistentDataPath { get { return Engine.persistentDataPath; } }
+		/// <summary>The folder exists, as on a device.</summary>
+		public static string persistentDataPath { get { return System.IO.Directory.CreateDirectory(Engine.persistentDataPath).FullName; } }
 		public static bool genuineCheckAvailable { get { return true; } }
 		/// <summary>The build is never confirmed genuine.</summary>
 		public static bool genuine { get { return false; } }

@@ -15,6 +15,13 @@ public class GameTests
 		Engine.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 	}
 
+	/// <summary>The job ran without an exception.</summary>
+	static void AssertNoException()
+	{
+		string exception = Engine.log.Find(entry => entry.StartsWith("Exception"));
+		Assert.True(exception == null, exception);
+	}
+
 	static string State { get { return Singleton<StateManager>.Instance.state; } }
 	static VarManager Vars { get { return Singleton<VarManager>.Instance; } }
 
@@ -71,6 +78,20 @@ public class GameTests
 		Engine.RunSeconds(1);
 	}
 
+	/// <summary>Bricks steered off the tower until Health runs out; the round ends with its roof.</summary>
+	static void EndRound()
+	{
+		while (Vars.GetVar<int>("Health") > 0)
+		{
+			Drop(-600);
+		}
+		// With the tutorials done, a continue for diamonds is offered first.
+		Click("EndGameButton");
+		Assert.Equal("PLACE_ROOF", State);
+		Assert.True(RunUntil(() => State == "BASK"));
+		Engine.RunSeconds(2);
+	}
+
 	[Fact]
 	public void BootRunsEveryInitCommandAndGoesFromStartToMain()
 	{
@@ -83,6 +104,7 @@ public class GameTests
 		Assert.Equal(1, Singleton<PopupManager>.Instance.openPopupCount);
 		Assert.True(Vars.GetVar<bool>("QUALITY_POPUP_SHOWN"));
 		Assert.False(string.IsNullOrEmpty(Vars.GetVar<string>("NICKNAME")));
+		AssertNoException();
 	}
 
 	[Fact]
@@ -111,6 +133,7 @@ public class GameTests
 		Assert.True(RunUntil(() => Singleton<BrickManager>.Instance.currentBrick != null));
 		Drop();
 		Assert.Equal("GAME", State);
+		AssertNoException();
 	}
 
 	[Fact]
@@ -135,18 +158,165 @@ public class GameTests
 		Drop(600);
 		Assert.Equal(health - 1, Vars.GetVar<int>("Health"));
 
-		while (Vars.GetVar<int>("Health") > 0)
-		{
-			Drop(-600);
-		}
-		// With the tutorials done, a continue for diamonds is offered first.
-		Click("EndGameButton");
-		Assert.Equal("PLACE_ROOF", State);
-		Assert.True(RunUntil(() => State == "BASK"));
-		Engine.RunSeconds(2);
+		EndRound();
 		Assert.True(Vars.GetVar<int>("CoinsEarned") > 0);
 		Assert.Equal(Vars.GetVar<int>("CoinsEarned"), Vars.GetVar<int>("Coins"));
 		Assert.True(Vars.GetVar<int>("NEW_SCORE") > 0);
 		Assert.Equal(Vars.GetVar<int>("NEW_SCORE_IN_GAME"), Vars.GetVar<int>("NEW_SCORE"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheBackKeyPausesARoundResumeGoesOnQuitLeavesAndOnTheMenuItQuits()
+	{
+		Boot(true);
+		Click("CloseButton");
+		StartRound();
+		Drop();
+		Input.SetKeyDown(KeyCode.Escape);
+		Engine.RunSeconds(1);
+		Assert.Equal("PAUSE", State);
+		Assert.True(Singleton<GameManager>.Instance.paused);
+		Assert.Equal(0, Time.timeScale);
+		Click("ResumeButton");
+		Assert.Equal("GAME", State);
+		Assert.False(Singleton<GameManager>.Instance.paused);
+		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
+
+		Input.SetKeyDown(KeyCode.Escape);
+		Engine.RunSeconds(1);
+		Click("QuitButton");
+		Assert.True(RunUntil(() => State == "MAIN"));
+		Assert.False(Singleton<GameManager>.Instance.paused);
+		AssertNoException();
+		Input.SetKeyDown(KeyCode.Escape);
+		Engine.Frame();
+		Assert.True(Engine.quitRequested);
+	}
+
+	[Fact]
+	public void ProgressIsSavedAndRestoredWhenTheGameStartsAgain()
+	{
+		Boot(true);
+		Click("CloseButton");
+		StartRound();
+		EndRound();
+		int coins = Vars.GetVar<int>("Coins");
+		Assert.True(coins > 0);
+		Click("ContinueButton");
+		Assert.True(RunUntil(() => State == "MAIN"));
+		Input.SetKeyDown(KeyCode.Escape);
+		Engine.Frame();
+		Assert.True(Engine.quitRequested);
+
+		string folder = Engine.persistentDataPath;
+		Engine.Reset();
+		Engine.persistentDataPath = folder;
+		Boot();
+		Assert.Equal(coins, Vars.GetVar<int>("Coins"));
+		Assert.True(Vars.GetVar<bool>(TutorialName.MISSIONS));
+		// The quality question is asked on the first launch only.
+		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
+	}
+
+	[Fact]
+	public void EndlessModeIsEnteredAndLeftAndItsRoundGoesOnForDiamondsWhenHealthRunsOut()
+	{
+		Boot(true);
+		// Diamonds the player has won before.
+		Vars.SetVar<int>("Diamond", 5);
+		Click("CloseButton");
+		Click("InfiniteButton");
+		Assert.Equal(GameType.INFINITE, Singleton<GameManager>.Instance.gameType);
+		Click("InfiniteBackButton");
+		Assert.Equal(GameType.MAIN, Singleton<GameManager>.Instance.gameType);
+		Assert.Null(GameObject.Find("StartButton"));
+
+		StartRound();
+		while (Vars.GetVar<int>("Health") > 0)
+		{
+			Drop(-600);
+		}
+		Assert.Equal("GAME", State);
+		Assert.True(Singleton<GameManager>.Instance.paused);
+		Click("ContinueForDiamondsButton");
+		Assert.Equal("TERMINATING", State);
+		Assert.Equal(4, Vars.GetVar<int>("Diamond"));
+		Assert.False(Singleton<GameManager>.Instance.paused);
+		Assert.True(RunUntil(() => State == "GAME"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void AHighTowerBringsEnemiesAndPowerUpsCastWithManaAndTheEnergyStarStartsTheRewardStage()
+	{
+		Boot(true);
+		// The golden magic, bought in the shop.
+		Vars.SetVar<int>("UpgradableGoldenBricks", 1);
+		Click("CloseButton");
+		StartRound();
+		string enemy = null;
+		Singleton<EventManager>.Instance.AddEventListener(GameEvent.INGAME_EVENT_STARTED, e => enemy = (string) e.data);
+		Brick golden = null;
+		for (int bricks = 0; bricks < 80 && (enemy == null || golden == null); bricks++)
+		{
+			FloatingPowerUp floating = UnityEngine.Object.FindObjectOfType<FloatingPowerUp>();
+			if (floating != null && golden == null)
+			{
+				FingerGestures.RaiseTap(Camera.main.WorldToScreenPoint(floating.transform.position));
+				Engine.RunSeconds(1);
+				GameObject button = GameObject.Find("GoldenBricksButton(Clone)");
+				if (button != null)
+				{
+					int mana = Vars.GetVar<int>("Mana");
+					Click("GoldenBricksButton(Clone)");
+					Assert.Equal(mana - 1, Vars.GetVar<int>("Mana"));
+					golden = Singleton<BrickManager>.Instance.currentBrick;
+					Assert.Equal("GOLDEN", golden.state);
+				}
+			}
+			Drop();
+		}
+		Assert.NotNull(golden);
+		Assert.NotNull(enemy);
+		Assert.True(Vars.GetVar<int>("TowerLevel") >= Singleton<SettingsManager>.Instance.enemyStartCheckpoint1);
+
+		Assert.True(Singleton<RewardStage>.Instance.canEnterStage);
+		Assert.True(RunUntil(() => UICamera.Click(GameObject.Find("EnergyStarButton"))));
+		Assert.True(Singleton<RewardStage>.Instance.inStage);
+		Assert.True(RunUntil(() => !Singleton<RewardStage>.Instance.inStage, 60));
+		Assert.Equal("GAME", State);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void MissionsFinishOnTheMissionUpdateScreenAndTheirBricksUnlockTheNextWorld()
+	{
+		Boot(true);
+		Click("CloseButton");
+		Click("InfiniteButton");
+		World next = Singleton<WorldManager>.Instance.GetWorldByName("WORLD_2");
+		Assert.False(next.unlocked);
+		for (int round = 0; round < 8 && !next.unlocked; round++)
+		{
+			Click("StartButton");
+			Assert.True(RunUntil(() => Singleton<BrickManager>.Instance.currentBrick != null));
+			// The first three rounds build high enough to earn 50 coins; five rounds are played.
+			while (round < 3 && Vars.GetVar<int>("CoinsEarned") < 50)
+			{
+				Drop();
+			}
+			EndRound();
+			int bricks = Vars.GetVar<int>("WORLD_1BricksEarned");
+			Click("ContinueButton");
+			Assert.True(RunUntil(() => State == "MAIN"));
+			Assert.True(round != 0 || Vars.GetVar<int>("WORLD_1BricksEarned") == bricks + 3);
+		}
+		// The fifth brick levels the world up.
+		Assert.Equal(1, Vars.GetVar<int>("WORLD_1"));
+		Click("LevelUp(Clone)/NextButton");
+		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
+		Assert.True(next.unlocked);
+		AssertNoException();
 	}
 }
