@@ -6,7 +6,7 @@ using System.IO;
 using UnityEngine;
 
 public static class Program {
-	private static readonly string[] _vars = { "Score", "Height", "Health", "Coins", "Mana" };
+	private static readonly string[] _vars = { "Score", "Height", "Health", "Coins", "Mana", "Diamond", "VITALITY" };
 	private static Dictionary<string, string> _shown = new Dictionary<string, string>();
 
 	public static int Main(string[] args) {

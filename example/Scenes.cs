@@ -69,6 +69,15 @@ public static class Scenes {
 		return go;
 	}
 
+	/// <summary>A button that opens the popup when clicked, unless another popup is open.</summary>
+	static GameObject PopupButton(string path, string popupName) {
+		UIButtonPopupOpen button = Make(path, typeof(BoxCollider), typeof(UIButton), typeof(UIButtonPopupOpen)).GetComponent<UIButtonPopupOpen>();
+		button.popupPicker = new PopupPicker { selected = popupName };
+		button.statePicker = new StatePicker();
+		button.onlyAsFirstPopup = true;
+		return button.gameObject;
+	}
+
 	/// <summary>A button that dispatches the game event when clicked.</summary>
 	static GameObject EventButton(string path, string eventName) {
 		return EventButton(Make(path), eventName);
@@ -97,6 +106,8 @@ public static class Scenes {
 		settings.dropDownSpeedParameterC = 1f;
 		settings.rewardingBrickSpeed = 6f;
 		settings.terminatingBrickSpeed = 6f;
+		// The game registers no in-app products, so the menus list none.
+		settings.useIAP = false;
 
 		GameObject mainCamera = Make("CameraContainer/Main Camera", typeof(Camera), typeof(ZoomCamera));
 		mainCamera.tag = "MainCamera";
@@ -108,6 +119,9 @@ public static class Scenes {
 		Make("GUI/GuiCamera", typeof(Camera), typeof(UICamera)).GetComponent<Camera>().orthographic = true;
 		Make("TopGUI/TopGUICamera", typeof(Camera), typeof(UICamera)).GetComponent<Camera>().orthographic = true;
 		Make("FingerGestures", typeof(FingerGestures), typeof(TouchControlManager));
+		// The catalogues of the figure shop and of the props.
+		Make("FigureItemMgr", typeof(FigureItemMgr));
+		Make("ItemMgr", typeof(ItemMgr));
 		Make("Curtain", typeof(Curtain));
 
 		// The world-select menu (SceneManager switches the objects tagged "WorldSelect" with the mode).
@@ -119,10 +133,25 @@ public static class Scenes {
 		Tag(Movements(Make("GUI/ScoreBoardContainer", typeof(WorldScoreBoardContainer)), menu, play), TagName.WORLD_SELECT);
 		Make("GUI/ScoreBoardContainer/Label", typeof(UILabel));
 		Tag(Movements(EventButton("GUI/StartButton", GameEvent.START_WORLD), menu, play), TagName.WORLD_SELECT);
-		Tag(Movements(Make("GUI/ShopButton", typeof(BoxCollider), typeof(UIButton)), menu, play), TagName.WORLD_SELECT);
+		Tag(Movements(PopupButton("GUI/ShopButton", PopupName.SHOP), menu, play), TagName.WORLD_SELECT);
 		Tag(Movements(Make("GUI/SettingButtons"), menu, play), TagName.WORLD_SELECT);
+		PopupButton("GUI/SettingButtons/StatisticsButton", PopupName.STATISTICS);
+		PopupButton("GUI/SettingButtons/FigureShopButton", PopupName.FIGURESHOP);
+		Make("GUI/SettingButtons/LanguageButton", typeof(BoxCollider), typeof(UIButton), typeof(OpenLanguagePopupButton));
+		Make("GUI/SettingButtons/DailyTaskButton", typeof(BoxCollider), typeof(UIButton), typeof(DailyTaskButton));
+		// Vitality: a round costs one, one comes back every ten minutes.
+		Make("GUI/VitalityManager", typeof(VitalityManager)).GetComponent<VitalityManager>().timeCountLabel = Make("GUI/VitalityManager/TimeCountLabel", typeof(UILabel)).GetComponent<UILabel>();
 		Tag(EventButton("GUI/WorldNavigationRight/NextButton", GameEvent.NEXT_WORLD), TagName.WORLD_SELECT);
 		Tag(EventButton("GUI/WorldNavigation/PrevButton", GameEvent.PREV_WORLD), TagName.WORLD_SELECT);
+
+		// A daily task round's goals (SceneManager switches the objects tagged "Exam" with the mode).
+		foreach (string condition in new[] { "PassCondition", "LimitCondition" }) {
+			TaskCondition display = Tag(Make("GUI/" + condition, typeof(TaskCondition)), TagName.EXAM).GetComponent<TaskCondition>();
+			display.ornament1 = Make("GUI/" + condition + "/Ornament", typeof(UISprite)).GetComponent<UISprite>();
+			display.conditionLabel = Make("GUI/" + condition + "/Label", typeof(UILabel)).GetComponent<UILabel>();
+		}
+		Tag(Make("GUI/ExamItemListContainer/Container"), TagName.EXAM);
+		Make("GameWorld/Floor/ExamHouseContainer");
 
 		// The start screen and the main screen.
 		Make("MainGUI/InfiniteButton", typeof(BoxCollider), typeof(UIButton), typeof(InfiniteButton));
@@ -228,7 +257,8 @@ public static class Scenes {
 	/// <summary>A wizard's layers (outfit, mask, hat, staff), each a sprite animation, and the point its casts start from.</summary>
 	static GameObject _Character(GameObject go) {
 		foreach (string layer in new[] { "Outfit", "Mask", "Hat", "Staff" }) {
-			Child(go, layer, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+			GameObject part = Child(go, layer, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+			part.GetComponent<tk2dSpriteAnimator>().Library = Child(part, "Animation", typeof(tk2dSpriteAnimation)).GetComponent<tk2dSpriteAnimation>();
 		}
 		Child(go, "CastEffectsContainer");
 		return go;
@@ -252,6 +282,20 @@ public static class Scenes {
 
 	static UIDialogButton DialogButton(GameObject parent, string name) {
 		return Child(parent, name, typeof(BoxCollider), typeof(UIButton), typeof(UIDialogButton)).GetComponent<UIDialogButton>();
+	}
+
+	/// <summary>A row of a shop column: its button, its selection frame and its content with the new/equipped flags.</summary>
+	static void _ShopRow(string path, Type renderer) {
+		GameObject row = Prefab(path, renderer);
+		GameObject button = Child(row, "Button", typeof(BoxCollider));
+		GameObject select = Child(row, "SelectGraphic");
+		foreach (GameObject part in new[] { button, select }) {
+			Child(part, "Normal");
+			Child(part, "Locked");
+		}
+		GameObject flags = Child(Child(row, "Content", typeof(UISprite)), "Flags");
+		Child(flags, "New");
+		Child(flags, "Equipped");
 	}
 
 	/// <summary>A popup prefab at "Popup/NAME" with its script and a close button.</summary>
@@ -279,6 +323,101 @@ public static class Scenes {
 			Child(popup, "StarParticle", typeof(ParticleSystem));
 			Child(popup, "LegendSilhouette", typeof(UISprite));
 		}
+		// The coin shop: three columns of rows (magics, wands, outfits) and the chosen row's details.
+		ShopPopup shop = Popup(PopupName.SHOP, typeof(ShopPopup)).GetComponent<ShopPopup>();
+		shop.menuContent = Child(shop.gameObject, "MenuContent");
+		EventButton(Child(shop.gameObject, "BackButton"), GameEvent.BACK);
+		GameObject context = Child(shop.gameObject, "Context");
+		Child(Child(context, "HeaderContainer"), "ItemNameLabel", typeof(UILabel));
+		Child(Child(context, "Content"), "DescriptionLabel", typeof(UILabel));
+		GameObject buttons = Child(context, "Buttons");
+		foreach (string name in new[] { "BtnBuy", "BtnUnbuyable", "BtnEquip", "BtnEquipped", "BtnMaxedOut", "BtnLocked" }) {
+			Child(Child(buttons, name, typeof(BoxCollider), typeof(UIButton), typeof(UIBuyButton)), "Label", typeof(UILabel));
+		}
+		UIButtonPopupOpen insufficient = WBTools.FindChildByName(buttons, "BtnUnbuyable").AddComponent<UIButtonPopupOpen>();
+		insufficient.popupPicker = new PopupPicker { selected = PopupName.INSUFFICIENT_COINS };
+		insufficient.statePicker = new StatePicker();
+		foreach (int levels in new[] { 3, 6 }) {
+			GameObject upgrades = Child(context, "Levels" + levels, typeof(UpgradeLevels));
+			for (int i = 0; i < levels; i++) {
+				GameObject level = Child(upgrades, "Level" + i, typeof(UpgradeLevel), typeof(BoughtHighlight));
+				Child(level, "LevelOn");
+				Child(level, "LevelOff");
+			}
+		}
+		Child(context, "ItemBought", typeof(BoughtHighlight));
+		_Character(Child(context, "Wizard", typeof(CharacterAnimationController)));
+		Child(context, "TypingLabel", typeof(UILabel), typeof(UITypingLabel));
+		Prefab("Menu/Shop/ShopListRenderer", typeof(UIRelativeTable), typeof(ShopListRenderer));
+		_ShopRow("Menu/Shop/ShopListItemUpgradable", typeof(BuyableShopListItemRenderer));
+		_ShopRow("Menu/Shop/ShopListItemUpgradableMana", typeof(BuyableShopListItemRenderer));
+		_ShopRow("Menu/Shop/ShopListItemSelectable", typeof(SelectableShopListItemRenderer));
+		GameObject shortOfCoins = Prefab("Popup/" + PopupName.INSUFFICIENT_COINS, typeof(InsufficientCoinsPopup));
+		Child(Child(shortOfCoins, "TopLeft", typeof(UIAnchor)), "Back Button", typeof(BoxCollider), typeof(UIButton), typeof(UIButtonEvent)).GetComponent<UIButtonEvent>().eventPicker.selected = GameEvent.BACK;
+		GameObject scrolled = Prefab("Menu/SubMenuWithScrollbar", typeof(UIScrollView));
+		Child(scrolled, "ScrollBackground", typeof(UISprite));
+		Child(scrolled, "Table", typeof(UIRelativeTable));
+		// The figure shop: four tabs of outfits, hats, masks and wands, each row bought or equipped.
+		GameObject figures = Prefab("Popup/" + PopupName.FIGURESHOP, typeof(FigureShopPanel));
+		Child(figures, "BtnBack", typeof(BoxCollider), typeof(UIButton), typeof(FigureShopBackBtn));
+		GameObject characterShop = Child(figures, "PanelCharacterShop");
+		Child(characterShop, "ScrollBar", typeof(UIScrollBar));
+		GameObject tabs = Child(characterShop, "TabGrid");
+		int[] itemCounts = { 9, 6, 7, 6 };
+		for (int tab = 0; tab < 4; tab++) {
+			Child(tabs, "Tab" + tab, typeof(BoxCollider), typeof(UIButton), typeof(UIToggle), typeof(ShopTabBtn)).GetComponent<ShopTabBtn>().tabIndex = tab;
+			GameObject grid = Child(Child(Child(characterShop, "PanelShopTab" + tab), "ScrollView"), "Grid");
+			for (int item = 0; item < itemCounts[tab]; item++) {
+				GameObject row = Child(grid, "Item" + item);
+				ItemBuyBtn buy = Child(row, "BtnPurchase", typeof(BoxCollider), typeof(UISprite), typeof(UIButton), typeof(UIPlaySound), typeof(ItemBuyBtn)).GetComponent<ItemBuyBtn>();
+				buy.itemType = tab;
+				buy.itemIndex = item;
+				Child(buy.gameObject, "LblPrice", typeof(UILabel));
+				Child(buy.gameObject, "SpriteIcon", typeof(UISprite));
+				Child(row, "SpriteEquipped", typeof(UISprite));
+				Child(Child(row, "Icon"), "Sprite", typeof(UISprite));
+				Child(row, "LblItemDescription", typeof(UILabel));
+			}
+		}
+		GameObject figure = Child(Child(characterShop, "PanelCharacter"), "Character");
+		foreach (string layer in new[] { "Outfit", "Hat", "Mask", "Staff" }) {
+			Child(figure, layer, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		}
+		Child(figures, "BtnCharacter", typeof(BoxCollider), typeof(UIButton), typeof(ShopTabBtn));
+		Child(figures, "BtnScene", typeof(BoxCollider), typeof(UIButton), typeof(ShopTabBtn)).GetComponent<ShopTabBtn>().tabIndex = 1;
+		// The daily task: its dialog (also the task round's pause), with the sign-in row of five days.
+		GameObject daily = Prefab("Game/Dialog/DailyTaskDialog", typeof(DailyTaskDialog), typeof(PauseTaskDialog));
+		SignRewardController signs = Child(daily, "SignRewards", typeof(SignRewardController)).GetComponent<SignRewardController>();
+		for (int day = 1; day <= 5; day++) {
+			SignReward sign = Child(signs.gameObject, "Day" + day, typeof(SignReward)).GetComponent<SignReward>();
+			sign.activeIconSprite = Child(sign.gameObject, "ActiveIcon", typeof(UISprite)).GetComponent<UISprite>();
+			sign.dayLabel = Child(sign.gameObject, "DayLabel", typeof(UILabel)).GetComponent<UILabel>();
+			sign.coinLabel = Child(sign.gameObject, "CoinLabel", typeof(UILabel)).GetComponent<UILabel>();
+		}
+		UIDialogButton start = DialogButton(daily, "StartTaskButton"), close = DialogButton(daily, "CloseDialogButton");
+		UICoinButton switchTask = Child(daily, "SwitchTaskButton", typeof(BoxCollider), typeof(UIButton), typeof(UICoinButton)).GetComponent<UICoinButton>();
+		UILabel[] labels = new UILabel[4];
+		string[] labelNames = { "TaskNameLabel", "TaskContentLabel", "TaskTimeLabel", "Reward1Label" };
+		for (int i = 0; i < 4; i++) {
+			labels[i] = Child(daily, labelNames[i], typeof(UILabel)).GetComponent<UILabel>();
+		}
+		UISprite reward2 = Child(daily, "Reward2Sprite", typeof(UISprite)).GetComponent<UISprite>();
+		foreach (DailyTaskDialog dialog in daily.GetComponents<DailyTaskDialog>()) {
+			dialog.startTaskGameBtn = start;
+			dialog.closeDialogBtn = close;
+			dialog.switchTaskBtn = switchTask;
+			dialog.taskNameLabel = labels[0];
+			dialog.taskContentLabel = labels[1];
+			dialog.taskTimeLabel = labels[2];
+			dialog.baseReward1Label = labels[3];
+			dialog.baseReward2Sprite = reward2;
+			dialog._signRewardController = signs;
+		}
+		PauseTaskDialog pauseTask = daily.GetComponent<PauseTaskDialog>();
+		GameObject pauseContainer = Child(daily, "PauseContainer");
+		pauseContainer.SetActive(false);
+		pauseTask.resumeBtn = DialogButton(pauseContainer, "ResumeTaskButton");
+		pauseTask.quitBtn = DialogButton(pauseContainer, "QuitTaskButton");
 		GameObject pause = Popup(PopupName.PAUSE, typeof(Pause));
 		Child(pause, "ScrollBackground", typeof(UISprite));
 		Child(pause, "Table", typeof(UIRelativeTable), typeof(SubMenu));
@@ -305,6 +444,18 @@ public static class Scenes {
 		Child(diploma, "Seal");
 		Child(diploma, "StarContainer");
 		Child(Prefab("Menu/Star", typeof(Star)), "Sprite", typeof(UISprite));
+
+		// The wardrobe's sprite animations, one collection per outfit, hat, mask and wand.
+		string[][] wardrobe = {
+			new[] { "Outfit", "Default", "Dutch", "Female", "Legendary", "Leprechaun", "Pro", "Smoking" },
+			new[] { "Hat", "Dutch", "Female", "Graduation", "Legendary", "Leprechaun", "PointyOrange", "Pro", "Santa", "Smoking" },
+			new[] { "Mask", "Default", "Dutch", "Female", "Legendary", "Leprechaun", "Pro", "Smoking" },
+			new[] { "Staff", "BlindMansStick", "CandyCane", "Default", "EyeOfTheFrog", "Feathered", "Ivory", "Large", "Magician", "OfTheFlash", "Tiny" } };
+		foreach (string[] kind in wardrobe) {
+			for (int i = 1; i < kind.Length; i++) {
+				Prefab("Game/Wizard/" + kind[0] + "s/" + kind[0] + kind[i] + "AnimationCollection", typeof(tk2dSpriteAnimation));
+			}
+		}
 
 		// The tutorials' helper, bubble, hand and line.
 		GameObject wizard = _Character(Prefab("Game/Tutorials/TutorialWizard", typeof(TutorialWizardAnimator)));

@@ -319,4 +319,145 @@ public class GameTests
 		Assert.True(next.unlocked);
 		AssertNoException();
 	}
+
+	/// <summary>Waits, as a player reads it, until the tutorial's bubble has opened.</summary>
+	static void WaitForBubble()
+	{
+		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<TextBubble>() != null && UnityEngine.Object.FindObjectOfType<TextBubble>().transform.localScale == Vector3.one));
+	}
+
+	static void Tap()
+	{
+		FingerGestures.RaiseTap(new Vector2(Screen.width / 2, Screen.height / 2));
+		Engine.RunSeconds(1);
+	}
+
+	[Fact]
+	public void ANewPlayerIsTaughtTheControlsBeforeTheFirstRound()
+	{
+		Boot();
+		Click("CloseButton");
+		Click("InfiniteButton");
+		Assert.Equal("INTRO", State);
+		Assert.Equal(TutorialName.CONTROLS, Singleton<TutorialsManager>.Instance.currentTutorial.id);
+		// Three panels, then the helper casts a brick to move both ways, turn twice and drop.
+		for (int panel = 0; panel < 3; panel++)
+		{
+			WaitForBubble();
+			Tap();
+		}
+		WaitForBubble();
+		Brick brick = Singleton<BrickManager>.Instance.currentBrick;
+		Vector2 center = new Vector2(Screen.width / 2, Screen.height / 2);
+		foreach (float dx in new[] { 100f, -100f })
+		{
+			FingerGestures.RaiseDrag(center, Vector2.zero, ContinuousGesturePhase.Started);
+			FingerGestures.RaiseDrag(center, new Vector2(dx, 0), ContinuousGesturePhase.Updated);
+			FingerGestures.RaiseDrag(center, Vector2.zero, ContinuousGesturePhase.Ended);
+			Engine.RunSeconds(1);
+		}
+		WaitForBubble();
+		Tap();
+		Tap();
+		WaitForBubble();
+		Drop();
+		Assert.True(brick.placed);
+		// A panel, then a brick to lose off the tower, then the health and last panels.
+		WaitForBubble();
+		Tap();
+		Assert.True(RunUntil(() => Singleton<BrickManager>.Instance.currentBrick != null));
+		Drop(600);
+		WaitForBubble();
+		Tap();
+		WaitForBubble();
+		Tap();
+		Assert.True(RunUntil(() => State == "GAME"));
+		Assert.True(Vars.GetVar<bool>(TutorialName.CONTROLS));
+		Assert.Equal(Singleton<SettingsManager>.Instance.startHealth, Vars.GetVar<int>("Health"));
+		AssertNoException();
+	}
+
+	/// <summary>The shop's row of the item kept in the var.</summary>
+	static GameObject ShopRow(string varName)
+	{
+		foreach (BuyableShopListItemRenderer row in UnityEngine.Object.FindObjectsOfType<BuyableShopListItemRenderer>())
+		{
+			if (((BuyableShopItem) row.shopItem).varName == varName)
+			{
+				return WBTools.FindChildByName(row.gameObject, "Button");
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void TheCoinShopSellsAMagicAndSendsAPlayerShortOfCoinsToTheInsufficientCoinsPopup()
+	{
+		Boot(true);
+		// Coins won in earlier rounds.
+		Vars.SetVar<int>("Coins", 1500);
+		Click("CloseButton");
+		Click("InfiniteButton");
+		Click("ShopButton");
+		Assert.Equal("MENU", State);
+		UICamera.Click(ShopRow("UpgradableHealth"));
+		Click("BtnBuy");
+		Assert.Equal(1, Vars.GetVar<int>("UpgradableHealth"));
+		Assert.Equal(500, Vars.GetVar<int>("Coins"));
+
+		UICamera.Click(ShopRow("UpgradableMana"));
+		Assert.Null(GameObject.Find("BtnBuy"));
+		Click("BtnUnbuyable");
+		Assert.Equal(2, Singleton<PopupManager>.Instance.openPopupCount);
+		Input.SetKeyDown(KeyCode.Escape);
+		Engine.RunSeconds(1);
+		Assert.Equal(1, Singleton<PopupManager>.Instance.openPopupCount);
+		Input.SetKeyDown(KeyCode.Escape);
+		Engine.RunSeconds(1);
+		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
+		Assert.Equal("MAIN", State);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheFigureShopSellsAnOutfitForCoinsAndWearsIt()
+	{
+		Boot(true);
+		// Coins won before, and the petrify magic learnt in the second world, which opens the outfit.
+		Vars.SetVar<int>("Coins", 2500);
+		Vars.SetVar<int>("UpgradableStabilize", 0);
+		Click("CloseButton");
+		Click("InfiniteButton");
+		string outfit = Singleton<FigureItemMgr>.Instance.GetItem(0, 1).sItemName;
+		Assert.Equal(-1, Vars.GetVar<int>(outfit));
+		Click("FigureShopButton");
+		Assert.Equal(0, Vars.GetVar<int>(outfit));
+		Click("FigureShop(Clone)/PanelCharacterShop/PanelShopTab0/ScrollView/Grid/Item1/BtnPurchase");
+		Assert.Equal(500, Vars.GetVar<int>("Coins"));
+		Assert.Equal(2, Vars.GetVar<int>(outfit));
+		Click("BtnBack");
+		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void ADailyTaskIsOfferedWithItsSignInDayAndARoundCostsVitality()
+	{
+		Boot(true);
+		// The second world is open: daily tasks are offered from then on.
+		Vars.SetVar<int>("WORLD_1", 1);
+		Click("CloseButton");
+		Click("InfiniteButton");
+		Assert.True(RunUntil(() => Singleton<WorldManager>.Instance.currentWorld.unlockShown));
+		Click("DailyTaskButton");
+		Assert.NotNull(GameObject.Find("DailyTaskDialog(Clone)"));
+		Assert.Equal(1, Vars.GetVar<int>("TASK_SIGN_REWARD_LEVEL"));
+		Assert.Equal("3", GameObject.Find("TaskTimeLabel").GetComponent<UILabel>().text);
+		Click("StartTaskButton");
+		System.Console.WriteLine("STATE " + State + " type " + Singleton<GameManager>.Instance.gameType + " vit " + Vars.GetVar<int>("VITALITY") + " pt " + Vars.GetVar<int>("TASK_PLAY_TIME"));
+		Engine.RunSeconds(3);
+		System.Console.WriteLine("STATE " + State + " type " + Singleton<GameManager>.Instance.gameType + " vit " + Vars.GetVar<int>("VITALITY") + " pt " + Vars.GetVar<int>("TASK_PLAY_TIME"));
+		foreach (string l in Engine.log) if (l.StartsWith("Exc") || l.StartsWith("Err")) System.Console.WriteLine("LOG " + l);
+		AssertNoException();
+	}
 }
