@@ -124,6 +124,10 @@ public static class Program {
 			Vector3 point = Camera.main.WorldToScreenPoint(powerUp.transform.position);
 			now["power-up"] = string.Format("{0} floating at screen x {1:0} y {2:0}", powerUp.powerUp.id, point.x, point.y);
 		}
+		if (Singleton<AudioManager>.exists) {
+			AudioSource music = Singleton<AudioManager>.Instance.GetComponent<AudioSource>();
+			now["music"] = music.isPlaying && music.clip != null ? music.clip.name : "off";
+		}
 		TextBubble bubble = UnityEngine.Object.FindObjectOfType<TextBubble>();
 		if (bubble != null && bubble.textLabels.Length > 0) {
 			now["tutorial"] = bubble.textLabels[0].text;

@@ -187,6 +187,7 @@ public static class Scenes {
 		Movements(Make("TopGUI/TopRight/TopRightContent/ManaMeterContainer"), round, rest);
 		Make("TopGUI/TopRight/TopRightContent/ManaMeterContainer/ManaMeter");
 		Movements(Make("TopGUI/BoostButtons"), round, rest);
+		// The undo button's own script is not among the game's scripts.
 		Make("TopGUI/BoostButtons/Undo Button", typeof(BoxCollider), typeof(UIButton));
 		// The energy bar of the reward stage; its star button enters the stage.
 		Make("TopGUI/EnergyProgressBar/EnergyPipe/EnergyLiquid", typeof(UISprite));
@@ -306,7 +307,7 @@ public static class Scenes {
 	}
 
 	private static void _RegisterPrefabs() {
-		foreach (string name in new[] { PopupName.SET_QUALITY, PopupName.MENU, PopupName.PROMPT, PopupName.MISSION_UPDATE, PopupName.NO_FACEBOOK, PopupName.IAP_DISABLED, PopupName.PURCHASE, PopupName.NOT_GENUINE }) {
+		foreach (string name in new[] { PopupName.SET_QUALITY, PopupName.MENU, PopupName.PROMPT, PopupName.MISSION_UPDATE, PopupName.NO_FACEBOOK, PopupName.IAP_DISABLED, PopupName.PURCHASE, PopupName.NOT_GENUINE, PopupName.LANGUAGE_SELECT }) {
 			Popup(name, typeof(BasePopup));
 		}
 		// A world's level up, from its earned bricks; Next closes it.
@@ -418,6 +419,19 @@ public static class Scenes {
 		pauseContainer.SetActive(false);
 		pauseTask.resumeBtn = DialogButton(pauseContainer, "ResumeTaskButton");
 		pauseTask.quitBtn = DialogButton(pauseContainer, "QuitTaskButton");
+		// The statistics, with the quality and rating rows and the reset row whose button wipes the progress.
+		Popup(PopupName.STATISTICS, typeof(StatisticsPopup));
+		foreach (string row in new[] { "Menu/Statistics/StatisticsItem", "Menu/Statistics/StatisticsTop", "Menu/Statistics/StatisticsBottom" }) {
+			Child(Prefab(row), "Label", typeof(UILabel));
+		}
+		foreach (string row in new[] { "Menu/Settings/ShopItemQuality", "Menu/DranoTro/ShopItemRateUs", "Menu/Statistics/ShopItemReset" }) {
+			GameObject item = Prefab(row, typeof(BoxCollider), typeof(ShopItemRenderer));
+			Child(item, "NameLabel", typeof(UILabel));
+			Child(item, "DescriptionLabel", typeof(UILabel));
+			Child(item, "SelectGraphic");
+			Child(item, "IconContainer");
+		}
+		EventButton(Child(Resources.Load("Menu/Statistics/ShopItemReset") as GameObject, "ResetButton"), GameEvent.RESET_STATS);
 		GameObject pause = Popup(PopupName.PAUSE, typeof(Pause));
 		Child(pause, "ScrollBackground", typeof(UISprite));
 		Child(pause, "Table", typeof(UIRelativeTable), typeof(SubMenu));
@@ -425,6 +439,7 @@ public static class Scenes {
 		EventButton(Child(pause, "RestartButton"), GameEvent.REQUEST_RESTART);
 		EventButton(Child(pause, "QuitButton"), GameEvent.REQUEST_QUIT);
 
+		// The houses of the worlds: the top of each, at y 2, is the platform the tower stands on.
 		foreach (string house in new[] { "Bungalow", "Castle", "PotOfGold", "Ruins", "Ministry", "CloudCastle" }) {
 			GameObject prefab = Prefab("Game/Houses/" + house, typeof(BoxCollider), typeof(PlatformCollider));
 			prefab.GetComponent<BoxCollider>().size = new Vector3(8, 2, 1);

@@ -7,12 +7,20 @@ using Xunit;
 /// One test per job of the whole game, booted as the example boots it (its scenes, "Preloader",
 /// frames until MAIN) and played by the player's input: gestures, clicks and the back key.
 /// </summary>
-public class GameTests
+public class GameTests : IDisposable
 {
 	public GameTests()
 	{
 		Engine.Reset();
 		Engine.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+	}
+
+	public void Dispose()
+	{
+		if (Directory.Exists(Engine.persistentDataPath))
+		{
+			Directory.Delete(Engine.persistentDataPath, true);
+		}
 	}
 
 	/// <summary>The job ran without an exception.</summary>
@@ -451,13 +459,52 @@ public class GameTests
 		Assert.True(RunUntil(() => Singleton<WorldManager>.Instance.currentWorld.unlockShown));
 		Click("DailyTaskButton");
 		Assert.NotNull(GameObject.Find("DailyTaskDialog(Clone)"));
+		// The first day of the sign-in row is today's.
 		Assert.Equal(1, Vars.GetVar<int>("TASK_SIGN_REWARD_LEVEL"));
+		Assert.Equal("今天", GameObject.Find("Day1/DayLabel").GetComponent<UILabel>().text);
 		Assert.Equal("3", GameObject.Find("TaskTimeLabel").GetComponent<UILabel>().text);
+		int vitality = Vars.GetVar<int>("VITALITY");
 		Click("StartTaskButton");
-		System.Console.WriteLine("STATE " + State + " type " + Singleton<GameManager>.Instance.gameType + " vit " + Vars.GetVar<int>("VITALITY") + " pt " + Vars.GetVar<int>("TASK_PLAY_TIME"));
-		Engine.RunSeconds(3);
-		System.Console.WriteLine("STATE " + State + " type " + Singleton<GameManager>.Instance.gameType + " vit " + Vars.GetVar<int>("VITALITY") + " pt " + Vars.GetVar<int>("TASK_PLAY_TIME"));
-		foreach (string l in Engine.log) if (l.StartsWith("Exc") || l.StartsWith("Err")) System.Console.WriteLine("LOG " + l);
+		// A task round spends one of the day's three tries and one vitality.
+		Assert.Equal(GameType.TASK, Singleton<GameManager>.Instance.gameType);
+		Assert.Equal("INTRO", State);
+		Assert.Equal(2, Vars.GetVar<int>("TASK_PLAY_TIME"));
+		Assert.Equal(vitality - 1, Vars.GetVar<int>("VITALITY"));
+		Assert.True(GameObject.Find("TimeCountLabel").activeSelf);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheMusicFollowsTheScreensAndTheStatisticsPopupResetsTheProgress()
+	{
+		Boot(true);
+		Click("CloseButton");
+		AudioSource music = Singleton<AudioManager>.Instance.GetComponent<AudioSource>();
+		string menuMusic = music.clip.name;
+		Assert.True(music.isPlaying);
+		StartRound();
+		Drop();
+		Assert.NotEqual(menuMusic, music.clip.name);
+		EndRound();
+		Click("ContinueButton");
+		Assert.True(RunUntil(() => State == "MAIN"));
+		Assert.Equal(menuMusic, music.clip.name);
+		Assert.True(Vars.GetVar<float>("GamesPlayed_Total") > 0);
+
+		Click("StatisticsButton");
+		Assert.Equal("MENU", State);
+		Click("ResetButton");
+		Engine.RunSeconds(1);
+		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
+		Assert.Equal(0, Vars.GetVar<float>("GamesPlayed_Total"));
+		Assert.Equal(0, Vars.GetVar<int>("Coins"));
+		Assert.False(Vars.GetVar<bool>(TutorialName.CONTROLS));
+		Assert.Equal("MAIN", State);
+
+		Click("LanguageButton");
+		Assert.Equal(1, Singleton<PopupManager>.Instance.openPopupCount);
+		Click("CloseButton");
+		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
 		AssertNoException();
 	}
 }
