@@ -9,6 +9,12 @@ public class BrickStateController : StateController
 	public delegate void BrickStateControllerEventHandler();
 	public event BrickStateControllerEventHandler StateEnableCompleted;
 
+	/// <summary>
+	/// The brick's shine, shown while in this state; only the golden and ice states are given one.
+	/// </summary>
+	[HideInInspector]
+	public GameObject shine;
+
 	protected BrickStateData _stateData;
 
 	protected Brick _brick
@@ -34,9 +40,22 @@ public class BrickStateController : StateController
 
 	public override void Enable(string prevStateName, object data = null)
 	{
+		if (shine != null)
+		{
+			shine.SetActive(true);
+		}
 		base.Enable(prevStateName, data);
 		_stateData = data as BrickStateData;
 		_EnableCompleted();
+	}
+
+	public override void Disable(string prevStateName)
+	{
+		base.Disable(prevStateName);
+		if (shine != null)
+		{
+			shine.SetActive(false);
+		}
 	}
 
 	protected void _EnableCompleted()

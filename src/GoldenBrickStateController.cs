@@ -10,9 +10,6 @@ public class GoldenBrickStateController : BrickStateController
 
 	private static readonly string[] _HIT_ANIMATIONS = { "hitGolden", "hitEmerald", "hitSaphire", "hitRuby" };
 
-	[HideInInspector]
-	public GameObject shine;
-
 	private int _level
 	{
 		get
@@ -39,24 +36,6 @@ public class GoldenBrickStateController : BrickStateController
 	protected override string _hitAnimation
 	{
 		get { return _HIT_ANIMATIONS[_level]; }
-	}
-
-	public override void Enable(string prevStateName, object data = null)
-	{
-		if (shine != null)
-		{
-			shine.SetActive(true);
-		}
-		base.Enable(prevStateName, data);
-	}
-
-	public override void Disable(string prevStateName)
-	{
-		base.Disable(prevStateName);
-		if (shine != null)
-		{
-			shine.SetActive(false);
-		}
 	}
 
 	public override void HandleCollision(BrickCollider brickCollider)

@@ -6,29 +6,8 @@ using UnityEngine;
 /// </summary>
 public class IceBrickStateController : BrickStateController
 {
-	[HideInInspector]
-	public GameObject shine;
-
 	protected override string _hitAnimation
 	{
 		get { return "hitFrozen"; }
-	}
-
-	public override void Enable(string prevStateName, object data = null)
-	{
-		if (shine != null)
-		{
-			shine.SetActive(true);
-		}
-		base.Enable(prevStateName, data);
-	}
-
-	public override void Disable(string prevStateName)
-	{
-		base.Disable(prevStateName);
-		if (shine != null)
-		{
-			shine.SetActive(false);
-		}
 	}
 }
