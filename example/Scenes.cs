@@ -176,7 +176,9 @@ public static class Scenes {
 		Make("GUI/ScoreLabelContainer");
 		Make("GUI/NextBricksContainer");
 		Make("GUI/MaxHeightFlag");
-		Make("GUI/ItemButtons");
+		// The props (one-use items) that PropsManager shows at a round's start.
+		Make("PropsManager", typeof(PropsManager));
+		Make("GUI/ItemButtons/EnergyPotionButton", typeof(BoxCollider), typeof(UIButton), typeof(EnergyPotionProps));
 		Make("GUI/PowerupButtons");
 		string[] round = { "GAME" }, rest = { "MAIN", "BASK" };
 		Movements(Make("TopGUI/TopLeft/TopLeftContent/Flags"), round, rest);
@@ -187,8 +189,7 @@ public static class Scenes {
 		Movements(Make("TopGUI/TopRight/TopRightContent/ManaMeterContainer"), round, rest);
 		Make("TopGUI/TopRight/TopRightContent/ManaMeterContainer/ManaMeter");
 		Movements(Make("TopGUI/BoostButtons"), round, rest);
-		// The undo button's own script is not among the game's scripts.
-		Make("TopGUI/BoostButtons/Undo Button", typeof(BoxCollider), typeof(UIButton));
+		Make("TopGUI/BoostButtons/Undo Button", typeof(BoxCollider), typeof(UIButton), typeof(UndoButton));
 		// The energy bar of the reward stage; its star button enters the stage.
 		Make("TopGUI/EnergyProgressBar/EnergyPipe/EnergyLiquid", typeof(UISprite));
 		Make("TopGUI/EnergyProgressBar/EnergyStarLevel", typeof(EnergyStarLevel));
@@ -198,7 +199,6 @@ public static class Scenes {
 		EnergyProgressButton star = Make("TopGUI/EnergyProgressBar/EnergyStarButton", typeof(BoxCollider), typeof(UIButton), typeof(EnergyProgressButton)).GetComponent<EnergyProgressButton>();
 		star.energyRed = Make("TopGUI/EnergyProgressBar/EnergyStarButton/RedEnergy", typeof(UISprite), typeof(UISpriteAnimationEx)).GetComponent<UISprite>();
 		Make("TopGUI/EnergyProgressBar", typeof(EnergyProgressController)).GetComponent<EnergyProgressController>().starButton = star;
-		Make("TopGUI/EnergyPotionButton", typeof(BoxCollider), typeof(UIButton));
 		GameObject inputManager = Make("InputManager", typeof(InputManager));
 		GameObject manager = new GameObject("BrickManager");
 		manager.SetActive(false);

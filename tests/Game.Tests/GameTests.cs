@@ -385,6 +385,76 @@ public class GameTests : IDisposable
 		AssertNoException();
 	}
 
+	[Fact]
+	public void TheManaTutorialTeachesTheUndoThatZapsTheHighestBrickForAMana()
+	{
+		Boot();
+		Vars.SetVar<bool>(TutorialName.CONTROLS, true);
+		Click("CloseButton");
+		Click("InfiniteButton");
+		Click("StartButton");
+		Assert.Equal(TutorialName.MANA, Singleton<TutorialsManager>.Instance.currentTutorial.id);
+		Brick placed = Singleton<BrickManager>.Instance.bricks.Find(brick => brick.placed);
+		for (int panel = 0; panel < 2; panel++)
+		{
+			WaitForBubble();
+			Tap();
+		}
+		WaitForBubble();
+		// The third panel waits for the undo: the tutorial's brick goes for one Mana.
+		int mana = Vars.GetVar<int>("Mana");
+		Click("Undo Button");
+		Assert.True(placed == null);
+		Assert.Equal(mana - 1, Vars.GetVar<int>("Mana"));
+		Assert.Equal(1, Vars.GetVar<int>("UndoUsed"));
+		for (int panel = 0; panel < 2; panel++)
+		{
+			WaitForBubble();
+			Tap();
+		}
+		Assert.True(RunUntil(() => State == "GAME"));
+		Assert.True(Vars.GetVar<bool>(TutorialName.MANA));
+
+		// In the round, the undo takes the highest brick of the tower.
+		Drop();
+		Drop();
+		Brick highest = Singleton<BrickManager>.Instance.bricks.FindAll(brick => brick.placed).Find(brick => Singleton<BrickManager>.Instance.bricks.TrueForAll(other => !other.placed || other.transform.position.y <= brick.transform.position.y));
+		mana = Vars.GetVar<int>("Mana");
+		Click("Undo Button");
+		Assert.True(highest == null);
+		Assert.Equal(mana - 1, Vars.GetVar<int>("Mana"));
+		Assert.Equal(2, Vars.GetVar<int>("UndoUsed"));
+		// With no Mana left, nothing is undone.
+		Vars.SetVar<int>("Mana", 0);
+		int bricks = Singleton<BrickManager>.Instance.bricks.Count;
+		Click("Undo Button");
+		Assert.Equal(bricks, Singleton<BrickManager>.Instance.bricks.Count);
+		Assert.Equal(2, Vars.GetVar<int>("UndoUsed"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheMissionsTutorialEndsWhenTheEnergyPotionIsUsed()
+	{
+		Boot();
+		Vars.SetVar<bool>(TutorialName.CONTROLS, true);
+		Vars.SetVar<bool>(TutorialName.MANA, true);
+		Click("CloseButton");
+		Click("InfiniteButton");
+		Click("StartButton");
+		Assert.Equal(TutorialName.MISSIONS, Singleton<TutorialsManager>.Instance.currentTutorial.id);
+		for (int panel = 0; panel < 3; panel++)
+		{
+			WaitForBubble();
+			Tap();
+		}
+		WaitForBubble();
+		Click("EnergyPotionButton");
+		Assert.True(RunUntil(() => State == "GAME"));
+		Assert.True(Vars.GetVar<bool>(TutorialName.MISSIONS));
+		AssertNoException();
+	}
+
 	/// <summary>The shop's row of the item kept in the var.</summary>
 	static GameObject ShopRow(string varName)
 	{
