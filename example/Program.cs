@@ -17,7 +17,7 @@ public static class Program {
 		Application.LoadLevel("Preloader");
 		_Boot();
 
-		Console.WriteLine("Type one input a line: tap X Y | drag DX DY | swipe left|right|up|down | click NAME | back | frames N | quit");
+		Console.WriteLine("Type one input a line: tap X Y | drag DX DY | swipe left|right|up|down | click NAME | type TEXT | back | frames N | quit");
 		string line;
 		while (!Engine.quitRequested && (line = Console.ReadLine()) != null) {
 			if (!_Input(line.Trim()) || Engine.quitRequested) {
@@ -76,10 +76,20 @@ public static class Program {
 			FingerGestures.RaiseSwipe(new Vector2(Screen.width / 2, Screen.height / 2), (FingerGestures.SwipeDirection) Enum.Parse(typeof(FingerGestures.SwipeDirection), word[1], true));
 			break;
 		case "click":
-			// A button made from a prefab may be named with or without its "(Clone)".
-			GameObject button = GameObject.Find(line.Substring(6).Trim()) ?? GameObject.Find(line.Substring(6).Trim() + "(Clone)");
+			// A button made from a prefab may be named with or without its "(Clone)", and a menu row without the running number in front.
+			GameObject button = GameObject.Find(line.Substring(6).Trim()) ?? GameObject.Find(line.Substring(6).Trim() + "(Clone)")
+				?? Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), go => go.name.EndsWith(line.Substring(6).Trim() + "(Clone)"));
 			if (button == null || !UICamera.Click(button)) {
 				Console.WriteLine("no button to click: " + line.Substring(6).Trim());
+			}
+			break;
+		case "type":
+			// The keyboard typing into the open text field (NGUI's UIInput); "type" alone empties it.
+			UIInput field = UnityEngine.Object.FindObjectOfType<UIInput>();
+			if (field == null) {
+				Console.WriteLine("no text field to type in");
+			} else {
+				field.value = line.Substring(4).Trim();
 			}
 			break;
 		default:

@@ -101,6 +101,8 @@ public static class Scenes {
 	private static void _BuildGame() {
 		// Made first, so its Start boots the game before the other objects' Start reads vars and managers.
 		Make("GameFlow", typeof(GameFlow));
+		// Sets itself as the achievements' implementation in Awake, before GameManager's commands register them.
+		Make("SocialAchievementManager", typeof(SocialAchievementManager));
 		// The settings' inspector values that the script leaves unset.
 		SettingsManager settings = Make("SettingsManager", typeof(SettingsManager)).GetComponent<SettingsManager>();
 		settings.dropDownSpeedParameterC = 1f;
@@ -127,7 +129,8 @@ public static class Scenes {
 		// The world-select menu (SceneManager switches the objects tagged "WorldSelect" with the mode).
 		GameObject floor = Tag(Make("GameWorld/Floor", typeof(Floor)), TagName.WORLD_SELECT);
 		floor.transform.localPosition = new Vector3(0, 0, 5);
-		Child(floor, "HouseContainer");
+		// The worlds' houses stand in the world select and its rounds; a task round stands on the exam house instead.
+		Tag(Child(floor, "HouseContainer"), TagName.WORLD_SELECT);
 		string[] menu = { "MAIN", "MISSION_UPDATE", "MISSION_UPDATE_DONE", "MISSION_UPDATE_DONE_NEXT" }, play = { "INTRO", "GAME" };
 		Tag(Movements(Make("GUI/WorldItemListContainer", typeof(WorldItemListContainer)), menu, play), TagName.WORLD_SELECT);
 		Tag(Movements(Make("GUI/ScoreBoardContainer", typeof(WorldScoreBoardContainer)), menu, play), TagName.WORLD_SELECT);
@@ -139,6 +142,7 @@ public static class Scenes {
 		PopupButton("GUI/SettingButtons/FigureShopButton", PopupName.FIGURESHOP);
 		Make("GUI/SettingButtons/LanguageButton", typeof(BoxCollider), typeof(UIButton), typeof(OpenLanguagePopupButton));
 		Make("GUI/SettingButtons/DailyTaskButton", typeof(BoxCollider), typeof(UIButton), typeof(DailyTaskButton));
+		Make("GUI/SettingButtons/RankingListButton", typeof(BoxCollider), typeof(UIButton), typeof(RankingListButton));
 		// Vitality: a round costs one, one comes back every ten minutes.
 		Make("GUI/VitalityManager", typeof(VitalityManager)).GetComponent<VitalityManager>().timeCountLabel = Make("GUI/VitalityManager/TimeCountLabel", typeof(UILabel)).GetComponent<UILabel>();
 		Tag(EventButton("GUI/WorldNavigationRight/NextButton", GameEvent.NEXT_WORLD), TagName.WORLD_SELECT);
@@ -151,7 +155,11 @@ public static class Scenes {
 			display.conditionLabel = Make("GUI/" + condition + "/Label", typeof(UILabel)).GetComponent<UILabel>();
 		}
 		Tag(Make("GUI/ExamItemListContainer/Container"), TagName.EXAM);
-		Make("GameWorld/Floor/ExamHouseContainer");
+		// The task rounds' house: its top, at y 2, is the base their goal heights (TaskConfig's sucHeight) count from.
+		GameObject examHouse = Make("GameWorld/Floor/ExamHouseContainer/ExamHouse", typeof(BoxCollider), typeof(PlatformCollider));
+		examHouse.GetComponent<BoxCollider>().size = new Vector3(8, 2, 1);
+		examHouse.GetComponent<BoxCollider>().center = new Vector3(0, 1, 0);
+		Tag(examHouse.transform.parent.gameObject, TagName.EXAM).transform.localPosition = Vector3.zero;
 
 		// The start screen and the main screen.
 		Make("MainGUI/InfiniteButton", typeof(BoxCollider), typeof(UIButton), typeof(InfiniteButton));
@@ -381,7 +389,8 @@ public static class Scenes {
 			}
 		}
 		GameObject figure = Child(Child(characterShop, "PanelCharacter"), "Character");
-		foreach (string layer in new[] { "Outfit", "Hat", "Mask", "Staff" }) {
+		// In the order of the item types that FigureShopPanel reads them by: staff, mask, hat, outfit.
+		foreach (string layer in new[] { "Staff", "Mask", "Hat", "Outfit" }) {
 			Child(figure, layer, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
 		}
 		Child(figures, "BtnCharacter", typeof(BoxCollider), typeof(UIButton), typeof(ShopTabBtn));
@@ -419,6 +428,37 @@ public static class Scenes {
 		pauseContainer.SetActive(false);
 		pauseTask.resumeBtn = DialogButton(pauseContainer, "ResumeTaskButton");
 		pauseTask.quitBtn = DialogButton(pauseContainer, "QuitTaskButton");
+		// A won task's reward: the potions, the props and, on a sign-in day, the coins; Next brings the dialog back.
+		TaskRewardPopup reward = Prefab("Popup/" + PopupName.TASK_REWARD, typeof(TaskRewardPopup)).GetComponent<TaskRewardPopup>();
+		reward.diamondRewardContainer = Child(reward.gameObject, "DiamondReward");
+		reward.potionCountLabel = Child(reward.diamondRewardContainer, "CountLabel", typeof(UILabel)).GetComponent<UILabel>();
+		reward.propsRewardContainer = Child(reward.gameObject, "PropsReward");
+		reward.propsSprite = Child(reward.propsRewardContainer, "Sprite", typeof(UISprite)).GetComponent<UISprite>();
+		reward.propsCountLabel = Child(reward.propsRewardContainer, "CountLabel", typeof(UILabel)).GetComponent<UILabel>();
+		reward.signRewardContainer = Child(reward.gameObject, "SignReward");
+		reward.coinLabel = Child(reward.signRewardContainer, "CountLabel", typeof(UILabel)).GetComponent<UILabel>();
+		reward.nextButton = Child(reward.gameObject, "NextButton", typeof(BoxCollider), typeof(UIButton), typeof(UIDelegateButton)).GetComponent<UIDelegateButton>();
+		// The ranking list, its rows, and the nickname asked for before it opens the first time.
+		RankingListDialog ranking = Prefab("Game/Dialog/RankingListDialog", typeof(RankingListDialog)).GetComponent<RankingListDialog>();
+		ranking.closeDialogBtn = DialogButton(ranking.gameObject, "CloseRankingButton");
+		ranking.switchRankingBtn = Child(ranking.gameObject, "SwitchRankingButton", typeof(BoxCollider), typeof(UIButton), typeof(SwitchRankingButton)).GetComponent<SwitchRankingButton>();
+		ranking.switchRankingBtn.btnLabel = Child(ranking.switchRankingBtn.gameObject, "Label", typeof(UILabel)).GetComponent<UILabel>();
+		ranking.rankingScroll = Child(ranking.gameObject, "ScrollView", typeof(BoxCollider), typeof(UIPanel), typeof(UIScrollView)).GetComponent<UIScrollView>();
+		ranking.rankingPanel = ranking.rankingScroll.GetComponent<UIPanel>();
+		ranking.rankingGrid = Child(ranking.rankingScroll.gameObject, "Grid", typeof(UIGrid)).GetComponent<UIGrid>();
+		ranking.scrollBar = Child(ranking.gameObject, "ScrollBar", typeof(UIScrollBar)).GetComponent<UIScrollBar>();
+		RankingScrollItem rankingRow = Prefab("Game/Dialog/RankingItem", typeof(RankingScrollItem)).GetComponent<RankingScrollItem>();
+		rankingRow.background = rankingRow.gameObject.AddComponent<UISprite>();
+		rankingRow.rankLabel = Child(rankingRow.gameObject, "RankLabel", typeof(UILabel)).GetComponent<UILabel>();
+		rankingRow.rankOrn = Child(rankingRow.gameObject, "RankOrnament", typeof(UISprite)).GetComponent<UISprite>();
+		rankingRow.userObj = Child(rankingRow.gameObject, "User");
+		rankingRow.photo = Child(rankingRow.userObj, "Photo", typeof(UISprite)).GetComponent<UISprite>();
+		rankingRow.nameLabel = Child(rankingRow.gameObject, "NameLabel", typeof(UILabel)).GetComponent<UILabel>();
+		rankingRow.scoreLabel = Child(rankingRow.gameObject, "ScoreLabel", typeof(UILabel)).GetComponent<UILabel>();
+		NicknameInputDialog nickname = Prefab("Game/Dialog/NicknameInputDialog", typeof(NicknameInputDialog)).GetComponent<NicknameInputDialog>();
+		nickname.nickInput = Child(nickname.gameObject, "NicknameInput", typeof(BoxCollider), typeof(UIInput)).GetComponent<UIInput>();
+		nickname.nickInput.label = Child(nickname.nickInput.gameObject, "Label", typeof(UILabel)).GetComponent<UILabel>();
+		nickname.submitBtn = DialogButton(nickname.gameObject, "SubmitButton");
 		// The statistics, with the quality and rating rows and the reset row whose button wipes the progress.
 		Popup(PopupName.STATISTICS, typeof(StatisticsPopup));
 		foreach (string row in new[] { "Menu/Statistics/StatisticsItem", "Menu/Statistics/StatisticsTop", "Menu/Statistics/StatisticsBottom" }) {
@@ -432,6 +472,7 @@ public static class Scenes {
 			Child(item, "IconContainer");
 		}
 		EventButton(Child(Resources.Load("Menu/Statistics/ShopItemReset") as GameObject, "ResetButton"), GameEvent.RESET_STATS);
+		(Resources.Load("Menu/DranoTro/ShopItemRateUs") as GameObject).AddComponent<RateUsButton>().varPicker.selected = "RateUs";
 		GameObject pause = Popup(PopupName.PAUSE, typeof(Pause));
 		Child(pause, "ScrollBackground", typeof(UISprite));
 		Child(pause, "Table", typeof(UIRelativeTable), typeof(SubMenu));
@@ -439,11 +480,12 @@ public static class Scenes {
 		EventButton(Child(pause, "RestartButton"), GameEvent.REQUEST_RESTART);
 		EventButton(Child(pause, "QuitButton"), GameEvent.REQUEST_QUIT);
 
-		// The houses of the worlds: the top of each, at y 2, is the platform the tower stands on.
+		// The houses of the worlds: the top of each, at y 6.38, is the platform the tower stands on, where the
+		// tutorials lay their first bricks (ControlsTutorial, ManaTutorial).
 		foreach (string house in new[] { "Bungalow", "Castle", "PotOfGold", "Ruins", "Ministry", "CloudCastle" }) {
 			GameObject prefab = Prefab("Game/Houses/" + house, typeof(BoxCollider), typeof(PlatformCollider));
-			prefab.GetComponent<BoxCollider>().size = new Vector3(8, 2, 1);
-			prefab.GetComponent<BoxCollider>().center = new Vector3(0, 1, 0);
+			prefab.GetComponent<BoxCollider>().size = new Vector3(8, 6.38f, 1);
+			prefab.GetComponent<BoxCollider>().center = new Vector3(0, 3.19f, 0);
 		}
 		GameObject worldItemList = Prefab("Menu/World/WorldItemList", typeof(WorldItemList));
 		Child(worldItemList, "Table", typeof(UIRelativeTable), typeof(SubMenu));
@@ -555,6 +597,16 @@ public static class Scenes {
 		Child(newScore, "Sun", typeof(UISprite));
 		Child(content, "StarParticle", typeof(ParticleSystem));
 		EventButton(Child(content, "ContinueButton"), GameEvent.NEXT);
+		EventButton(Child(content, "ShareButton"), MenuEvent.SHARE_REQUEST);
+		// The share popup: the round's screenshot in its frame, the share targets, saving to the gallery and closing.
+		GameObject share = Prefab("Popup/" + PopupName.SHARE, typeof(SharePopup));
+		GameObject screenshot = Child(share, "ScreenshotContainer");
+		Child(screenshot, "ScreenshotFrame", typeof(UISprite));
+		Child(screenshot, "Screenshot", typeof(Renderer));
+		Child(share, "WeChatButton", typeof(BoxCollider), typeof(UIButton), typeof(ShareButton)).GetComponent<ShareButton>().shareType = ShareType.WeChat;
+		Child(share, "MomentsButton", typeof(BoxCollider), typeof(UIButton), typeof(ShareButton)).GetComponent<ShareButton>().shareType = ShareType.WeChatAndRalmeTor;
+		Child(EventButton(Child(share, "CRButton"), MenuEvent.CAMERA_ROLL), "Label", typeof(UILabel));
+		Child(share, "NoButton", typeof(BoxCollider), typeof(UIButton));
 		foreach (string roof in new[] { "RoofPointyRed", "RoofCastle", "RoofMinistry", "RoofRuins", "RoofPotOfGold", "RoofCloudCastle" }) {
 			GameObject prefab = Prefab("Game/Roofs/" + roof, typeof(Rigidbody), typeof(BrickCollider), typeof(BoxCollider), typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(Roof));
 			prefab.GetComponent<BoxCollider>().size = new Vector3(3.75f, 1.75f, 1);

@@ -175,6 +175,22 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
+	public void TheEndOfARoundSharesTheTowerInTheSharePopup()
+	{
+		Boot(true);
+		Click("CloseButton");
+		StartRound();
+		EndRound();
+		Click("ShareButton");
+		Assert.True(RunUntil(() => GameObject.Find("Share(Clone)") != null));
+		Assert.Equal(1, Vars.GetVar<int>("TowersShared"));
+		Click("NoButton");
+		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
+		Assert.Equal("BASK", State);
+		AssertNoException();
+	}
+
+	[Fact]
 	public void TheBackKeyPausesARoundResumeGoesOnQuitLeavesAndOnTheMenuItQuits()
 	{
 		Boot(true);
@@ -251,7 +267,8 @@ public class GameTests : IDisposable
 		Assert.Equal("TERMINATING", State);
 		Assert.Equal(4, Vars.GetVar<int>("Diamond"));
 		Assert.False(Singleton<GameManager>.Instance.paused);
-		Assert.True(RunUntil(() => State == "GAME"));
+		// The rescue stage's bricks may reach the first checkpoint, whose energy prolongs the stage.
+		Assert.True(RunUntil(() => State == "GAME", 60));
 		AssertNoException();
 	}
 
@@ -322,6 +339,8 @@ public class GameTests : IDisposable
 		}
 		// The fifth brick levels the world up.
 		Assert.Equal(1, Vars.GetVar<int>("WORLD_1"));
+		// The scene's achievement manager registered the achievements at boot; the level up is one.
+		Assert.Contains(Social.reported, r => r.Key == "COMPLETE_WORLD_1_1");
 		Click("LevelUp(Clone)/NextButton");
 		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
 		Assert.True(next.unlocked);
@@ -348,6 +367,9 @@ public class GameTests : IDisposable
 		Click("InfiniteButton");
 		Assert.Equal("INTRO", State);
 		Assert.Equal(TutorialName.CONTROLS, Singleton<TutorialsManager>.Instance.currentTutorial.id);
+		// The brick the tutorial lays on the house rests where it was laid.
+		Engine.RunSeconds(1);
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<Brick>(), b => b.placed && Mathf.Abs(b.transform.position.y - 8.18f) < 0.01f);
 		// Three panels, then the helper casts a brick to move both ways, turn twice and drop.
 		for (int panel = 0; panel < 3; panel++)
 		{
@@ -475,6 +497,37 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
+	public void AWonDailyTaskShowsItsRewardAndTheTaskDialogComesBack()
+	{
+		Boot(true);
+		// The second world is open, and today's task is the first one: 3 high within 20 bricks.
+		Vars.SetVar<int>("WORLD_1", 1);
+		Vars.SetVar<int>("TASK_CATEGORY_ID", 0);
+		Vars.SetVar<int>("TASK_ID", 0);
+		Click("CloseButton");
+		Click("InfiniteButton");
+		Assert.True(RunUntil(() => Singleton<WorldManager>.Instance.currentWorld.unlockShown));
+		Click("DailyTaskButton");
+		Click("StartTaskButton");
+		Assert.True(RunUntil(() => Singleton<BrickManager>.Instance.currentBrick != null));
+		while (State == "GAME" || State == "INTRO")
+		{
+			Drop();
+		}
+		Assert.True(RunUntil(() => State == "BASK"));
+		Engine.RunSeconds(2);
+		Click("ContinueButton");
+		Assert.True(RunUntil(() => GameObject.Find("TaskReward(Clone)") != null));
+		Assert.Equal("x " + Singleton<TaskManager>.Instance.TaskReward.reward1PotionCount, GameObject.Find("DiamondReward/CountLabel").GetComponent<UILabel>().text);
+		Click("NextButton");
+		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
+		// The dialog opens again once the curtain has closed on the way to the world select.
+		Click("InfiniteButton");
+		Assert.NotNull(GameObject.Find("DailyTaskDialog(Clone)"));
+		AssertNoException();
+	}
+
+	[Fact]
 	public void TheMusicFollowsTheScreensAndTheStatisticsPopupResetsTheProgress()
 	{
 		Boot(true);
@@ -493,6 +546,10 @@ public class GameTests : IDisposable
 
 		Click("StatisticsButton");
 		Assert.Equal("MENU", State);
+		// The rating row opens the store's review page.
+		EtceteraAndroid.reviewPageOpened = false;
+		UICamera.Click(UnityEngine.Object.FindObjectOfType<RateUsButton>().gameObject);
+		Assert.True(EtceteraAndroid.reviewPageOpened);
 		Click("ResetButton");
 		Engine.RunSeconds(1);
 		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
@@ -505,6 +562,31 @@ public class GameTests : IDisposable
 		Assert.Equal(1, Singleton<PopupManager>.Instance.openPopupCount);
 		Click("CloseButton");
 		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheRankingListAsksForANicknameTheFirstTimeAndListsThePlayer()
+	{
+		Boot(true);
+		Click("CloseButton");
+		Click("InfiniteButton");
+		Click("RankingListButton");
+		UIInput nickname = GameObject.Find("NicknameInput").GetComponent<UIInput>();
+		nickname.value = "";
+		Click("SubmitButton");
+		Assert.NotNull(GameObject.Find("NicknameInputDialog(Clone)"));
+		nickname.value = "Bricky";
+		Click("SubmitButton");
+		Assert.Null(GameObject.Find("NicknameInputDialog(Clone)"));
+		Assert.Equal("Bricky", GameObject.Find("RankingItem(Clone)/NameLabel").GetComponent<UILabel>().text);
+		Assert.Equal(Vars.GetVar<int>("NEW_SCORE").ToString(), GameObject.Find("RankingItem(Clone)/ScoreLabel").GetComponent<UILabel>().text);
+		Click("SwitchRankingButton");
+		Assert.True(GameObject.Find("SwitchRankingButton").GetComponent<SwitchRankingButton>().isTop);
+		Click("CloseRankingButton");
+		Click("RankingListButton");
+		Assert.Null(GameObject.Find("NicknameInputDialog(Clone)"));
+		Assert.NotNull(GameObject.Find("RankingListDialog(Clone)"));
 		AssertNoException();
 	}
 }
