@@ -370,6 +370,7 @@ public class GameTests : IDisposable
 		// The brick the tutorial lays on the house rests where it was laid.
 		Engine.RunSeconds(1);
 		Assert.Contains(UnityEngine.Object.FindObjectsOfType<Brick>(), b => b.placed && Mathf.Abs(b.transform.position.y - 8.18f) < 0.01f);
+		Assert.Empty(Singleton<MissionManager>.Instance.GetMissionsToFinish("WORLD_1"));
 		// Three panels, then the helper casts a brick to move both ways, turn twice and drop.
 		for (int panel = 0; panel < 3; panel++)
 		{

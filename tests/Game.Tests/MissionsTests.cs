@@ -30,13 +30,13 @@ public class MissionsTests
 		var completed = new List<object>();
 		Singleton<EventManager>.Instance.AddEventListener(MissionEvent.COMPLETED, e => completed.Add(e.data));
 
-		Vars.SetVar<int>("Score", 99);
+		Vars.SetVar<int>("Score", 149);
 		Assert.Empty(Missions.GetMissionsToFinish("WORLD_1"));
-		Vars.SetVar<int>("Score", 100);
+		Vars.SetVar<int>("Score", 150);
 		Assert.Equal(new[] { height }, Missions.GetMissionsToFinish("WORLD_1"));
 		Assert.True(Missions.hasMissionsToFinish);
 		Assert.Equal(new object[] { height }, completed);
-		Vars.SetVar<int>("Score", 200);
+		Vars.SetVar<int>("Score", 250);
 		Assert.Single(completed);
 	}
 
