@@ -25,6 +25,8 @@ public static class Program {
 			}
 			_PrintChanges();
 		}
+		// What quitting did (the quit handlers' exceptions, if any).
+		_PrintChanges();
 		GameServer.Stop();
 		return 0;
 	}
@@ -58,7 +60,7 @@ public static class Program {
 		case "quit":
 			return false;
 		case "frames":
-			Engine.RunFrames(int.Parse(word[1]));
+			_Run(int.Parse(word[1]));
 			return true;
 		case "back":
 			Input.SetKeyDown(KeyCode.Escape);
@@ -86,8 +88,15 @@ public static class Program {
 			Console.WriteLine("unknown input: " + line);
 			return true;
 		}
-		Engine.RunSeconds(1f);
+		_Run(Mathf.CeilToInt(1f / Engine.frameTime));
 		return true;
+	}
+
+	/// <summary>Runs frames, one second of them after an input, until the game has asked to quit.</summary>
+	private static void _Run(int frames) {
+		for (int i = 0; i < frames && !Engine.quitRequested; i++) {
+			Engine.Frame();
+		}
 	}
 
 	private static void _PrintChanges() {
@@ -110,6 +119,10 @@ public static class Program {
 		if (Singleton<PopupManager>.exists) {
 			Transform popups = Singleton<PopupManager>.Instance.transform;
 			now["popup"] = Singleton<PopupManager>.Instance.openPopupCount > 0 ? popups.GetChild(popups.childCount - 1).name.Replace("(Clone)", "") : "none";
+		}
+		DialogController dialogs = UnityEngine.Object.FindObjectOfType<DialogController>();
+		if (dialogs != null) {
+			now["dialog"] = dialogs.transform.childCount > 0 ? dialogs.transform.GetChild(dialogs.transform.childCount - 1).name.Replace("(Clone)", "") : "none";
 		}
 		if (Singleton<WorldManager>.exists) {
 			World world = Singleton<WorldManager>.Instance.currentWorld;

@@ -424,6 +424,9 @@ public static class Scenes {
 		foreach (string row in new[] { "Menu/Statistics/StatisticsItem", "Menu/Statistics/StatisticsTop", "Menu/Statistics/StatisticsBottom" }) {
 			Child(Prefab(row), "Label", typeof(UILabel));
 		}
+		GameObject statisticsRow = Resources.Load("Menu/Statistics/StatisticsItem") as GameObject;
+		statisticsRow.AddComponent<StatisticsItemRenderer>();
+		Child(statisticsRow, "ValueLabel", typeof(UILabel));
 		foreach (string row in new[] { "Menu/Settings/ShopItemQuality", "Menu/DranoTro/ShopItemRateUs", "Menu/Statistics/ShopItemReset" }) {
 			GameObject item = Prefab(row, typeof(BoxCollider), typeof(ShopItemRenderer));
 			Child(item, "NameLabel", typeof(UILabel));
@@ -511,12 +514,20 @@ public static class Scenes {
 			new[] { typeof(InvisibleBrick), typeof(EnemyInvisibleController) }, new[] { typeof(Tilt), typeof(EnemyTiltController) } };
 		string[] events = { "SpeedUp", "IceAge", "LargeBrick", "Obstacle", "InvisibleBrick", "Tilt" };
 		string[] names = { "EnemySpeedUp", "EnemyIce", "EnemyLarge", "EnemyObstacle", "EnemyInvisible", "EnemyTilt" };
+		string[] casts = { "EnemySpeedUpCast", "EnemyIceCast", "EnemyLargeCast", "EnemyObstacleCast", "EnemyInvisibleCast", "EnemyQuakeCast" };
 		for (int i = 0; i < events.Length; i++) {
 			((InGameEvent) Prefab("Game/InGameEvents/" + events[i], enemies[i][0]).GetComponent(enemies[i][0])).varPicker.selected = names[i];
 			GameObject enemy = Prefab("Game/Enemy/" + names[i], typeof(tk2dSprite), typeof(tk2dSpriteAnimator), enemies[i][1]);
+			// The enemy's cast clip, played once in a second: its middle frame's event is the strike.
+			tk2dSpriteAnimation clips = Child(enemy, "Animation", typeof(tk2dSpriteAnimation)).GetComponent<tk2dSpriteAnimation>();
+			clips.clips = new[] { new tk2dSpriteAnimationClip { name = casts[i], fps = 3, wrapMode = tk2dSpriteAnimationClip.WrapMode.Once,
+				frames = new[] { new tk2dSpriteAnimationFrame(), new tk2dSpriteAnimationFrame { triggerEvent = true }, new tk2dSpriteAnimationFrame() } } };
+			enemy.GetComponent<tk2dSpriteAnimator>().Library = clips;
 			Child(enemy, "CastEffect", typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
 			Child(enemy, "SwooshEffect", typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
 		}
+		// The obstacle enemy's spell: a bird that flies across the tower until a brick or a tap sends it away.
+		Prefab("Game/Enemy/Bird", typeof(BoxCollider), typeof(BirdController));
 		foreach (string effect in new[] { "Game/Poof", "Game/Wizard/CastBang", "Game/CastBlastEffect", "Game/CastBlast", "Game/BrickPlacedDust" }) {
 			Prefab(effect, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
 		}

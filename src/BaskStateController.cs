@@ -192,8 +192,8 @@ public class BaskStateController : BaseStateController {
         Singleton<EventManager>.Instance.DispatchEvent(new EffectEvent(EffectEvent.START_SCORE_LOOP));
     }
 
-    private void _ScoreTweenUpdateCallBack(int newValue) {
-        _scoreLabel.text = newValue.ToString();
+    private void _ScoreTweenUpdateCallBack(float newValue) {
+        _scoreLabel.text = Mathf.RoundToInt(newValue).ToString();
     }
 
     private void _ScoreTweenCompleteCallBack() {
@@ -229,9 +229,10 @@ public class BaskStateController : BaseStateController {
         if (Singleton<ScreenshotManager>.exists)
             Singleton<ScreenshotManager>.Instance.CleanUpScreenshot();
 
-        // Stops all pending Invokes, including the repeating wave and any delayed share popup, so
-        // none run after leaving.
+        // Stops all pending Invokes, including the repeating wave and any delayed share popup, and
+        // the score count, so none run after leaving.
         CancelInvoke();
+        iTween.Stop(gameObject);
     }
 
     //Handler

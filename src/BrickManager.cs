@@ -309,6 +309,9 @@ public class BrickManager : Singleton<BrickManager>
 		
 		this.PickNextBrick();
 		this.ResumeSpawn();
+		// The statistics' per-round reset has just set Height to 0; the tower is measured again so
+		// that Height holds its height from the start (a task's limit line is checked against it).
+		this._UpdateHeight();
 	}
 	
 	public void Reset()
@@ -720,9 +723,12 @@ public class BrickManager : Singleton<BrickManager>
 	
 	private void _HandleBrickPlaced (BaseEvent evt)
 	{
-		// The bricks standing in the tower, and the golden ones among them, which missions count.
+		// The bricks standing in the tower, and the tiny, large and golden ones among them, which
+		// missions count.
 		List<Brick> placed = this._bricks.FindAll(brick => brick.placed);
 		Singleton<VarManager>.Instance.SetVar<int>("BricksInTower", placed.Count);
+		Singleton<VarManager>.Instance.SetVar<int>("TinyBricksInTower", placed.FindAll(brick => brick.tiny).Count);
+		Singleton<VarManager>.Instance.SetVar<int>("LargeBricksInTower", placed.FindAll(brick => brick.large).Count);
 		Singleton<VarManager>.Instance.SetVar<int>("GoldenBricksInTower", placed.FindAll(brick => brick.state == "GOLDEN").Count);
 		// Only the roof settling triggers a roof placement, and the height is refreshed first so
 		// the score sees the final tower.

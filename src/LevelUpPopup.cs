@@ -190,11 +190,11 @@ public class LevelUpPopup : BasePopup
 	}
 
 	/// <summary>
-	/// iTween passes interpolated values; the int parameter receives the count shown.
+	/// iTween passes interpolated values as floats; the count is shown as a whole number.
 	/// </summary>
-	private void _UpdateCoinTween(int val)
+	private void _UpdateCoinTween(float val)
 	{
-		_coinsLabel.GetComponent<UILabel>().text = val.ToString();
+		_coinsLabel.GetComponent<UILabel>().text = Mathf.RoundToInt(val).ToString();
 	}
 
 	private void _HandleCoinTweenStart()

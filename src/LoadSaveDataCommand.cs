@@ -17,6 +17,7 @@ public class LoadSaveDataCommand : AbstractCommand {
 		// Saving also happens at the end of every game.
 		Singleton<SaveDataManager>.Instance.RegisterSaveEvent(GameEvent.END_GAME);
 		Singleton<SaveDataManager>.Instance.RegisterSaveEvent("Coins");
+		Singleton<SaveDataManager>.Instance.RegisterSaveEvent("NEW_SCORE");
 		Singleton<SaveDataManager>.Instance.RegisterSaveEvent("SelectedHouse");
 		Singleton<SaveDataManager>.Instance.RegisterSaveEvent("SelectedHat");
 		Singleton<SaveDataManager>.Instance.RegisterSaveEvent("SelectedMask");

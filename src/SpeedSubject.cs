@@ -45,8 +45,9 @@ public class SpeedSubject : ClassicSubject
 
     public override bool Failed()
     {
-        // Fails once the line reaches or passes the current tower height.
-        if (base.Failed() || (_speedLine.transform.position.y >= Singleton<VarManager>.Instance.GetVar<float>("Height")))
+        // Fails once the line reaches or passes the current tower height; a won stage has destroyed
+        // its line.
+        if (base.Failed() || (_speedLine != null && _speedLine.transform.position.y >= Singleton<VarManager>.Instance.GetVar<float>("Height")))
         {
             return true;
         }

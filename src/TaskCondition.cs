@@ -9,7 +9,6 @@ public class TaskCondition: MonoBehaviour
     const string _lifeSprite = "icon_hongxin";
     const string _brickSprite = "icon_zhuankuai";
     const string _heightSprite = "icon_xiaojiantou";
-    const string _timeSprite = "icon_shijian";
     Dictionary<CondOrnamentType, ConditionOrnament> _ornDict = new Dictionary<CondOrnamentType, ConditionOrnament>();
     public UISprite ornament1;
 
@@ -31,6 +30,8 @@ public class TaskCondition: MonoBehaviour
             return;
         }
         ornament1.enabled = true;
+        // Only brick, life and height have entries, so any other type, such as time, throws a key
+        // lookup error.
         ornament1.spriteName = _ornDict[type].sprite;
         ornament1.width = _ornDict[type].width;
         ornament1.height = _ornDict[type].height;
@@ -46,8 +47,5 @@ public class TaskCondition: MonoBehaviour
 
         ConditionOrnament heightOrn = new ConditionOrnament(_heightSprite, 28, 38);
         _ornDict.Add(CondOrnamentType.HEIGHT, heightOrn);
-
-        ConditionOrnament timeOrn = new ConditionOrnament(_timeSprite, 38, 38);
-        _ornDict.Add(CondOrnamentType.TIME, timeOrn);
     }
 }

@@ -85,7 +85,8 @@ public class TaskController : MonoBehaviour
             case SubjectType.MULTI_BRICK:
                 return (NETools.CreateComponent<MultiBrickSubject>());
             case SubjectType.TIME:
-                return (NETools.CreateComponent<TimeSubject>());
+                NELogger.LogError("Time Task had been removed by Sam Lee!");
+                return (null);
             default:
                 return null; 
         }

@@ -205,9 +205,10 @@ public class VarManager : Singleton<VarManager>
 	}
 
 	/// <summary>
-	/// Clearing on quit drops all vars so nothing is read after shutdown.
+	/// Clearing when the store is destroyed drops all vars so nothing is read after shutdown; Unity
+	/// sends every OnApplicationQuit first, so quit handlers (the logout report) still read them.
 	/// </summary>
-	public void OnApplicationQuit()
+	public void OnDestroy()
 	{
 		_vars.Clear();
 	}

@@ -167,6 +167,7 @@ public class GameTests : IDisposable
 		Assert.Equal(health - 1, Vars.GetVar<int>("Health"));
 
 		EndRound();
+		Assert.Equal(Vars.GetVar<int>("NEW_SCORE_IN_GAME").ToString(), GameObject.Find("ScoreLabel").GetComponent<UILabel>().text);
 		Assert.True(Vars.GetVar<int>("CoinsEarned") > 0);
 		Assert.Equal(Vars.GetVar<int>("CoinsEarned"), Vars.GetVar<int>("Coins"));
 		Assert.True(Vars.GetVar<int>("NEW_SCORE") > 0);
@@ -200,6 +201,7 @@ public class GameTests : IDisposable
 		Input.SetKeyDown(KeyCode.Escape);
 		Engine.Frame();
 		Assert.True(Engine.quitRequested);
+		AssertNoException();
 	}
 
 	[Fact]
@@ -209,19 +211,16 @@ public class GameTests : IDisposable
 		Click("CloseButton");
 		StartRound();
 		EndRound();
-		int coins = Vars.GetVar<int>("Coins");
+		int coins = Vars.GetVar<int>("Coins"), best = Vars.GetVar<int>("NEW_SCORE");
 		Assert.True(coins > 0);
-		Click("ContinueButton");
-		Assert.True(RunUntil(() => State == "MAIN"));
-		Input.SetKeyDown(KeyCode.Escape);
-		Engine.Frame();
-		Assert.True(Engine.quitRequested);
 
+		// The program ends on the round's end screen, after the best score was set there.
 		string folder = Engine.persistentDataPath;
 		Engine.Reset();
 		Engine.persistentDataPath = folder;
 		Boot();
 		Assert.Equal(coins, Vars.GetVar<int>("Coins"));
+		Assert.Equal(best, Vars.GetVar<int>("NEW_SCORE"));
 		Assert.True(Vars.GetVar<bool>(TutorialName.MISSIONS));
 		// The quality question is asked on the first launch only.
 		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);
@@ -263,10 +262,12 @@ public class GameTests : IDisposable
 		Vars.SetVar<int>("UpgradableGoldenBricks", 1);
 		Click("CloseButton");
 		StartRound();
-		string enemy = null;
+		string enemy = null, ended = null;
 		Singleton<EventManager>.Instance.AddEventListener(GameEvent.INGAME_EVENT_STARTED, e => enemy = (string) e.data);
+		// The event ends only once the enemy's spell has run.
+		Singleton<EventManager>.Instance.AddEventListener(GameEvent.INGAME_EVENT_ENDED, e => ended = (string) e.data);
 		Brick golden = null;
-		for (int bricks = 0; bricks < 80 && (enemy == null || golden == null); bricks++)
+		for (int bricks = 0; bricks < 80 && (ended == null || golden == null); bricks++)
 		{
 			FloatingPowerUp floating = UnityEngine.Object.FindObjectOfType<FloatingPowerUp>();
 			if (floating != null && golden == null)
@@ -286,7 +287,7 @@ public class GameTests : IDisposable
 			Drop();
 		}
 		Assert.NotNull(golden);
-		Assert.NotNull(enemy);
+		Assert.Equal(enemy + "_End", ended);
 		Assert.True(Vars.GetVar<int>("TowerLevel") >= Singleton<SettingsManager>.Instance.enemyStartCheckpoint1);
 
 		Assert.True(Singleton<RewardStage>.Instance.canEnterStage);
@@ -457,6 +458,9 @@ public class GameTests : IDisposable
 		Click("CloseButton");
 		Click("InfiniteButton");
 		Assert.True(RunUntil(() => Singleton<WorldManager>.Instance.currentWorld.unlockShown));
+		// Today's task is SPEED: a limit line rises from the floor and fails the task once it passes the tower.
+		Vars.SetVar<int>("TASK_CATEGORY_ID", 1);
+		Vars.SetVar<int>("TASK_ID", 1);
 		Click("DailyTaskButton");
 		Assert.NotNull(GameObject.Find("DailyTaskDialog(Clone)"));
 		// The first day of the sign-in row is today's.
@@ -471,6 +475,8 @@ public class GameTests : IDisposable
 		Assert.Equal(2, Vars.GetVar<int>("TASK_PLAY_TIME"));
 		Assert.Equal(vitality - 1, Vars.GetVar<int>("VITALITY"));
 		Assert.True(GameObject.Find("TimeCountLabel").activeSelf);
+		Engine.RunSeconds(3);
+		Assert.Equal("INTRO", State);
 		AssertNoException();
 	}
 
@@ -493,6 +499,7 @@ public class GameTests : IDisposable
 
 		Click("StatisticsButton");
 		Assert.Equal("MENU", State);
+		Assert.Equal(Vars.GetVar<float>("Score_MaxOverall").ToString(), GameObject.Find("ValueLabel").GetComponent<UILabel>().text);
 		Click("ResetButton");
 		Engine.RunSeconds(1);
 		Assert.Equal(0, Singleton<PopupManager>.Instance.openPopupCount);

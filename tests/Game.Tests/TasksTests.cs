@@ -76,16 +76,6 @@ public class TasksTests
 	}
 
 	[Fact]
-	public void ATimeTaskIsPlayedAndWonByItsPlacedBricks()
-	{
-		Play(0, 2, GameEvent.BRICK_PLACED, 14);
-		Assert.False(_tasks.EndGame());
-		_events.DispatchEvent(new GameEvent(GameEvent.BRICK_PLACED));
-		Assert.True(_tasks.EndGame());
-		Assert.True(_tasks.CompleteTask());
-	}
-
-	[Fact]
 	public void VitalityIsSpentPerGameAndOneComesBackTenMinutesAfterTheLastChange()
 	{
 		_vars.SetVar("VITALITY", 3);
