@@ -314,6 +314,13 @@ public static class Scenes {
 		return popup;
 	}
 
+	/// <summary>A popup whose script closes it on the back key and puts the state back: its close button sends BACK.</summary>
+	static GameObject BackPopup(string name, Type script) {
+		GameObject popup = Prefab("Popup/" + name, script);
+		EventButton(Child(popup, "CloseButton"), GameEvent.BACK);
+		return popup;
+	}
+
 	private static void _RegisterPrefabs() {
 		foreach (string name in new[] { PopupName.SET_QUALITY, PopupName.MENU, PopupName.PROMPT, PopupName.MISSION_UPDATE, PopupName.NO_FACEBOOK, PopupName.IAP_DISABLED, PopupName.PURCHASE, PopupName.NOT_GENUINE, PopupName.LANGUAGE_SELECT }) {
 			Popup(name, typeof(BasePopup));
@@ -333,7 +340,7 @@ public static class Scenes {
 			Child(popup, "LegendSilhouette", typeof(UISprite));
 		}
 		// The coin shop: three columns of rows (magics, wands, outfits) and the chosen row's details.
-		ShopPopup shop = Popup(PopupName.SHOP, typeof(ShopPopup)).GetComponent<ShopPopup>();
+		ShopPopup shop = BackPopup(PopupName.SHOP, typeof(ShopPopup)).GetComponent<ShopPopup>();
 		shop.menuContent = Child(shop.gameObject, "MenuContent");
 		EventButton(Child(shop.gameObject, "BackButton"), GameEvent.BACK);
 		GameObject context = Child(shop.gameObject, "Context");
@@ -460,7 +467,7 @@ public static class Scenes {
 		nickname.nickInput.label = Child(nickname.nickInput.gameObject, "Label", typeof(UILabel)).GetComponent<UILabel>();
 		nickname.submitBtn = DialogButton(nickname.gameObject, "SubmitButton");
 		// The statistics, with the quality and rating rows and the reset row whose button wipes the progress.
-		Popup(PopupName.STATISTICS, typeof(StatisticsPopup));
+		BackPopup(PopupName.STATISTICS, typeof(StatisticsPopup));
 		foreach (string row in new[] { "Menu/Statistics/StatisticsItem", "Menu/Statistics/StatisticsTop", "Menu/Statistics/StatisticsBottom" }) {
 			Child(Prefab(row), "Label", typeof(UILabel));
 		}
@@ -476,7 +483,7 @@ public static class Scenes {
 		}
 		EventButton(Child(Resources.Load("Menu/Statistics/ShopItemReset") as GameObject, "ResetButton"), GameEvent.RESET_STATS);
 		(Resources.Load("Menu/DranoTro/ShopItemRateUs") as GameObject).AddComponent<RateUsButton>().varPicker.selected = "RateUs";
-		GameObject pause = Popup(PopupName.PAUSE, typeof(Pause));
+		GameObject pause = BackPopup(PopupName.PAUSE, typeof(Pause));
 		Child(pause, "ScrollBackground", typeof(UISprite));
 		Child(pause, "Table", typeof(UIRelativeTable), typeof(SubMenu));
 		EventButton(Child(pause, "ResumeButton"), GameEvent.BACK);
