@@ -79,10 +79,11 @@ public static class Program {
 			break;
 		case "click":
 			// A button made from a prefab may be named with or without its "(Clone)", and a menu row without the running number in front.
-			GameObject button = GameObject.Find(line.Substring(6).Trim()) ?? GameObject.Find(line.Substring(6).Trim() + "(Clone)")
-				?? Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), go => go.name.EndsWith(line.Substring(6).Trim() + "(Clone)"));
+			string name = line.Substring(6).Trim();
+			GameObject button = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)")
+				?? Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), go => go.name.EndsWith(name + "(Clone)"));
 			if (button == null || !UICamera.Click(button)) {
-				Console.WriteLine("no button to click: " + line.Substring(6).Trim());
+				Console.WriteLine("no button to click: " + name);
 			}
 			break;
 		case "type":

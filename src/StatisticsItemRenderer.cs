@@ -1,18 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows a StatisticsItem's var name in the child UILabel named "Label" and its formatted value
-/// beside it, in the one named "ValueLabel".
+/// Shows a StatisticsItem's var name in the child UILabel named "Label", as TextItemRenderer shows its
+/// text, and its formatted value beside it, in the one named "ValueLabel".
 /// </summary>
-public class StatisticsItemRenderer : MenuItemRenderer
+public class StatisticsItemRenderer : TextItemRenderer
 {
     #region Protected
 
     protected override void _Init()
     {
         base._Init();
-        // The labels must be found here before SetData, which writes to them.
-        _label = WBTools.FindInChildrenByName<UILabel>(gameObject, "Label");
         _valueLabel = WBTools.FindInChildrenByName<UILabel>(gameObject, "ValueLabel");
     }
 
@@ -29,7 +27,6 @@ public class StatisticsItemRenderer : MenuItemRenderer
 
     #endregion
 
-    protected UILabel _label;
     protected UILabel _valueLabel;
 
     private StatisticsItem statisticsItem
