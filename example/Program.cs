@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public static class Program {
@@ -27,6 +28,7 @@ public static class Program {
 		}
 		// What quitting did (the quit handlers' exceptions, if any).
 		_PrintChanges();
+		Engine.FinishRequests(2f);
 		GameServer.Stop();
 		return 0;
 	}
@@ -58,6 +60,8 @@ public static class Program {
 		}
 		switch (word[0]) {
 		case "quit":
+			// Closing the app: Unity sends OnApplicationQuit (LogUtil posts the logout).
+			Application.Quit();
 			return false;
 		case "frames":
 			_Run(int.Parse(word[1]));
@@ -78,9 +82,11 @@ public static class Program {
 			FingerGestures.RaiseSwipe(new Vector2(Screen.width / 2, Screen.height / 2), (FingerGestures.SwipeDirection) Enum.Parse(typeof(FingerGestures.SwipeDirection), word[1], true));
 			break;
 		case "click":
-			// A button made from a prefab may be named with or without its "(Clone)", and a menu row without the running number in front.
+			// A touch reaches the topmost button: the open popup's, then the open dialog's, then the rest of the scene's.
 			string name = line.Substring(6).Trim();
-			GameObject button = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)")
+			GameObject button = _FindButton(_TopChild(Singleton<PopupManager>.exists && Singleton<PopupManager>.Instance.openPopupCount > 0 ? Singleton<PopupManager>.Instance.gameObject : null), name)
+				?? _FindButton(_TopChild(UnityEngine.Object.FindObjectOfType<DialogController>()?.gameObject), name)
+				?? GameObject.Find(name) ?? GameObject.Find(name + "(Clone)")
 				?? Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), go => go.name.EndsWith(name + "(Clone)"));
 			if (button == null || !UICamera.Click(button)) {
 				Console.WriteLine("no button to click: " + name);
@@ -101,6 +107,21 @@ public static class Program {
 		}
 		_Run(Mathf.CeilToInt(1f / Engine.frameTime));
 		return true;
+	}
+
+	/// <summary>The last child (the one on top) of a popup or dialog holder.</summary>
+	private static GameObject _TopChild(GameObject holder) {
+		return holder != null && holder.transform.childCount > 0 ? holder.transform.GetChild(holder.transform.childCount - 1).gameObject : null;
+	}
+
+	/// <summary>An active object under root named as GameObject.Find's fallbacks name it: with or without its "(Clone)", or a menu row without the running number in front.</summary>
+	private static GameObject _FindButton(GameObject root, string name) {
+		if (root == null) {
+			return null;
+		}
+		GameObject[] objects = Array.ConvertAll(root.GetComponentsInChildren<Transform>(), t => t.gameObject);
+		return Array.Find(objects, go => go.name == name) ?? Array.Find(objects, go => go.name == name + "(Clone)")
+			?? Array.Find(objects, go => go.name.EndsWith(name + "(Clone)"));
 	}
 
 	/// <summary>Runs frames, one second of them after an input, until the game has asked to quit.</summary>
@@ -147,6 +168,24 @@ public static class Program {
 		if (powerUp != null && Camera.main != null) {
 			Vector3 point = Camera.main.WorldToScreenPoint(powerUp.transform.position);
 			now["power-up"] = string.Format("{0} floating at screen x {1:0} y {2:0}", powerUp.powerUp.id, point.x, point.y);
+		}
+		if (Singleton<EnemyManager>.exists) {
+			// The enemy wizard whose event runs (from its coming until its event ends).
+			InGameEvent[] events = UnityEngine.Object.FindObjectsOfType<InGameEvent>();
+			now["enemy"] = events.Length > 0 ? string.Join(", ", events.Select(e => e.varPicker.selected)) : "none";
+		}
+		Brick[] bricks = UnityEngine.Object.FindObjectsOfType<Brick>();
+		if (bricks.Length > 0) {
+			string[] states = bricks.Where(b => b.state != null && b.state != BrickStateName.NORMAL).GroupBy(b => b.state).Select(g => g.Count() + " " + g.Key).ToArray();
+			now["brick states"] = states.Length > 0 ? string.Join(", ", states) : "all NORMAL";
+		}
+		if (Singleton<PowerUpManager>.exists) {
+			PowerUpButton[] buttons = UnityEngine.Object.FindObjectsOfType<PowerUpButton>();
+			now["power-up buttons"] = buttons.Length > 0 ? string.Join(", ", buttons.Select(b => b.name.Replace("(Clone)", ""))) : "none";
+		}
+		GameObject baskScore = GameObject.Find("ScoreContainer/ScoreLabel");
+		if (baskScore != null) {
+			now["BASK score"] = baskScore.GetComponent<UILabel>().text;
 		}
 		if (Singleton<AudioManager>.exists) {
 			AudioSource music = Singleton<AudioManager>.Instance.GetComponent<AudioSource>();

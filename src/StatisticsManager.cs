@@ -21,6 +21,19 @@ public class StatisticsManager : Singleton<StatisticsManager>
 		DontDestroyOnLoad(gameObject);
 	}
 
+	/// <summary>
+	/// Counts a round's seconds of play into TimePlayed, while the round is played (a pause stops
+	/// the time).
+	/// </summary>
+	void Update()
+	{
+		string state = Singleton<StateManager>.exists ? Singleton<StateManager>.Instance.state : null;
+		if ((state == StateName.INTRO || state == StateName.GAME) && _statVars.Contains(VarName.TIME_PLAYED))
+		{
+			Singleton<VarManager>.Instance.AddToVar<float>(VarName.TIME_PLAYED, Time.deltaTime);
+		}
+	}
+
 	void OnDestroy()
 	{
 		if (!Singleton<EventManager>.exists)

@@ -68,32 +68,39 @@ public static class GameServer
 	{
 		while (true)
 		{
-			HttpListenerContext context;
 			try
 			{
-				context = listener.GetContext();
+				_Answer(listener.GetContext());
 			}
 			catch (System.Exception)
 			{
-				return;
+				// The listener stopped (the program is ending), maybe while a post was being answered.
+				if (!listener.IsListening)
+				{
+					return;
+				}
 			}
-			Post post = new Post();
-			post.path = context.Request.Url.AbsolutePath;
-			using (StreamReader reader = new StreamReader(context.Request.InputStream))
-			{
-				post.body = reader.ReadToEnd();
-			}
-			// Every activation code is refused; reports are taken.
-			bool activation = post.path.StartsWith("/activation");
-			post.status = activation ? 403 : 200;
-			lock (_posts)
-			{
-				_posts.Add(post);
-			}
-			byte[] answer = System.Text.Encoding.UTF8.GetBytes(activation ? "{\"result\":\"refused\"}" : "{\"result\":\"ok\"}");
-			context.Response.StatusCode = post.status;
-			context.Response.OutputStream.Write(answer, 0, answer.Length);
-			context.Response.Close();
 		}
+	}
+
+	private static void _Answer(HttpListenerContext context)
+	{
+		Post post = new Post();
+		post.path = context.Request.Url.AbsolutePath;
+		using (StreamReader reader = new StreamReader(context.Request.InputStream))
+		{
+			post.body = reader.ReadToEnd();
+		}
+		// Every activation code is refused; reports are taken.
+		bool activation = post.path.StartsWith("/activation");
+		post.status = activation ? 403 : 200;
+		lock (_posts)
+		{
+			_posts.Add(post);
+		}
+		byte[] answer = System.Text.Encoding.UTF8.GetBytes(activation ? "{\"result\":\"refused\"}" : "{\"result\":\"ok\"}");
+		context.Response.StatusCode = post.status;
+		context.Response.OutputStream.Write(answer, 0, answer.Length);
+		context.Response.Close();
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for Prime31's EtceteraAndroid (Android dialogs, gallery and web view, no device here): keeps what it was
-// asked; the review prompt's answer comes through EtceteraAndroidManager.
+// asked and prints it, as Application.OpenURL does; the review prompt's answer comes through EtceteraAndroidManager.
+using System;
 using System.Collections.Generic;
 using System.IO;
 
@@ -16,11 +17,13 @@ public class EtceteraAndroid
 	{
 		reviewTitle = title;
 		reviewMessage = message;
+		Console.WriteLine("review prompt: " + title + " / " + message);
 	}
 
 	public static void openReviewPageInPlayStore(bool isAmazonAppStore)
 	{
 		reviewPageOpened = true;
+		Console.WriteLine("review page opened in the store");
 	}
 
 	/// <summary>Saves the image file under the title; false when there is no such file.</summary>
@@ -31,11 +34,13 @@ public class EtceteraAndroid
 			return false;
 		}
 		galleryImages[pathToPhoto] = title;
+		Console.WriteLine("saved to the gallery: " + title);
 		return true;
 	}
 
 	public static void showWebView(string url)
 	{
 		webViewUrl = url;
+		Console.WriteLine("web view: " + url);
 	}
 }

@@ -352,6 +352,8 @@ namespace UnityEngine
 
 		/// <summary>Host: the player leaves (true) or comes back to (false) the game: OnApplicationPause to every active script.</summary>
 		public static void ApplicationPause(bool paused) { Broadcast("OnApplicationPause", paused); }
+		/// <summary>Waits at most the seconds given for the http requests still under way, as a closing app lets its last posts go out.</summary>
+		public static void FinishRequests(float seconds) { System.Threading.Tasks.Task.WaitAll(WWW._pending.ToArray(), TimeSpan.FromSeconds(seconds)); }
 
 		internal static void Broadcast(string message, object arg)
 		{

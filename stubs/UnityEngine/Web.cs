@@ -19,6 +19,8 @@ namespace UnityEngine
 	public sealed class WWW
 	{
 		static readonly HttpClient _client = new HttpClient();
+		/// <summary>The http requests sent and not yet answered, for Engine.FinishRequests.</summary>
+		internal static readonly List<Task> _pending = new List<Task>();
 		readonly Task<byte[]> _task;
 
 		public WWW(string url) : this(url, null) { }
@@ -27,6 +29,8 @@ namespace UnityEngine
 			if (url.StartsWith("http://") || url.StartsWith("https://"))
 			{
 				_task = Request(form == null ? _client.GetAsync(url) : _client.PostAsync(url, form.Content()));
+				_pending.RemoveAll(t => t.IsCompleted);
+				_pending.Add(_task);
 				return;
 			}
 			string path = url.StartsWith("jar:file://") ? url.Substring(11).Replace("!/", "/") : url.StartsWith("file://") ? url.Substring(7) : url;

@@ -620,10 +620,17 @@ public class GameTests : IDisposable
 		Assert.True(RunUntil(() => State == "MAIN"));
 		Assert.Equal(menuMusic, music.clip.name);
 		Assert.True(Vars.GetVar<float>("GamesPlayed_Total") > 0);
+		// The round's seconds of play are counted, the menus' are not.
+		float timePlayed = Vars.GetVar<float>("TimePlayed_Total");
+		Assert.True(timePlayed >= 1);
+		Engine.RunSeconds(2);
+		Assert.Equal(timePlayed, Vars.GetVar<float>("TimePlayed_Total"));
 
 		Click("StatisticsButton");
 		Assert.Equal("MENU", State);
 		Assert.Equal(Vars.GetVar<float>("Score_MaxOverall").ToString(), GameObject.Find("ValueLabel").GetComponent<UILabel>().text);
+		UILabel timeRow = Array.Find(UnityEngine.Object.FindObjectsOfType<UILabel>(), label => label.text == "TimePlayed_Total");
+		Assert.Equal(new TimeFormatter().format(timePlayed), timeRow.transform.parent.Find("ValueLabel").GetComponent<UILabel>().text);
 		// The rating row opens the store's review page.
 		EtceteraAndroid.reviewPageOpened = false;
 		UICamera.Click(UnityEngine.Object.FindObjectOfType<RateUsButton>().gameObject);

@@ -41,6 +41,18 @@ public class ServicesTests : IDisposable
 	}
 
 	[Fact]
+	public void QuittingTheAppPostsTheLogoutWithItsTime()
+	{
+		// The scene holds LogUtil, which hears the quit.
+		LogUtil log = Singleton<LogUtil>.Instance;
+		Application.Quit();
+
+		GameServer.Post post = WaitForPosts(1)[0];
+		Assert.Equal("/logout", post.path);
+		Assert.True(Singleton<VarManager>.Instance.GetVar<int>("LogoutTimeStamp") > 0);
+	}
+
+	[Fact]
 	public void ActivationCodeReachesTheServerAndIsRefused_AnEmptyOneSendsNothing()
 	{
 		GameObject go = new GameObject("ActivationCodeInputDialog");
