@@ -84,8 +84,7 @@ public static class Program {
 		case "click":
 			// A touch reaches the topmost button: the open popup's, then the open dialog's, then the rest of the scene's.
 			string name = line.Substring(6).Trim();
-			GameObject button = _FindButton(_TopChild(Singleton<PopupManager>.exists && Singleton<PopupManager>.Instance.openPopupCount > 0 ? Singleton<PopupManager>.Instance.gameObject : null), name)
-				?? _FindButton(_TopChild(UnityEngine.Object.FindObjectOfType<DialogController>()?.gameObject), name)
+			GameObject button = _FindButton(_TopPopup(), name) ?? _FindButton(_TopChild(UnityEngine.Object.FindObjectOfType<DialogController>()), name)
 				?? GameObject.Find(name) ?? GameObject.Find(name + "(Clone)")
 				?? Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), go => go.name.EndsWith(name + "(Clone)"));
 			if (button == null || !UICamera.Click(button)) {
@@ -110,8 +109,13 @@ public static class Program {
 	}
 
 	/// <summary>The last child (the one on top) of a popup or dialog holder.</summary>
-	private static GameObject _TopChild(GameObject holder) {
+	private static GameObject _TopChild(Component holder) {
 		return holder != null && holder.transform.childCount > 0 ? holder.transform.GetChild(holder.transform.childCount - 1).gameObject : null;
+	}
+
+	/// <summary>The open popup on top, or null.</summary>
+	private static GameObject _TopPopup() {
+		return Singleton<PopupManager>.exists && Singleton<PopupManager>.Instance.openPopupCount > 0 ? _TopChild(Singleton<PopupManager>.Instance) : null;
 	}
 
 	/// <summary>An active object under root named as GameObject.Find's fallbacks name it: with or without its "(Clone)", or a menu row without the running number in front.</summary>
@@ -149,12 +153,13 @@ public static class Program {
 			now["state"] = Singleton<StateManager>.Instance.state;
 		}
 		if (Singleton<PopupManager>.exists) {
-			Transform popups = Singleton<PopupManager>.Instance.transform;
-			now["popup"] = Singleton<PopupManager>.Instance.openPopupCount > 0 ? popups.GetChild(popups.childCount - 1).name.Replace("(Clone)", "") : "none";
+			GameObject popup = _TopPopup();
+			now["popup"] = popup != null ? popup.name.Replace("(Clone)", "") : "none";
 		}
 		DialogController dialogs = UnityEngine.Object.FindObjectOfType<DialogController>();
 		if (dialogs != null) {
-			now["dialog"] = dialogs.transform.childCount > 0 ? dialogs.transform.GetChild(dialogs.transform.childCount - 1).name.Replace("(Clone)", "") : "none";
+			GameObject dialog = _TopChild(dialogs);
+			now["dialog"] = dialog != null ? dialog.name.Replace("(Clone)", "") : "none";
 		}
 		if (Singleton<WorldManager>.exists) {
 			World world = Singleton<WorldManager>.Instance.currentWorld;
