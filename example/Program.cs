@@ -84,9 +84,7 @@ public static class Program {
 		case "click":
 			// A touch reaches the topmost button: the open popup's, then the open dialog's, then the rest of the scene's.
 			string name = line.Substring(6).Trim();
-			GameObject button = _FindButton(_TopPopup(), name) ?? _FindButton(_TopChild(UnityEngine.Object.FindObjectOfType<DialogController>()), name)
-				?? GameObject.Find(name) ?? GameObject.Find(name + "(Clone)")
-				?? Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), go => go.name.EndsWith(name + "(Clone)"));
+			GameObject button = _Clicked(name);
 			if (button == null || !UICamera.Click(button)) {
 				Console.WriteLine("no button to click: " + name);
 			}
@@ -108,6 +106,54 @@ public static class Program {
 		return true;
 	}
 
+	/// <summary>The button that "click NAME" reaches: the open popup's, then the open dialog's, then the rest of the scene's.</summary>
+	private static GameObject _Clicked(string name) {
+		// "NAME#N": the Nth of the open popup's (else the open dialog's) buttons that share the name.
+		int hash = name.LastIndexOf('#'), number;
+		if (hash > 0 && int.TryParse(name.Substring(hash + 1), out number)) {
+			GameObject[] named = _Named(_TopPopup(), name.Substring(0, hash));
+			named = named.Length > 0 ? named : _Named(_TopDialog(), name.Substring(0, hash));
+			return number > 0 && number <= named.Length ? named[number - 1] : null;
+		}
+		return _FindButton(_TopPopup(), name) ?? _FindButton(_TopDialog(), name)
+			?? GameObject.Find(name) ?? GameObject.Find(name + "(Clone)")
+			?? Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), go => go.name.EndsWith(name + "(Clone)"));
+	}
+
+	/// <summary>What an open popup or dialog shows: its active labels' texts in the order it holds them (a row's labels on one line),
+	/// and its buttons, each by the name "click" takes (numbered "NAME#N" where several share the name).</summary>
+	private static void _Screen(string key, GameObject root, Dictionary<string, string> now) {
+		if (root == null) {
+			return;
+		}
+		List<string> rows = new List<string>();
+		Transform lastParent = null;
+		foreach (UILabel label in root.GetComponentsInChildren<UILabel>()) {
+			string text = (label.text ?? "").Replace("\n", " ").Trim();
+			if (!label.enabled || text.Length == 0) {
+				continue;
+			}
+			if (label.transform.parent == lastParent && lastParent != root.transform) {
+				rows[rows.Count - 1] += " " + text;
+			} else {
+				rows.Add(text);
+			}
+			lastParent = label.transform.parent;
+		}
+		now[key + " shows"] = rows.Count > 0 ? "\n  " + string.Join("\n  ", rows) : "nothing";
+		List<string> buttons = new List<string>();
+		foreach (Collider collider in root.GetComponentsInChildren<Collider>()) {
+			GameObject button = collider.gameObject;
+			if (!collider.enabled || button.GetComponents<UIButton>().Any(b => !b.isEnabled) || button.GetComponent<UIScrollView>() != null) {
+				continue;
+			}
+			string name = System.Text.RegularExpressions.Regex.Replace(button.name.Replace("(Clone)", ""), "^[0-9]+", "");
+			GameObject[] named = _Named(root, name);
+			buttons.Add(named.Length > 1 ? name + "#" + (Array.IndexOf(named, button) + 1) : name);
+		}
+		now[key + " buttons"] = buttons.Count > 0 ? string.Join(", ", buttons) : "none";
+	}
+
 	/// <summary>The last child (the one on top) of a popup or dialog holder.</summary>
 	private static GameObject _TopChild(Component holder) {
 		return holder != null && holder.transform.childCount > 0 ? holder.transform.GetChild(holder.transform.childCount - 1).gameObject : null;
@@ -118,14 +164,21 @@ public static class Program {
 		return Singleton<PopupManager>.exists && Singleton<PopupManager>.Instance.openPopupCount > 0 ? _TopChild(Singleton<PopupManager>.Instance) : null;
 	}
 
+	/// <summary>The open dialog, or null.</summary>
+	private static GameObject _TopDialog() {
+		return _TopChild(UnityEngine.Object.FindObjectOfType<DialogController>());
+	}
+
 	/// <summary>An active object under root named as GameObject.Find's fallbacks name it: with or without its "(Clone)", or a menu row without the running number in front.</summary>
 	private static GameObject _FindButton(GameObject root, string name) {
-		if (root == null) {
-			return null;
-		}
-		GameObject[] objects = Array.ConvertAll(root.GetComponentsInChildren<Transform>(), t => t.gameObject);
-		return Array.Find(objects, go => go.name == name) ?? Array.Find(objects, go => go.name == name + "(Clone)")
-			?? Array.Find(objects, go => go.name.EndsWith(name + "(Clone)"));
+		GameObject[] named = _Named(root, name);
+		return Array.Find(named, go => go.name == name) ?? Array.Find(named, go => go.name == name + "(Clone)") ?? named.FirstOrDefault();
+	}
+
+	/// <summary>The active objects under root, in the order it holds them, that the name names (see _FindButton).</summary>
+	private static GameObject[] _Named(GameObject root, string name) {
+		return root == null ? new GameObject[0] : root.GetComponentsInChildren<Transform>().Select(t => t.gameObject)
+			.Where(go => go.name == name || go.name.EndsWith(name + "(Clone)")).ToArray();
 	}
 
 	/// <summary>Runs frames, one second of them after an input, until the game has asked to quit.</summary>
@@ -155,11 +208,13 @@ public static class Program {
 		if (Singleton<PopupManager>.exists) {
 			GameObject popup = _TopPopup();
 			now["popup"] = popup != null ? popup.name.Replace("(Clone)", "") : "none";
+			_Screen("popup", popup, now);
 		}
 		DialogController dialogs = UnityEngine.Object.FindObjectOfType<DialogController>();
 		if (dialogs != null) {
 			GameObject dialog = _TopChild(dialogs);
 			now["dialog"] = dialog != null ? dialog.name.Replace("(Clone)", "") : "none";
+			_Screen("dialog", dialog, now);
 		}
 		if (Singleton<WorldManager>.exists) {
 			World world = Singleton<WorldManager>.Instance.currentWorld;
