@@ -72,7 +72,7 @@ public class AudioEffectManager : Singleton<AudioEffectManager>
 
     private void Update()
     {
-        foreach (Effect effect in _activeEffects)
+        foreach (Effect effect in _activeEffects.ToArray())
         {
             effect.UpdateEffect();
         }
