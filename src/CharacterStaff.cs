@@ -3,7 +3,7 @@ using UnityEngine;
 public class CharacterStaff : MonoBehaviour {
 	private GameObject _staffObject;
 	/// <summary>
-	/// The first call from Start must not destroy the library the staff object came with, so this
+	/// The first swap must not destroy the library the staff object came with, so this
 	/// stays false until after it.
 	/// </summary>
 	private bool _destroyPreviousAnimation;
@@ -16,7 +16,7 @@ public class CharacterStaff : MonoBehaviour {
 		
 		_HandleStaffChange(null);
 		
-		_destroyPreviousAnimation = true;
+		_destroyPreviousAnimation = StaffManager.Instance.selectedStaff != null;
     }
 	
 	private void OnDestroy()
@@ -49,5 +49,6 @@ public class CharacterStaff : MonoBehaviour {
 		if (_destroyPreviousAnimation) {
 			Destroy(go);
 		}
+		_destroyPreviousAnimation = true;
 	}
 }
