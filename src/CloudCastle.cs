@@ -27,8 +27,8 @@ public class CloudCastle : HouseController {
 
     public override void Reset()
     {
-        // Resets only the parent's position; _myPos keeps its old value, so the next FixedUpdate
-        // moves it back to where it was.
+        // Resets the parent's position and the position FixedUpdate moves it from.
+        this._myPos = this._startPos;
         this.transform.parent.position = this._startPos;
     }
     
