@@ -110,10 +110,11 @@ public class CloudManager : MonoBehaviour {
 	private void _HandleTowerLevelChange(BaseEvent evt) {
         // The tower level is used directly as the colour index; out of range values leave the
         // clouds unchanged.
-        _currentColorIndex = Singleton<VarManager>.Instance.GetVar<int>("TowerLevel");
-        if (_currentColorIndex < 0 || _currentColorIndex >= _backgroundColors.Length) {
+        int towerLevel = Singleton<VarManager>.Instance.GetVar<int>("TowerLevel");
+        if (towerLevel < 0 || towerLevel >= _backgroundColors.Length) {
             return;
         }
+        _currentColorIndex = towerLevel;
 
         foreach (GameObject cloud in _clouds) {
             Vector3 pos = cloud.transform.position;
