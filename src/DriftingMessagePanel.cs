@@ -66,7 +66,9 @@ public class DriftingMessagePanel : MonoBehaviour
             offsetPos.x += _OFFSET_X_HIDDEN;
             content.transform.localPosition = offsetPos;
         } else {
-            targetPosition.x -= _OFFSET_X_HIDDEN;
+            Vector3 hiddenPos = targetPosition;
+            hiddenPos.x -= _OFFSET_X_HIDDEN;
+            content.transform.localPosition = hiddenPos;
         }
 
         content.SetActive(true);
