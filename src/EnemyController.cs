@@ -467,6 +467,8 @@ public class EnemyController : MonoBehaviour
 
     public void Zapped()
     {
+        // A zapped enemy is leaving, so a cast bang still playing must not start the spell.
+        _movingOut = true;
         Stop();
 
         // Called directly to destroy any active lightning without destroying the enemy itself.
