@@ -41,10 +41,13 @@ public class FinalLevelUpPopup : LevelUpPopup
 	override protected void _HandleNext(UIDelegateButton uiDelegateButton, object data)
 	{
 		// _silhouetteShown is only set once the slide-in finishes, so presses during the 0.5s
-		// delay plus 0.5s move start the reveal again.
+		// delay plus 0.5s move are ignored while the silhouette is already active.
 		if (!_silhouetteShown)
 		{
-			_ShowSilhouette();
+			if (!_legendSilhouette.activeSelf)
+			{
+				_ShowSilhouette();
+			}
 		}
 		else
 		{
