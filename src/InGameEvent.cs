@@ -501,6 +501,7 @@ public class InGameEvent : MonoBehaviour
 		// start enemy casting
 		_enemyCasting = true;
 		_eventCasting = true;
+		_enemy.OnCastDone -= _HandleCastDone;
 		_enemy.OnCastDone += _HandleCastDone;
 		_enemy.StartCast();
 		_CastSequenceStart();
