@@ -126,6 +126,7 @@ public class InvisibleBrick : InGameBrickEvent
 			_brick.floating = false;
 			_startY = _brick.transform.position.y;
 			_blinkTriggerDistance = blinkRateStart;
+			_blinkRate = blinkRateStart;
 		}
 		_EventCastDone();
 	}
