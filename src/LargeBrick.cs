@@ -21,6 +21,7 @@ public class LargeBrick : InGameBrickEvent
 		if (_largeBrick != null)
 		{
 			iTween.Stop(_largeBrick.gameObject, "ScaleTo");
+			_largeBrick.floating = false;
 			_largeBrick = null;
 		}
 	}
