@@ -205,7 +205,7 @@ public class LeaderboardRenderer : MenuItemRenderer
     {
         // The callback can arrive after the object is destroyed; Unity's overloaded == reports a
         // destroyed object as null.
-        if (gameObject == null)
+        if (this == null)
         {
             return;
         }
