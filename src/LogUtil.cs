@@ -148,9 +148,8 @@ public class LogUtil:Singleton<LogUtil>
 
     public int GetTimeStamp()
     {
-        // Seconds since 1970 using local time, not UTC, so values shift by the device's zone
-        // offset; the int cast holds until the year 2038.
-        return (int)(System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds;
+        // Seconds since 1970 in UTC; the int cast holds until the year 2038.
+        return (int)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalSeconds;
     }
 
     /// <summary>
