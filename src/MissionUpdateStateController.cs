@@ -48,6 +48,7 @@ public class MissionUpdateStateController : BaseStateController {
 	}
 
 	public override void Disable(string prevStateName) {
+		CancelInvoke("_FinishMission");
 		_CleanUpMissionRenderers();
 
 		if (_listContainerMovementShow != null) {
