@@ -5,8 +5,7 @@ public class PlatformCollider : BrickCollider {
 
     // Use this for initialization
     new void Start () {
-        // Local y is cached but restored below as world y, so the two match only when the parent
-        // has no offset.
+        // Local y is cached and restored below as local y, so the parent's offset is respected.
         _origYPos = gameObject.transform.localPosition.y;
         Singleton<EventManager>.Instance.AddEventListener(GameEvent.RESET_GAME, _HandleGameReset);
     }
@@ -20,9 +19,9 @@ public class PlatformCollider : BrickCollider {
     }
 
     private void _HandleGameReset(BaseEvent evt) {
-        Vector3 pos = gameObject.transform.position;
+        Vector3 pos = gameObject.transform.localPosition;
         pos.y = _origYPos;
-        gameObject.transform.position = pos;
+        gameObject.transform.localPosition = pos;
     }
     
     new void Update () {
