@@ -127,6 +127,8 @@ public class RankingListDialog : Dialog
         else
         {
             Debug.Log("[RalmeTor o.ErrCode] Code : " + eo.ErrCode);
+            switchRankingBtn.btnLabel.text = _nextSwitchText;
+            switchRankingBtn.GetComponent<UIButton>().isEnabled = true;
         }
     }
     #endregion
