@@ -190,7 +190,6 @@ public class ScoreManager : Singleton<ScoreManager>
         else if (_widthDiff == null || _widthDiff.exWidth() <= 0 )
         {
             VarManager.Instance.SetVar<int>("COMBO",   0);
-            VarManager.Instance.SetVar<int>("MaxCombo", 0);
         }
         
         // Add score for Brick 

@@ -62,6 +62,26 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void ABrickThatAddsNeitherHeightNorWidthEndsTheComboAndKeepsTheRoundsBest()
+	{
+		RoundScene.StartRound();
+		Brick brick = RoundScene.brickManager.currentBrick;
+		float height = Var<float>("Height");
+		ScoreManager score = Singleton<ScoreManager>.Instance;
+		// A brick scores the height gained since it spawned, when the height was at most what it is now.
+		Singleton<VarManager>.Instance.SetVar<float>("Height", height + 1);
+		score.AddScoreForBrick(brick);
+		Singleton<VarManager>.Instance.SetVar<float>("Height", height + 2);
+		score.AddScoreForBrick(brick);
+		Assert.Equal(2, Var<int>("MaxCombo"));
+
+		Singleton<VarManager>.Instance.SetVar<float>("Height", 0);
+		score.AddScoreForBrick(brick);
+		Assert.Equal(0, Var<int>("COMBO"));
+		Assert.Equal(2, Var<int>("MaxCombo"));
+	}
+
+	[Fact]
 	public void GoldenBrickPaysMoreCoinsThanANormalOne()
 	{
 		RoundScene.StartRound();
