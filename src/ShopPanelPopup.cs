@@ -39,8 +39,9 @@ public class ShopPanelPopup : BasePopup
 
     void CloseShop()
     {
-        if (Singleton<PopupManager>.Instance.openPopupCount <= 1)
-            Singleton<PopupManager>.Instance._CloseTopPopup();
+        if (Singleton<PopupManager>.Instance.openPopupCount > 1)
+            return;
+        Singleton<PopupManager>.Instance._CloseTopPopup();
 
         btnBack.OnBtnClick -= CloseShop;
 
