@@ -99,6 +99,8 @@ public class SpecialTowerBrickLarge : SpecialTowerLevel
 	private void _PlayCastAnimation()
 	{
 		_ClearTalk ();
+		if (_lightningObject != null) GameObject.Destroy(_lightningObject);
+		if (_subLightningObject != null) GameObject.Destroy(_subLightningObject);
 		_CreateLightningForDestroyingCheckpoint();
 		GameObject castEffectObj = Singleton<ResourceManager>.Instance.InstantiateByName("CastBang", Singleton<EnemyManager>.Instance.currentEnemy.enemyPosition, null);
 		tk2dSpriteAnimator animator = castEffectObj.GetComponent<tk2dSpriteAnimator>();
