@@ -86,6 +86,10 @@ public class SpecialTowerBrickLimit : SpecialTowerLevel
 					Singleton<EventManager>.Instance.DispatchEvent (new GameEvent (GameEvent.BRICK_LIMIT));
 					Invoke ("_BreakHeart", 0.6f);
 				}
+				else
+				{
+					Invoke ("_LevelUp", 1.2f);
+				}
 			}
 			else
 			{
@@ -273,8 +277,11 @@ public class SpecialTowerBrickLimit : SpecialTowerLevel
 		caller.AnimationCompleted = null;
 		GameObject.Destroy(caller.gameObject);
 
-		// This relies on a checkpointMarker having been found when the lightning was created.
-		_checkpointMarker.GetComponent<Checkpoint>().HideCheckpoint();
+		// The checkpoint is hidden only if a checkpointMarker was found when the lightning was created.
+		if (_checkpointMarker != null)
+		{
+			_checkpointMarker.GetComponent<Checkpoint>().HideCheckpoint();
+		}
 
 		if(_lightningObject != null)
 		{
