@@ -37,9 +37,9 @@ public class SpecialTowerLevelManager : Singleton<SpecialTowerLevelManager>
 			Singleton<EventManager>.Instance.AddEventListener(GameEvent.GAME_OVER, _HandleEndGame);
 			Singleton<EventManager>.Instance.AddEventListener(GameEvent.CHECKPOINT_END, _HandleCheckpointEnd);
 			Singleton<AudioManager>.Instance.ChangeBackgroundMusic();
-			// The opening counts as playing from the start of the state until the level reports
+			// The opening counts as playing from the checkpoint intro until the level reports
 			// that its animation has ended.
-			_playingAnimation = true;
+			_playingAnimation = false;
 			_DoStartSpecialState ();
 		}
 	}
@@ -163,6 +163,7 @@ public class SpecialTowerLevelManager : Singleton<SpecialTowerLevelManager>
 			{
 				Singleton<BrickManager>.Instance.currentBrick.floating = true;
 			}
+			_playingAnimation = true;
 			_specialTowerLevel.PlayStartAnimation ();
 		}
 	}
