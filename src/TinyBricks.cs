@@ -16,6 +16,8 @@ public class TinyBricks : InGameBrickEvent {
 	protected override void _StopEvent(bool natural) {
 		if (_tinyBrick != null) {
 			iTween.Stop(_tinyBrick.gameObject, "ScaleTo");
+			_tinyBrick.gameObject.transform.localScale = new Vector3(scale, scale, 1);
+			_tinyBrick.floating = false;
 			_tinyBrick = null;
 		}
 		_SetNormalMoveScale();
@@ -67,7 +69,9 @@ public class TinyBricks : InGameBrickEvent {
 	private void ShrinkBrick(Brick brick, bool increaseBrickCount = true) {
 		_tinyBrick = brick;
 		// Mass is scaled by the same 0.5 as the size, so mass 2 becomes 1.
-		_tinyBrick.gameObject.rigidbody.mass *= scale;
+		if (!_tinyBrick.tiny) {
+			_tinyBrick.gameObject.rigidbody.mass *= scale;
+		}
 		// The brick floats while it shrinks; the flag is cleared when the tween completes.
 		_tinyBrick.floating = true;
 		_tinyBrick.tiny = true;
