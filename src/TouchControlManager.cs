@@ -403,6 +403,10 @@ public class TouchControlManager : MonoBehaviour
 			{
 				index++;
 			}
+			else if(text == null || text.Length == 0 || int.Parse(text) <= 0)
+			{
+				break;
+			}
 			threIndex++;
 		}
 		
