@@ -212,6 +212,7 @@ public class TutorialsManager : Singleton<TutorialsManager> {
         {
             // Completing before the update means the lookup at the end skips this tutorial.
             _currentTutorial.Complete();
+            _RemoveTextBubbleEventListeners();
             _CleanupTutorials();
 
             Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.TUTORIAL_COMPLETE, null));
