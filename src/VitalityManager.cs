@@ -52,7 +52,12 @@ public class VitalityManager : Singleton<VitalityManager>
 		timer = DateTime.Now - lastTime;
 		
 		// One point per full ten minutes away; AddToVitality caps the total at five.
-		AddToVitality (((int)timer.TotalMinutes) / 10);
+		int points = ((int)timer.TotalMinutes) / 10;
+		AddToVitality (points);
+		if(points > 0)
+		{
+			Singleton<VarManager>.Instance.SetVar<string>( "DEC_VITALITY_TIME", lastTime.AddMinutes(points * 10).ToString(CultureInfo.InvariantCulture) );
+		}
 		
 		// Remaining countdown in the current ten-minute cycle. Example: 23:15 away gives two
 		// points and 06:45 left; 23:00 away gives 07:00.

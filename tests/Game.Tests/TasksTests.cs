@@ -87,4 +87,18 @@ public class TasksTests
 		_events.DispatchEvent(new GameEvent(GameEvent.START_GAME));
 		Assert.Equal(3, _vars.GetVar<int>("VITALITY"));
 	}
+
+	[Fact]
+	public void TimeAwayPastTheLastWholeTenMinutesStillCountsAfterTheRefill()
+	{
+		_vars.SetVar("VITALITY", 1);
+		_vars.SetVar("DEC_VITALITY_TIME", DateTime.Now.AddMinutes(-25).ToString(CultureInfo.InvariantCulture));
+		VitalityManager vitality = new GameObject("Vitality").AddComponent<VitalityManager>();
+		vitality.timeCountLabel = new GameObject("TimeCount").AddComponent<UILabel>();
+		Engine.Frame();
+		Assert.Equal(3, _vars.GetVar<int>("VITALITY"));
+		// Saved as five minutes ago, so a restart goes on with the five minutes left.
+		DateTime saved = DateTime.Parse(_vars.GetVar<string>("DEC_VITALITY_TIME"), CultureInfo.InvariantCulture);
+		Assert.InRange((DateTime.Now - saved).TotalMinutes, 4.9, 5.1);
+	}
 }
