@@ -121,6 +121,10 @@ public class WindController : MonoBehaviour {
                     _windForcePositionMap.Remove(_currentRaycastIndex);
                 }
             }
+            else
+            {
+                _windForcePositionMap.Remove(_currentRaycastIndex);
+            }
             _currentRaycastIndex++;
             _currentRaycastIndex = _currentRaycastIndex % _raycastCount;
         }
