@@ -71,7 +71,7 @@ public class BrickDistanceShaker : Shaker
 			_distance = MAX_DISTANCE;
 		}
 
-		_shakeAmount = _distance / (float)MAX_DISTANCE * _initialShakeAmount;
+		_shakeAmount = _distance / MAX_DISTANCE * _initialShakeAmount;
 
 		base.UpdateEffect();
 	}

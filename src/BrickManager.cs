@@ -638,7 +638,7 @@ public class BrickManager : Singleton<BrickManager>
 		
 		// Example: a difference of 6 at checkpointSpeedPerSecond 3 gives a delay of 2 s. Four
 		// bricks then freeze at 0, 0.5, 1 and 1.5 s.
-		float delay = (float)heightDiff / Singleton<SettingsManager>.Instance.checkpointSpeedPerSecond;
+		float delay = heightDiff / Singleton<SettingsManager>.Instance.checkpointSpeedPerSecond;
 		
 		// The exact zero comparison works because PrepareRoofSpawn passes a literal 0.
 		if (heightDiff == 0) 
@@ -1105,7 +1105,7 @@ public class BrickManager : Singleton<BrickManager>
  
 	public static IComparer sortBricksByHeight()
 	{
-		return (IComparer) new sortBricksByHeightHelper ();
+		return new sortBricksByHeightHelper ();
 	}
 	
 	[HideInInspector]

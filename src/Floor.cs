@@ -114,7 +114,7 @@ public class Floor : MonoBehaviour {
 
 		if (go != null) {
 			// Keeps the prefab's own height and only sets x and z.
-			float yPosition = (float) go.transform.localPosition.y;
+			float yPosition = go.transform.localPosition.y;
 
 			go.transform.parent = _houseContainer.transform;
 			go.transform.localPosition = new Vector3(xPosition, yPosition, 0);

@@ -70,19 +70,19 @@ public class GameFlow : StateManagerFlowController {
 			}
 		}
 
-		AddStateController("START", (StateController) gameObject.AddComponent< StartStateController>());
-		AddStateController("MAIN", (StateController) gameObject.AddComponent< MainStateController>());
-		AddStateController("INTRO", (StateController) gameObject.AddComponent< IntroStateController>());
+		AddStateController("START", gameObject.AddComponent< StartStateController>());
+		AddStateController("MAIN", gameObject.AddComponent< MainStateController>());
+		AddStateController("INTRO", gameObject.AddComponent< IntroStateController>());
 
-		AddStateController("GAME", (StateController) gameObject.AddComponent< GameStateController>());
-		AddStateController("PLACE_ROOF", (StateController) gameObject.AddComponent< RoofStateController>());
-		AddStateController("BASK", (StateController) gameObject.AddComponent< BaskStateController>());
+		AddStateController("GAME", gameObject.AddComponent< GameStateController>());
+		AddStateController("PLACE_ROOF", gameObject.AddComponent< RoofStateController>());
+		AddStateController("BASK", gameObject.AddComponent< BaskStateController>());
 
 		// One controller serves all three mission update states.
-		AddStateController(new string[] {"MISSION_UPDATE", "MISSION_UPDATE_DONE", "MISSION_UPDATE_DONE_NEXT"}, (StateController) gameObject.AddComponent<MissionUpdateStateController>());
+		AddStateController(new string[] {"MISSION_UPDATE", "MISSION_UPDATE_DONE", "MISSION_UPDATE_DONE_NEXT"}, gameObject.AddComponent<MissionUpdateStateController>());
 
-		AddStateController("PAUSE", (StateController) gameObject.AddComponent< PauseStateController>());
-		AddStateController("TERMINATING", (StateController) gameObject.AddComponent< TerminatingStateController>());
+		AddStateController("PAUSE", gameObject.AddComponent< PauseStateController>());
+		AddStateController("TERMINATING", gameObject.AddComponent< TerminatingStateController>());
 
 		// Must come after every controller is added, as it enters a state at once.
 		Singleton<StateManager>.Instance.state = "START";

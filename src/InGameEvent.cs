@@ -286,7 +286,7 @@ public class InGameEvent : MonoBehaviour
 
 		// Create enemy
 		_enemyObject = Singleton<ResourceManager>.Instance.InstantiateByName(varPicker.selected);
-		_enemy = _enemyObject.GetComponent<EnemyController>() as EnemyController;
+		_enemy = _enemyObject.GetComponent<EnemyController>();
 		_enemy.transform.parent = _enemyHolder.transform;
 		
 		// Start feed forward (enemy walking from bottom of screen to center)

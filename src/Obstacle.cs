@@ -29,7 +29,7 @@ public class Obstacle : InGameEvent
 			{
 				if (obstacle != null)
 				{	
-					BirdController obstacleCollisionHandler = obstacle.GetComponent<BirdController>() as BirdController;
+					BirdController obstacleCollisionHandler = obstacle.GetComponent<BirdController>();
 					obstacleCollisionHandler.OnHit -= _HandleHit;
 					obstacleCollisionHandler.OnDestroyed -= _HandleObstaceDestroy;
 					// On a forced stop the birds are removed with their exit animation; on a
@@ -92,7 +92,7 @@ public class Obstacle : InGameEvent
 		Singleton<EventManager>.Instance.DispatchEvent( new PowerUpEvent(PowerUpEvent.BIRD_SPAWNED) );
 		_obstacles.Add(obstacleObject);
 
-		BirdController obstacleCollisionHandler = obstacleObject.GetComponent<BirdController>() as BirdController;
+		BirdController obstacleCollisionHandler = obstacleObject.GetComponent<BirdController>();
 		obstacleCollisionHandler.OnHit += _HandleHit;
 		obstacleCollisionHandler.OnDestroyed += _HandleObstaceDestroy;
 		

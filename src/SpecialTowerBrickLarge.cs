@@ -142,11 +142,11 @@ public class SpecialTowerBrickLarge : SpecialTowerLevel
 	{
 		_lightningObject = Singleton<ResourceManager>.Instance.InstantiateByName("LIGHTNING", new Vector3(0, 0, 6), null);
 		Lightning lightning = _lightningObject.GetComponent<Lightning>();
-		(lightning as Lightning).isMain = true; 
+		lightning.isMain = true; 
 		
 		_subLightningObject = Singleton<ResourceManager>.Instance.InstantiateByName("LIGHTNING", new Vector3(0, 0, 6), null);
 		Lightning subLightning = _subLightningObject.GetComponent<Lightning>();
-		(subLightning as Lightning).isMain = false; 
+		subLightning.isMain = false; 
 		
 		GameObject guiTopLabelRootObj = GameObject.Find("GUITop");
 		

@@ -236,11 +236,11 @@ public class SpecialTowerBrickLimit : SpecialTowerLevel
 	{
 		_lightningObject = Singleton<ResourceManager>.Instance.InstantiateByName("LIGHTNING", new Vector3(0, 0, 6), null);
 		Lightning lightning = _lightningObject.GetComponent<Lightning>();
-		(lightning as Lightning).isMain = true; 
+		lightning.isMain = true; 
 
 		_subLightningObject = Singleton<ResourceManager>.Instance.InstantiateByName("LIGHTNING", new Vector3(0, 0, 6), null);
 		Lightning subLightning = _subLightningObject.GetComponent<Lightning>();
-		(subLightning as Lightning).isMain = false; 
+		subLightning.isMain = false; 
 
 		_checkpointMarker = GameObject.Find("checkpointMarker");
 

@@ -171,7 +171,7 @@ public class TowerLevelManager : Singleton<TowerLevelManager> {
         if (SpecialTowerLevelManager.Instance.levelType == STLevelType.BrickLimit) {
             // On a brick-limit level, the actual rounded tower height is recorded instead of the
             // level's nominal height.
-            _currentLevel.SetPrevHeight((int)Mathf.RoundToInt(VarManager.Instance.GetVar<float>("Height")));
+            _currentLevel.SetPrevHeight(Mathf.RoundToInt(VarManager.Instance.GetVar<float>("Height")));
         } else {
             _currentLevel.SetPrevHeight(GetPreviousHeightNeeded());
         }

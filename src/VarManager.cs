@@ -167,7 +167,7 @@ public class VarManager : Singleton<VarManager>
 		}
 		if (varData.type == typeof(float))
 		{
-			return (float)GetVar<float>(varName);
+			return GetVar<float>(varName);
 		}
 		// Non-numeric vars read as 0.
 		return 0f;
