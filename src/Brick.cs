@@ -483,13 +483,13 @@ public class Brick : StateMachineFlowController {
 		}
 
 		float delay = 0.3f;
-		float interval = 0.3f;
+		float interval = Coin.DEFAULT_APPEARANCE_DELAY;
 		// More coins play faster. For example, 10 coins start at 0.3 s and are 0.14 s apart, so
 		// the last starts at 1.56 s.
-		if(coinObjectsAmount >= 10){
-			interval = 0.14f;
-		}else if(coinObjectsAmount >= 4){
-			interval = 0.22f;
+		if(coinObjectsAmount >= Coin.MAJOR_SPEEDUP_THRESHOLD){
+			interval = Coin.MAJOR_SPEEDUP_APPEARANCE_DELAY;
+		}else if(coinObjectsAmount >= Coin.MINOR_SPEEDUP_THRESHOLD){
+			interval = Coin.MINOR_SPEEDUP_APPEARANCE_DELAY;
 		}
 
 		for (int i = 0; i < coinObjectsAmount; i++)

@@ -1167,14 +1167,14 @@ public class BrickManager : Singleton<BrickManager>
 	public void AddCoinsEffect(int coinObjectsAmount, Vector3 pos)
 	{
 		float delay = 0.3f;
-		float offset = 0.3f;
+		float offset = Coin.DEFAULT_APPEARANCE_DELAY;
 		
 		// More coins are spawned closer together. Example: 5 coins use an offset of 0.22, giving
 		// delays of 0.3, 0.52, 0.74, 0.96 and 1.18 s.
-		if(coinObjectsAmount >= 10)
-			offset = 0.14f;
-		else if(coinObjectsAmount >= 4)
-			offset = 0.22f;
+		if(coinObjectsAmount >= Coin.MAJOR_SPEEDUP_THRESHOLD)
+			offset = Coin.MAJOR_SPEEDUP_APPEARANCE_DELAY;
+		else if(coinObjectsAmount >= Coin.MINOR_SPEEDUP_THRESHOLD)
+			offset = Coin.MINOR_SPEEDUP_APPEARANCE_DELAY;
 		
 		for(int i = 0; i < coinObjectsAmount; i++)
 		{

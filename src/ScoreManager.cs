@@ -104,7 +104,7 @@ public class ScoreManager : Singleton<ScoreManager>
             HttpBusiness.Instance.PostNewMaxScoreInfo();
 
 
-            RalmeTor.SetMyRankScore(2, 1, newScoreInGame, null, null);
+            RalmeTor.SetMyRankScore(RankingListDialog.rankID, 1, newScoreInGame, null, null);
             Debug.Log("[RalmeTor SetMyRankScore] SetRankScore number : " + newScoreInGame);
             
             ret = true;

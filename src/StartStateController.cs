@@ -98,7 +98,7 @@ public class StartStateController : BaseStateController {
 		// The rank score sent is the NEW_SCORE var, whether or not a new max score was posted
 		// above.
 		int maxScore = Singleton<VarManager>.Instance.GetVar<int>("NEW_SCORE");
-		RalmeTor.SetMyRankScore(2, 1, maxScore, null, null);
+		RalmeTor.SetMyRankScore(RankingListDialog.rankID, 1, maxScore, null, null);
 		Debug.Log("[RalmeTor SetMyRankScore] maxScore : " + maxScore);
 	}
 
