@@ -263,8 +263,7 @@ public class AdManager : Singleton<AdManager>, IAdManager, IBannerAdManager
 	
 	private bool _GetInterstitialOpened()
 	{
-		bool result = false;
-		return result;
+		return false;
 	}
 
 	/// <summary>

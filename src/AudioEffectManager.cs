@@ -56,8 +56,7 @@ public class AudioEffectManager : Singleton<AudioEffectManager>
             _effectListeners.Add(eventName, new List<EventStruct>());
         }
 
-        EventStruct evtStruct;
-        evtStruct = new EventStruct();
+        EventStruct evtStruct = new EventStruct();
         evtStruct.effectData = effectData;
         if (eventData != null)
         {

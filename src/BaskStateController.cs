@@ -48,8 +48,7 @@ public class BaskStateController : BaseStateController {
 
         WBTools.AddFontChanger(_msg);
 
-        GameObject textContainer;
-        textContainer = WBTools.FindChildByName( _msg, "Content/CoinsEarnedLabel");
+        GameObject textContainer = WBTools.FindChildByName(_msg, "Content/CoinsEarnedLabel");
         // Label text is the earned-coins message, a line break, then the in-game maximum score
         // followed by "m!".
         textContainer.GetComponent<UILabel>().text = LanguageManager.Gets("YOUVE_EARNED_BASK") + " " +

@@ -150,11 +150,10 @@ public class BreezeManager : MonoBehaviour {
 
             // The random screen point is turned into a world position at the near clip plane of
             // the front cloud camera.
-            Vector3 ran = myCamera.ScreenToWorldPoint(new Vector3(
+            newObject.transform.position = myCamera.ScreenToWorldPoint(new Vector3(
                 Random.Range(0f, myCamera.pixelRect.x + myCamera.pixelWidth),
                 Random.Range(0f, myCamera.pixelRect.y + myCamera.pixelHeight),
                 myCamera.nearClipPlane));
-            newObject.transform.position = ran;
 
             tk2dSpriteAnimator anim = newObject.GetComponent<tk2dSpriteAnimator>();
             anim.AnimationCompleted = _HandleCastAnimationCompleted;

@@ -93,10 +93,10 @@ public class Brick : StateMachineFlowController {
 		if(stroke != null){
 			GameObject.Destroy(stroke.gameObject);
 		}
-		tk2dSpriteAnimator ss = GetComponent<tk2dSpriteAnimator>();
-		if(ss != null){
-			ss.AnimationCompleted = null;
-			ss.Stop();
+		tk2dSpriteAnimator animator = GetComponent<tk2dSpriteAnimator>();
+		if(animator != null){
+			animator.AnimationCompleted = null;
+			animator.Stop();
 		}
 	}
 
@@ -344,12 +344,12 @@ public class Brick : StateMachineFlowController {
 		_prevOnScreen = _onScreen;
 
 		float height = GetRealHeight();
-		float maxHeight = Singleton<VarManager>.Instance.GetVar<float>("CameraHeight");
+		float cameraHeight = Singleton<VarManager>.Instance.GetVar<float>("CameraHeight");
 
 		// The brick counts as on-screen while its height is at or above CameraHeight. The fallen
 		// flag is set only on the frame it crosses below that height while still falling freely,
 		// and it is never cleared.
-		_onScreen = height >= maxHeight;
+		_onScreen = height >= cameraHeight;
 		if (!_fallenOutOffSceen && _prevOnScreen && !_onScreen && IsFalling())
 			_fallenOutOffSceen = true;
 	}
@@ -409,12 +409,12 @@ public class Brick : StateMachineFlowController {
 		if (showFreezeSprite)
 		{
 			_ShowFlash();
-			tk2dSpriteAnimator ss = GetComponent<tk2dSpriteAnimator>();
-			if(ss != null && ss.GetClipByName("newFreeze") != null){
-				ss.Play("newFreeze");
+			tk2dSpriteAnimator animator = GetComponent<tk2dSpriteAnimator>();
+			if(animator != null && animator.GetClipByName("newFreeze") != null){
+				animator.Play("newFreeze");
 				// The freeze clip hands over to the looping "freeze" clip when it completes.
 				// OnDestroy clears this callback.
-				ss.AnimationCompleted = _HandleFreezeAnimationCompleted;
+				animator.AnimationCompleted = _HandleFreezeAnimationCompleted;
 			}
 			// Random.Range with int arguments excludes the upper bound, so this picks poof variant
 			// 1, 2 or 3.
@@ -442,10 +442,10 @@ public class Brick : StateMachineFlowController {
 			if(stroke != null){
 				GameObject.Destroy(stroke.gameObject);
 			}
-			tk2dSpriteAnimator ss = GetComponent<tk2dSpriteAnimator>();
-			if(ss != null && ss.GetClipByName("freeze") != null){
-				ss.Play("freeze");
-				ss.AnimationCompleted = null;
+			tk2dSpriteAnimator animator = GetComponent<tk2dSpriteAnimator>();
+			if(animator != null && animator.GetClipByName("freeze") != null){
+				animator.Play("freeze");
+				animator.AnimationCompleted = null;
 			}
 		}
 	}
@@ -1068,10 +1068,10 @@ public class Brick : StateMachineFlowController {
 
 	public void ToIce(){
 		ChangeState("ICE");
-		tk2dSpriteAnimator ss = gameObject.GetComponent<tk2dSpriteAnimator>();
-		if(ss != null){
-			tk2dSpriteAnimationClip clip = ss.GetClipByName("hitFrozen");
-			ss.Play(clip);
+		tk2dSpriteAnimator animator = gameObject.GetComponent<tk2dSpriteAnimator>();
+		if(animator != null){
+			tk2dSpriteAnimationClip clip = animator.GetClipByName("hitFrozen");
+			animator.Play(clip);
 		}
 	}
 

@@ -54,11 +54,11 @@ public class BrickDistanceShaker : Shaker
 			return;
 		}
 		
-		float currentBrickDistance = BrickManager.Instance.currentBrick.transform.position.y;
+		float currentBrickY = BrickManager.Instance.currentBrick.transform.position.y;
 		
 		float currentTowerHeight = VarManager.Instance.GetVar<float>("Height");
 
-		_distance = currentBrickDistance - currentTowerHeight;
+		_distance = currentBrickY - currentTowerHeight;
 
 		// Clamped to 4..MAX_DISTANCE, so the shake never drops below 40% of its base. Example: a
 		// brick 7 units above the tower gives 7 / 10 = 0.7 of the base amount.

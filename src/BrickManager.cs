@@ -210,10 +210,10 @@ public class BrickManager : Singleton<BrickManager>
 			{
 				// The current brick is cleared before the event is dispatched, so listeners
 				// already see no brick under control.
-				Brick col = this._currentBrick;
+				Brick collidedBrick = this._currentBrick;
 				this._currentBrick = null;
 				
-				Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.BRICK_COLLIDED, col));
+				Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.BRICK_COLLIDED, collidedBrick));
 				
 			}
 		}
@@ -617,7 +617,7 @@ public class BrickManager : Singleton<BrickManager>
 			this._currentBrick.floating = true;
 		}
 		
-		ArrayList tmp = new ArrayList();
+		ArrayList bricksToFreeze = new ArrayList();
 		foreach (Brick brick in this._bricks)
 		{
 			if (brick == this._roof)
@@ -632,7 +632,7 @@ public class BrickManager : Singleton<BrickManager>
 			
 			if (!brick.frozen)
 			{
-				tmp.Add(brick);
+				bricksToFreeze.Add(brick);
 			}
 		}
 		
@@ -653,10 +653,10 @@ public class BrickManager : Singleton<BrickManager>
 		
 		// With no bricks this becomes infinity or NaN, but the loop below does not run. With a
 		// zero difference every brick freezes at once.
-		float timeBetweenFreezes = delay / tmp.Count;
+		float timeBetweenFreezes = delay / bricksToFreeze.Count;
 		
 		float freezeDelay = 0;
-		foreach (Brick brick in tmp)
+		foreach (Brick brick in bricksToFreeze)
 		{
 			brick.freezeWithDelay(freezeDelay);
 			brick.needAddCoinEffect = heightDiff > 0;
@@ -1084,8 +1084,7 @@ public class BrickManager : Singleton<BrickManager>
 			maxRight = targetBrick.GetRealRight();
 		}
 
-		Range widthExRange = new Range(minLeft, maxRight);
-		return widthExRange;
+		return new Range(minLeft, maxRight);
 	}
 	
 	/// <summary>

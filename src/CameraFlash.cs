@@ -34,14 +34,14 @@ public class CameraFlash: MonoBehaviour {
     private void _CameraFlashUpdateCallBack(float newValue) {        
         Mesh mesh = GetComponent<MeshFilter>().mesh;
         Vector2[] uvs = mesh.uv;
-        Color[] c = new Color[uvs.Length];   
+        Color[] colors = new Color[uvs.Length];   
         Color color = Color.white;
         color.a = newValue;
         for(int i=0;i< uvs.Length;i++)
         {   
-                c[i] = color;
+                colors[i] = color;
         }                
-        mesh.colors = c;   
+        mesh.colors = colors;   
     }
 
     private void _CameraFlashCompleteCallBack() {

@@ -165,18 +165,14 @@ public class Checkpoint : MonoBehaviour
 	private void _ResetDiamondPositions()
 	{
 		Vector3 basicPos = transform.position;
-		float posX;
-		GameObject go;
 
-		Vector3 screenBasicPos = Vector3.zero;
-		screenBasicPos = _mainCamera.ScreenToWorldPoint(screenBasicPos);
+		Vector3 screenBasicPos = _mainCamera.ScreenToWorldPoint(Vector3.zero);
 		// The first diamond is centred half a spacing (0.6) in from the left screen edge.
-		posX = screenBasicPos.x + .6f;
+		float posX = screenBasicPos.x + .6f;
 		foreach (tk2dSprite d in _diamonds)
 		{
 			basicPos.x = posX;
-			go = d.gameObject;
-			go.transform.position = basicPos;
+			d.gameObject.transform.position = basicPos;
 			
 			posX += _DIAMONDS_SPACING;
 		}
@@ -271,8 +267,7 @@ public class Checkpoint : MonoBehaviour
 		// Three quarters up the screen, measured in the coordinates of the checkpoint camera.
 		Vector3 raiseToVector = new Vector3(0, Screen.height * 3f / 4f);
 		Vector3 raiseToVectorInWorldSpace = cam.ScreenToWorldPoint(raiseToVector); 
-		float Y = raiseToVectorInWorldSpace.y;
-		_MoveCheckpointLine(Y);
+		_MoveCheckpointLine(raiseToVectorInWorldSpace.y);
 	}
 
 	public void HideCheckpoint()

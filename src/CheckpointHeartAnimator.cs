@@ -64,15 +64,15 @@ public class CheckpointHeartAnimator : MonoBehaviour {
 
         // The heart's current position is the path start; the tween begins from wherever the
         // wobble left it.
-        Vector3 far = _forgedHeartObj.transform.position;
+        Vector3 heartPos = _forgedHeartObj.transform.position;
         
-        posOnGUI.z = far.z = 6f;    //make the heart appears on top of similar objects.
+        posOnGUI.z = heartPos.z = 6f;    //make the heart appears on top of similar objects.
 
 		 List<Vector3> pathArray = new List<Vector3>();
-		 pathArray.Add(far);
+		 pathArray.Add(heartPos);
          // Control point one third of the way across in x and mirrored a quarter of the height in
          // y, so the heart dips away before rising. Example: from (0,0) to (3,4) it passes (1,-1).
-         pathArray.Add(new Vector3(far.x + (posOnGUI.x - far.x) / 3, far.y + -(posOnGUI.y - far.y) / 4, 6));
+         pathArray.Add(new Vector3(heartPos.x + (posOnGUI.x - heartPos.x) / 3, heartPos.y + -(posOnGUI.y - heartPos.y) / 4, 6));
          pathArray.Add(posOnGUI);
 
 		// This check comes after the heart's position was already read, so a null heart fails
@@ -144,21 +144,21 @@ public class CheckpointHeartAnimator : MonoBehaviour {
 		posOnGUI = GameObject.Find("Main Camera").camera.ScreenToWorldPoint(posOnGUI);
 
 		
-		Vector3 near = _forgedHeartObj.transform.position;
+		Vector3 heartPos = _forgedHeartObj.transform.position;
 		
-		posOnGUI.z = near.z = 6;
+		posOnGUI.z = heartPos.z = 6;
 		
 		List<Vector3> pathArray = new List<Vector3>();
-		pathArray.Add(near);
+		pathArray.Add(heartPos);
         if (!_brickLimit)
         {
-            pathArray.Add(new Vector3(near.x + (posOnGUI.x - near.x) / 3, near.y + -(posOnGUI.y - near.y) / 4, 6));
+            pathArray.Add(new Vector3(heartPos.x + (posOnGUI.x - heartPos.x) / 3, heartPos.y + -(posOnGUI.y - heartPos.y) / 4, 6));
         }
         else
         {
             // Same wide left swing as the gizmo preview, so the editor drawing matches the runtime
             // path for brick limit hearts.
-            pathArray.Add(new Vector3(near.x - Mathf.Abs(posOnGUI.x - near.x) * 10, near.y + Mathf.Abs(posOnGUI.y - near.y) / 4, 6f));
+            pathArray.Add(new Vector3(heartPos.x - Mathf.Abs(posOnGUI.x - heartPos.x) * 10, heartPos.y + Mathf.Abs(posOnGUI.y - heartPos.y) / 4, 6f));
         }
 		pathArray.Add(posOnGUI);
 		

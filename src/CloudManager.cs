@@ -64,9 +64,7 @@ public class CloudManager : MonoBehaviour {
             GameObject prefab = (GameObject)Resources.Load("Game/Clouds/Cloud" + (i % 11 + 1), typeof(GameObject));
             GameObject cloud = (GameObject)Instantiate(prefab, new Vector3(), Quaternion.identity);
             CloudBehaviour behavior = cloud.GetComponent<CloudBehaviour>();
-            float velocity = 0;
-            Vector3 screenPos = new Vector3();
-            velocity = UnityEngine.Random.Range(0.5f, 1f);
+            float velocity = UnityEngine.Random.Range(0.5f, 1f);
             behavior.minY = .3f;
             behavior.maxY = 1.3f;
             behavior.layer = _cloudLayerBack2;
@@ -75,7 +73,7 @@ public class CloudManager : MonoBehaviour {
 
             // Random x across the camera width and y between 0.3 and 1.3 of the screen height, so
             // some clouds start above the visible top.
-            screenPos = behavior.layerCamera.ScreenToWorldPoint(new Vector3(UnityEngine.Random.Range(0f, behavior.layerCamera.pixelRect.x + behavior.layerCamera.pixelWidth),
+            Vector3 screenPos = behavior.layerCamera.ScreenToWorldPoint(new Vector3(UnityEngine.Random.Range(0f, behavior.layerCamera.pixelRect.x + behavior.layerCamera.pixelWidth),
                                                                                 UnityEngine.Random.Range((behavior.layerCamera.pixelRect.y + behavior.layerCamera.pixelHeight) * behavior.minY,
                                                                                 (behavior.layerCamera.pixelRect.y + behavior.layerCamera.pixelHeight) * behavior.maxY),
                                                                                 behavior.layerCamera.nearClipPlane)); ;
@@ -145,13 +143,12 @@ public class CloudManager : MonoBehaviour {
         foreach (GameObject cloud in _clouds) {
             CloudBehaviour behavior = cloud.GetComponent<CloudBehaviour>();
             Camera cloudCamera = behavior.layerCamera;
-            // The screen's right edge despite the name, since clouds move toward +x.
-            Vector3 leftOfScreen = cloudCamera.ScreenToWorldPoint(new Vector3(cloudCamera.pixelRect.x + cloudCamera.pixelWidth, 0,
+            Vector3 rightOfScreen = cloudCamera.ScreenToWorldPoint(new Vector3(cloudCamera.pixelRect.x + cloudCamera.pixelWidth, 0,
                                                                               cloudCamera.nearClipPlane));
             Vector3 pos = cloud.transform.position;
 
             //Move the cloud back to the other side of the screen.
-            if (pos.x > leftOfScreen.x + cloud.renderer.bounds.size.x / 2) {
+            if (pos.x > rightOfScreen.x + cloud.renderer.bounds.size.x / 2) {
                 Vector3 correctedPos = cloudCamera.ScreenToWorldPoint(new Vector3(0,
                                                                                     UnityEngine.Random.Range((behavior.layerCamera.pixelRect.y + behavior.layerCamera.pixelHeight) * behavior.minY,
                                                                                     (behavior.layerCamera.pixelRect.y + behavior.layerCamera.pixelHeight) * behavior.maxY),

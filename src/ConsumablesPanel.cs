@@ -31,9 +31,9 @@ public class ConsumablesPanel : MonoBehaviour
     {
         if (Singleton<EventManager>.exists)
         {
-            Singleton<EventManager>.Instance.RemoveEventListener(GameEvent.BRICK_PLACED, new DelegateEventHandler(_HandleBrickSpawned));
-            Singleton<EventManager>.Instance.RemoveEventListener(GameEvent.BRICK_DROPPED, new DelegateEventHandler(_HandleBrickSpawned));
-            Singleton<EventManager>.Instance.RemoveEventListener(GameEvent.BRICK_DISCARDED, new DelegateEventHandler(_HandleBrickSpawned));
+            Singleton<EventManager>.Instance.RemoveEventListener(GameEvent.BRICK_PLACED, new DelegateEventHandler(_HandleBrickPlacedOrLost));
+            Singleton<EventManager>.Instance.RemoveEventListener(GameEvent.BRICK_DROPPED, new DelegateEventHandler(_HandleBrickPlacedOrLost));
+            Singleton<EventManager>.Instance.RemoveEventListener(GameEvent.BRICK_DISCARDED, new DelegateEventHandler(_HandleBrickPlacedOrLost));
         }
     }
 
@@ -49,9 +49,9 @@ public class ConsumablesPanel : MonoBehaviour
 
          // Any placed, dropped or discarded brick hides the panel, so consumables can be used only
          // before the first brick.
-         Singleton<EventManager>.Instance.AddEventListener(GameEvent.BRICK_PLACED, new DelegateEventHandler(_HandleBrickSpawned));
-         Singleton<EventManager>.Instance.AddEventListener(GameEvent.BRICK_DROPPED, new DelegateEventHandler(_HandleBrickSpawned));
-         Singleton<EventManager>.Instance.AddEventListener(GameEvent.BRICK_DISCARDED, new DelegateEventHandler(_HandleBrickSpawned));
+         Singleton<EventManager>.Instance.AddEventListener(GameEvent.BRICK_PLACED, new DelegateEventHandler(_HandleBrickPlacedOrLost));
+         Singleton<EventManager>.Instance.AddEventListener(GameEvent.BRICK_DROPPED, new DelegateEventHandler(_HandleBrickPlacedOrLost));
+         Singleton<EventManager>.Instance.AddEventListener(GameEvent.BRICK_DISCARDED, new DelegateEventHandler(_HandleBrickPlacedOrLost));
     }
 
     // Handler for when the game ends
@@ -63,7 +63,7 @@ public class ConsumablesPanel : MonoBehaviour
         _RemoveBrickEventListeners();
     }
 
-    void _HandleBrickSpawned(BaseEvent evt) 
+    void _HandleBrickPlacedOrLost(BaseEvent evt) 
     {
         _Hide(false);
         _RemoveBrickEventListeners();

@@ -30,10 +30,9 @@ public class DangerController : MonoBehaviour {
     
     //Translate the object position according to specified camera
     private Vector3 _ChangePositionByCamera(Vector3 position, Camera from, Camera to) {
-        Vector3 posOnGUI = new Vector3();
         // Maps between cameras through screen space, so the marker lands over the target as seen
         // on screen.
-        posOnGUI = from.WorldToScreenPoint(position);
+        Vector3 posOnGUI = from.WorldToScreenPoint(position);
         return to.ScreenToWorldPoint(posOnGUI);
     }
     void Update() {

@@ -56,8 +56,7 @@ public class DriftingMessagePanel : MonoBehaviour
     public void StartMoveIn(GameObject onCompleteTarget, string onCompleteMethodName, float delay = 0f)
     {
 
-        Vector3 targetPosition;
-        targetPosition = new Vector3();
+        Vector3 targetPosition = new Vector3();
         _originalTargetPosition = targetPosition;
 
 

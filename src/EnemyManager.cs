@@ -259,10 +259,9 @@ public class EnemyManager : Singleton<EnemyManager> {
             return null;
 
         float height = Singleton<VarManager>.Instance.GetVar<float>("Height");
-        float triggerHeight = spawnHeight;
-        if (height >= triggerHeight)
+        if (height >= spawnHeight)
         {
-            Debug.Log("[enemy]tower level:" + curTowerLevel + "; type:" + enemyType + "; current heigt:" + height + "; spawn height:" + triggerHeight);
+            Debug.Log("[enemy]tower level:" + curTowerLevel + "; type:" + enemyType + "; current heigt:" + height + "; spawn height:" + spawnHeight);
             _currentEnemyLevel = newEnemyLevel;
             _spawnTowerLevel = curTowerLevel;
             return enemyType;
@@ -395,13 +394,13 @@ public class EnemyManager : Singleton<EnemyManager> {
         foreach(Enemy enemy in allowedEnemiesCopy)  {
             // total encounters of the enemy event
             int numEnemyEncounters = (int) Singleton<VarManager>.Instance.GetVar<float>(enemy.id + "_End_Count_Total");
-            EnemyChanceStruct s = new EnemyChanceStruct();
+            EnemyChanceStruct enemyChance = new EnemyChanceStruct();
             // Weight is total encounters minus this enemy's own. Example: A seen 3, B seen 1 gives
             // total 5, so A weighs 2 and B 4.
-            s.chance = numEnemyEncountersTotal - numEnemyEncounters;
-            s.enemy = enemy;
-            list.Add(s);
-            totalChance += s.chance;
+            enemyChance.chance = numEnemyEncountersTotal - numEnemyEncounters;
+            enemyChance.enemy = enemy;
+            list.Add(enemyChance);
+            totalChance += enemyChance.chance;
         }
         
         // get an enemy from the collection
