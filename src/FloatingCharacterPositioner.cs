@@ -218,8 +218,8 @@ public class FloatingCharacterPositioner : MonoBehaviour {
         foreach (string name in _spriteAnimatorNames) {
             // Every child listed in _spriteAnimatorNames must exist with a tk2dSprite, because the
             // result is used without a check.
-            tk2dSprite spriteAnimator = WBTools.FindInChildrenByName<tk2dSprite>(gameObject, name);
-            spriteAnimator.FlipX = horizontallyFlipped;
+            tk2dSprite sprite = WBTools.FindInChildrenByName<tk2dSprite>(gameObject, name);
+            sprite.FlipX = horizontallyFlipped;
         }
     }
     private void _HandleStateChange(BaseEvent evt) {

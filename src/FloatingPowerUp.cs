@@ -141,24 +141,24 @@ public class FloatingPowerUp : MonoBehaviour {
 		} else {
 			// The two axes pulse at slightly different rates and only on the positive half of
 			// their envelopes, giving at most a 15% wobble.
-			float mul1 = Mathf.Sin(newPos.x * 1.1f);
-			float mul2 = Mathf.Sin(newPos.x / 1.1f);
+			float envelopeX = Mathf.Sin(newPos.x * 1.1f);
+			float envelopeY = Mathf.Sin(newPos.x / 1.1f);
 
-			float val1 = 1f;
-			float val2 = 1f;
+			float scaleX = 1f;
+			float scaleY = 1f;
 
-			if (mul1 > 0f) {
-				val1 = 1f + Mathf.Sin(newPos.x * 15f) * mul1 * 0.15f;
+			if (envelopeX > 0f) {
+				scaleX = 1f + Mathf.Sin(newPos.x * 15f) * envelopeX * 0.15f;
 			}
 
-			if (mul2 > 0f) {
-				val2 = 1f + Mathf.Sin(newPos.x * 12f) * mul2 * 0.15f;
+			if (envelopeY > 0f) {
+				scaleY = 1f + Mathf.Sin(newPos.x * 12f) * envelopeY * 0.15f;
 			}
 
-			graphicCircle.transform.localScale = new Vector3(val1, val2, 1f);
+			graphicCircle.transform.localScale = new Vector3(scaleX, scaleY, 1f);
 
 			if (_icon != null) {
-				_icon.transform.localScale = new Vector3(val1, val2, 1f);
+				_icon.transform.localScale = new Vector3(scaleX, scaleY, 1f);
 			}
 		}
 	}

@@ -68,15 +68,15 @@ public class Floor : MonoBehaviour {
 		// maximum height of them all. High meshes such as a very high window will "count" as part of the
 		// height of the level. Non-important or high meshes such as details on a roof (antennas, lightning
 		// rod) will be ignored if a higher mesh exists.
-		float es = 0;
+		float maxHeight = 0;
 		BoxCollider[] colliders = gameObject.GetComponentsInChildren<BoxCollider>();
 		foreach (BoxCollider coll in colliders) {
-			float ey = coll.bounds.max.y;
-			if (ey > es) {
-				es = ey;
+			float colliderTop = coll.bounds.max.y;
+			if (colliderTop > maxHeight) {
+				maxHeight = colliderTop;
 			}
 		}
-		return es;
+		return maxHeight;
 	}
 
 	private void _SpawnHouses() {

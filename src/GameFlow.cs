@@ -53,7 +53,7 @@ public class GameFlow : StateManagerFlowController {
 		}
 	}
 
-	private void _HandleGameReady(BaseEvent EventType) {
+	private void _HandleGameReady(BaseEvent evt) {
 		Singleton<EventManager>.Instance.RemoveEventListener(GameEvent.GAME_READY, new DelegateEventHandler(_HandleGameReady));
 
 		Singleton<EventManager>.Instance.AddEventListener(GameEvent.NORMAL_GAME_ENDED, new DelegateEventHandler (_HandleNormalEndGame));

@@ -27,8 +27,7 @@ public class GoldenMultiplier : MonoBehaviour {
             Vector3 position = label.transform.localPosition;
             position.y += 52.15764f;
 
-            Hashtable param;
-            param = iTween.Hash("position", position, "islocal", true, "easetype", "easeOutQuad", 
+            Hashtable param = iTween.Hash("position", position, "islocal", true, "easetype", "easeOutQuad", 
                 "time", 0.28647235f);
             iTween.MoveTo(label, param);
             
@@ -49,8 +48,7 @@ public class GoldenMultiplier : MonoBehaviour {
 
     private void _HandleTweenComplete() {
         GameObject label = WBTools.FindChildByName(gameObject, "Label");
-        Hashtable param;
-        param = iTween.Hash("scale", Vector3.zero, "time", 0.25f, "delay", 0.12132346f, "islocal", true, 
+        Hashtable param = iTween.Hash("scale", Vector3.zero, "time", 0.25f, "delay", 0.12132346f, "islocal", true, 
             "easetype", "easeInBack", "oncomplete", "removeDone", "oncompletetarget", gameObject);
         iTween.ScaleTo(label, param);
     }

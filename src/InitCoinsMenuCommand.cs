@@ -26,23 +26,23 @@ public class InitCoinsMenuCommand : AbstractCommand {
 		}
 		if (Singleton<SettingsManager>.Instance.useIAP) {
 			menuGroup.AddMenuItem(new MenuDivider("WA_IAP_GROUP_UPGRADES", "BlueDivider"));
-			List<InAppPurchase> list2 = Singleton<InAppPurchaseManager>.Instance.GetInAppPurchasesByGroupName("WA_IAP_GROUP_UPGRADES");
-			foreach (InAppPurchase purchase1 in list2) {
-				menuGroup.AddMenuItem(purchase1);
+			List<InAppPurchase> upgradePurchases = Singleton<InAppPurchaseManager>.Instance.GetInAppPurchasesByGroupName("WA_IAP_GROUP_UPGRADES");
+			foreach (InAppPurchase inAppPurchase in upgradePurchases) {
+				menuGroup.AddMenuItem(inAppPurchase);
 			}
 		}
 		if (Singleton<SettingsManager>.Instance.useIAP) {
 			menuGroup.AddMenuItem(new MenuDivider("WA_IAP_GROUP_EXCLUSIVE_ITEMS", "YellowDivider"));
-			List<InAppPurchase> list3 = Singleton<InAppPurchaseManager>.Instance.GetInAppPurchasesByGroupName("WA_IAP_GROUP_EXCLUSIVE_ITEMS");
-			foreach (InAppPurchase purchase2 in list3) {
-				menuGroup.AddMenuItem(purchase2);
+			List<InAppPurchase> exclusiveItemPurchases = Singleton<InAppPurchaseManager>.Instance.GetInAppPurchasesByGroupName("WA_IAP_GROUP_EXCLUSIVE_ITEMS");
+			foreach (InAppPurchase inAppPurchase in exclusiveItemPurchases) {
+				menuGroup.AddMenuItem(inAppPurchase);
 			}
 		}
 		if (Singleton<SettingsManager>.Instance.useIAP) {
 			menuGroup.AddMenuItem(new MenuDivider("WA_IAP_GROUP_PACKS", "GreenDivider"));
-			List<InAppPurchase> list4 = Singleton<InAppPurchaseManager>.Instance.GetInAppPurchasesByGroupName("WA_IAP_GROUP_PACKS");
-			foreach (InAppPurchase purchase3 in list4) {
-				menuGroup.AddMenuItem(purchase3);
+			List<InAppPurchase> packPurchases = Singleton<InAppPurchaseManager>.Instance.GetInAppPurchasesByGroupName("WA_IAP_GROUP_PACKS");
+			foreach (InAppPurchase inAppPurchase in packPurchases) {
+				menuGroup.AddMenuItem(inAppPurchase);
 			}
 		}
 		// The restore divider is added even without IAP, but its button appears only when IAP is

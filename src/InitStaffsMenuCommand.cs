@@ -21,8 +21,8 @@ public class InitStaffsMenuCommand : AbstractCommand {
 		staffMenuGroup.AddMenuItem(new MenuDivider("STAFF_GROUP_REGULAR", "OrangeDivider"));
 		arrayList = Singleton<StaffManager>.Instance.staffGroups["STAFF_GROUP_REGULAR"] as ArrayList;
 		if (arrayList != null) {
-			foreach (Staff staff2 in arrayList) {
-				staffMenuGroup.AddMenuItem(staff2);
+			foreach (Staff staff in arrayList) {
+				staffMenuGroup.AddMenuItem(staff);
 			}
 		}
 		Singleton<MenuManager>.Instance.AddMenuGroup(staffMenuGroup);
