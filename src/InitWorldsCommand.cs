@@ -9,56 +9,35 @@ public class InitWorldsCommand : AbstractCommand {
 	}
 
 	public override void Execute() {
-		WorldManager _worldManager = Singleton<WorldManager>.Instance;
-		string key = "WORLD_1";
-		string sceneId = "BUNGALOW";
-		MenuGroup objectiveGroup;
 		List<WorldLevel> worldLevels = new List<WorldLevel>();
 		// Each level entry takes an id, two numbers and a null last argument; within a world the
 		// second number rises from the first level to the second.
 		worldLevels.Add(new WorldLevel("WORLD_1_1", 5, 2500, null));
 		worldLevels.Add(new WorldLevel("WORLD_1_2", 5, 5000, null));
 		// The first world has no unlock targets, so it is open from the start.
-		ObjectiveTarget[] targets = null;
-		_worldManager.RegisterWorld(new World(key, sceneId, worldLevels, targets, 1.5f, 1.5f, 26, 6, 9, 0));
-		WorldManager _worldManager1 = Singleton<WorldManager>.Instance;
-		string str = "WORLD_2";
-		string sceneId1 = "CASTLE";
+		Singleton<WorldManager>.Instance.RegisterWorld(new World("WORLD_1", "BUNGALOW", worldLevels, null, 1.5f, 1.5f, 26, 6, 9, 0));
 		worldLevels = new List<WorldLevel>();
 		worldLevels.Add(new WorldLevel("WORLD_2_1", 7, 4000, null));
 		worldLevels.Add(new WorldLevel("WORLD_2_2", 5, 7500, null));
 		// Unlock rule: the var named "WORLD_1" must be greater than or equal to 1 before WORLD_2
 		// opens.
-		ObjectiveTarget[] objectiveTargetArray = new ObjectiveTarget[] { new ObjectiveVarTarget("WORLD_1", 1f, ComparisonType.GREATER_THAN_OR_EQUAL, false, null, ValueDirection.FREE) };
-		_worldManager1.RegisterWorld(new World(str, sceneId1, worldLevels, objectiveTargetArray, 2f, 1.5f, 19, 12, 15, 0));
-		WorldManager _worldManager2 = Singleton<WorldManager>.Instance;
-		string str1 = "WORLD_3";
-		string sceneId2 = "POT_OF_GOLD";
+		Singleton<WorldManager>.Instance.RegisterWorld(new World("WORLD_2", "CASTLE", worldLevels, new ObjectiveTarget[] { new ObjectiveVarTarget("WORLD_1", 1f, ComparisonType.GREATER_THAN_OR_EQUAL, false, null, ValueDirection.FREE) }, 2f, 1.5f, 19, 12, 15, 0));
 		worldLevels = new List<WorldLevel>();
 		worldLevels.Add(new WorldLevel("WORLD_3_1", 9, 6000, null));
 		worldLevels.Add(new WorldLevel("WORLD_3_2", 5, 10000, null));
-		ObjectiveTarget[] objectiveTargetArray1 = new ObjectiveTarget[] { new ObjectiveVarTarget("WORLD_2", 1f, ComparisonType.GREATER_THAN_OR_EQUAL, false, null, ValueDirection.FREE) };
-		_worldManager2.RegisterWorld(new World(str1, sceneId2, worldLevels, objectiveTargetArray1, 2f, 1.5f, 19, 10, 12, 0));
-		WorldManager _worldManager3 = Singleton<WorldManager>.Instance;
-		string str2 = "WORLD_4";
-		string sceneId3 = "RUINS";
+		Singleton<WorldManager>.Instance.RegisterWorld(new World("WORLD_3", "POT_OF_GOLD", worldLevels, new ObjectiveTarget[] { new ObjectiveVarTarget("WORLD_2", 1f, ComparisonType.GREATER_THAN_OR_EQUAL, false, null, ValueDirection.FREE) }, 2f, 1.5f, 19, 10, 12, 0));
 		worldLevels = new List<WorldLevel>();
 		worldLevels.Add(new WorldLevel("WORLD_4_1", 9, 8500, null));
 		worldLevels.Add(new WorldLevel("WORLD_4_2", 5, 12500, null));
-		ObjectiveTarget[] objectiveTargetArray2 = new ObjectiveTarget[] { new ObjectiveVarTarget("WORLD_3", 1f, ComparisonType.GREATER_THAN_OR_EQUAL, false, null, ValueDirection.FREE) };
-		_worldManager3.RegisterWorld(new World(str2, sceneId3, worldLevels, objectiveTargetArray2, 2.5f, 1.5f, 19, 8, 10, 0));
-		WorldManager _worldManager4 = Singleton<WorldManager>.Instance;
-		string str3 = "WORLD_5";
-		string sceneId4 = "MINISTRY";
+		Singleton<WorldManager>.Instance.RegisterWorld(new World("WORLD_4", "RUINS", worldLevels, new ObjectiveTarget[] { new ObjectiveVarTarget("WORLD_3", 1f, ComparisonType.GREATER_THAN_OR_EQUAL, false, null, ValueDirection.FREE) }, 2.5f, 1.5f, 19, 8, 10, 0));
 		worldLevels = new List<WorldLevel>();
 		worldLevels.Add(new WorldLevel("WORLD_5_1", 10, 15000, null));
 		worldLevels.Add(new WorldLevel("WORLD_5_2", 5, 25000, null));
-		ObjectiveTarget[] objectiveTargetArray3 = new ObjectiveTarget[] { new ObjectiveVarTarget("WORLD_4", 1f, ComparisonType.GREATER_THAN_OR_EQUAL, false, null, ValueDirection.FREE) };
-		_worldManager4.RegisterWorld(new World(str3, sceneId4, worldLevels, objectiveTargetArray3, 2.5f, 1.5f, 16, 6, 9, 2));
+		Singleton<WorldManager>.Instance.RegisterWorld(new World("WORLD_5", "MINISTRY", worldLevels, new ObjectiveTarget[] { new ObjectiveVarTarget("WORLD_4", 1f, ComparisonType.GREATER_THAN_OR_EQUAL, false, null, ValueDirection.FREE) }, 2.5f, 1.5f, 16, 6, 9, 2));
 		// WORLD_6 has no level list, and unlike the others it gets a leaderboard menu group
 		// registered below.
 		Singleton<WorldManager>.Instance.RegisterWorld(new World("WORLD_6", "CLOUD_CASTLE", null, new ObjectiveTarget[] { new ObjectiveVarTarget("WORLD_5", 1f, ComparisonType.GREATER_THAN_OR_EQUAL, false, null, ValueDirection.FREE) }, 2.5f, 1.5f, 19, 6, 9, 0));
-		objectiveGroup = new MenuGroup("Missions", -1);
+		MenuGroup objectiveGroup = new MenuGroup("Missions", -1);
 		objectiveGroup.AddMenuItem(new MenuDivider("WORLD_6", "RedLargeDivider"));
 		objectiveGroup.AddMenuItem(new DataItem("LeaderboardTop"));
 		// The leaderboard id comes from the shared base id in SettingsManager, the same one used

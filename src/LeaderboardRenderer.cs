@@ -212,9 +212,6 @@ public class LeaderboardRenderer : MenuItemRenderer
 
         _ClearContents();
 
-        int MIN_SCORE_COUNT = _MIN_SCORE_COUNT;
-        int MAX_SCORE_COUNT = _MAX_SCORE_COUNT;
-
         _scores = new List<ScoreData>(scores);
         _scores.Sort(delegate(ScoreData s1, ScoreData s2)
         {
@@ -222,7 +219,7 @@ public class LeaderboardRenderer : MenuItemRenderer
             return -s1.score.CompareTo(s2.score);
         });
 
-        while (_scores.Count < MIN_SCORE_COUNT)
+        while (_scores.Count < _MIN_SCORE_COUNT)
         {
             ScoreData score = new ScoreData();
             score.userId = "";
@@ -232,7 +229,7 @@ public class LeaderboardRenderer : MenuItemRenderer
             _scores.Add(score);
         }
 
-        int maxScores = Mathf.Min(MAX_SCORE_COUNT, _scores.Count);
+        int maxScores = Mathf.Min(_MAX_SCORE_COUNT, _scores.Count);
         bool currentUserInTopScores = false;
         int currentUserIndex = -1;
 
@@ -268,7 +265,7 @@ public class LeaderboardRenderer : MenuItemRenderer
         // The full top list is drawn when the player is in it, is absent, or the list is shorter
         // than seven. Otherwise seven rows are drawn: the top 3, a separator, then a 3-row window
         // around the player.
-        if (currentUserInTopScores || currentUserIndex == -1 || _scores.Count < MAX_SCORE_COUNT)
+        if (currentUserInTopScores || currentUserIndex == -1 || _scores.Count < _MAX_SCORE_COUNT)
         {
             for (int i = 0; i < maxScores; i++)
             {

@@ -171,19 +171,19 @@ public class LogUtil:Singleton<LogUtil>
     public string GetCreateRoleInfo()
     {
         Dictionary<string, object> parameters = new Dictionary<string, object>();
-		Dictionary<string,object> parameters1 = GetRalmetorInfo();
-        AddRalmetorParameter(parameters, parameters1, "ip");
-        AddRalmetorParameter(parameters, parameters1, "ipv6");
+		Dictionary<string,object> ralmetorInfo = GetRalmetorInfo();
+        AddRalmetorParameter(parameters, ralmetorInfo, "ip");
+        AddRalmetorParameter(parameters, ralmetorInfo, "ipv6");
         parameters.Add("device_model", Singleton<VarManager>.Instance.GetVar<string>("DeviceModel"));
 
-        AddRalmetorParameter(parameters, parameters1, "os_name");
-        AddRalmetorParameter(parameters, parameters1, "os_ver");
-        AddRalmetorParameter(parameters, parameters1, "mac_addr");
+        AddRalmetorParameter(parameters, ralmetorInfo, "os_name");
+        AddRalmetorParameter(parameters, ralmetorInfo, "os_ver");
+        AddRalmetorParameter(parameters, ralmetorInfo, "mac_addr");
 
         parameters.Add("udid", Singleton<VarManager>.Instance.GetVar<string>("RalmetorUDID"));
         parameters.Add("nation", iNationCode);
 
-        AddRalmetorParameter(parameters, parameters1, "app_channel");
+        AddRalmetorParameter(parameters, ralmetorInfo, "app_channel");
         parameters.Add("app_ver", sAppVer);
 
         parameters.Add("server", sServer);
@@ -193,9 +193,7 @@ public class LogUtil:Singleton<LogUtil>
         parameters.Add("role_name", Singleton<VarManager>.Instance.GetVar<string>("NICKNAME"));
         parameters.Add("create_time", Singleton<VarManager>.Instance.GetVar<int>("ActivationTimeStamp"));
 
-        string jsonInfo = JsonWriter.Serialize(parameters);
-
-        return jsonInfo;
+        return JsonWriter.Serialize(parameters);
     }
 
     public string GetLoginInfo()
@@ -205,29 +203,29 @@ public class LogUtil:Singleton<LogUtil>
         Singleton<VarManager>.Instance.SetVar<int>("LoginTimeStamp", GetTimeStamp());
 
         Dictionary<string, object> parameters = new Dictionary<string, object>();
-		Dictionary<string, object> parameters1 = GetRalmetorInfo();
+		Dictionary<string, object> ralmetorInfo = GetRalmetorInfo();
         // Must run before the UDID is added below: a changed device id resets stats and re-reads
         // the ids, so this record already carries the new ones.
         CheckSaveData();
 
-        AddRalmetorParameter(parameters, parameters1, "ip");
-        AddRalmetorParameter(parameters, parameters1, "ipv6");
+        AddRalmetorParameter(parameters, ralmetorInfo, "ip");
+        AddRalmetorParameter(parameters, ralmetorInfo, "ipv6");
         parameters.Add("device_model", Singleton<VarManager>.Instance.GetVar<string>("DeviceModel"));
 
-        AddRalmetorParameter(parameters, parameters1, "device_height");
-        AddRalmetorParameter(parameters, parameters1, "device_width");
+        AddRalmetorParameter(parameters, ralmetorInfo, "device_height");
+        AddRalmetorParameter(parameters, ralmetorInfo, "device_width");
 
-        AddRalmetorParameter(parameters, parameters1, "os_name");
-        AddRalmetorParameter(parameters, parameters1, "os_ver");
-        AddRalmetorParameter(parameters, parameters1, "mac_addr");
+        AddRalmetorParameter(parameters, ralmetorInfo, "os_name");
+        AddRalmetorParameter(parameters, ralmetorInfo, "os_ver");
+        AddRalmetorParameter(parameters, ralmetorInfo, "mac_addr");
 
         parameters.Add("udid", Singleton<VarManager>.Instance.GetVar<string>("RalmetorUDID"));
         parameters.Add("nation", iNationCode);
 
-        AddRalmetorParameter(parameters, parameters1, "isp");
-        AddRalmetorParameter(parameters, parameters1, "network");
+        AddRalmetorParameter(parameters, ralmetorInfo, "isp");
+        AddRalmetorParameter(parameters, ralmetorInfo, "network");
 
-        AddRalmetorParameter(parameters, parameters1, "app_channel");
+        AddRalmetorParameter(parameters, ralmetorInfo, "app_channel");
         parameters.Add("app_ver", sAppVer);
 
         parameters.Add("server", sServer);
@@ -245,9 +243,7 @@ public class LogUtil:Singleton<LogUtil>
         parameters.Add("offline_money", 0);
         parameters.Add("offline_exp", 0);
 
-        string jsonInfo = JsonWriter.Serialize(parameters);
-
-        return jsonInfo;
+        return JsonWriter.Serialize(parameters);
     }
 
     void CheckSaveData()
@@ -299,9 +295,7 @@ public class LogUtil:Singleton<LogUtil>
         parameters.Add("online_time", Singleton<VarManager>.Instance.GetVar<int>("LastLogTimeStamp"));
        
 
-        string jsonInfo = JsonWriter.Serialize(parameters);
-
-        return jsonInfo;
+        return JsonWriter.Serialize(parameters);
     }
 
     void OnApplicationQuit()
@@ -317,26 +311,26 @@ public class LogUtil:Singleton<LogUtil>
     public string GetLogoutInfo()
     {
         Dictionary<string, object> parameters = new Dictionary<string, object>();
-        Dictionary<string, object> parameters1 = GetRalmetorInfo();
+        Dictionary<string, object> ralmetorInfo = GetRalmetorInfo();
 
-        AddRalmetorParameter(parameters, parameters1, "ip");
-        AddRalmetorParameter(parameters, parameters1, "ipv6");
+        AddRalmetorParameter(parameters, ralmetorInfo, "ip");
+        AddRalmetorParameter(parameters, ralmetorInfo, "ipv6");
 
         parameters.Add("device_model", Singleton<VarManager>.Instance.GetVar<string>("DeviceModel"));
-        AddRalmetorParameter(parameters, parameters1, "device_height");
-        AddRalmetorParameter(parameters, parameters1, "device_width");
+        AddRalmetorParameter(parameters, ralmetorInfo, "device_height");
+        AddRalmetorParameter(parameters, ralmetorInfo, "device_width");
 
-        AddRalmetorParameter(parameters, parameters1, "os_name");
-        AddRalmetorParameter(parameters, parameters1, "os_ver");
-        AddRalmetorParameter(parameters, parameters1, "mac_addr");
+        AddRalmetorParameter(parameters, ralmetorInfo, "os_name");
+        AddRalmetorParameter(parameters, ralmetorInfo, "os_ver");
+        AddRalmetorParameter(parameters, ralmetorInfo, "mac_addr");
 
         parameters.Add("udid", Singleton<VarManager>.Instance.GetVar<string>("RalmetorUDID"));
         parameters.Add("nation", iNationCode);
 
-        AddRalmetorParameter(parameters, parameters1, "isp");
-        AddRalmetorParameter(parameters, parameters1, "network");
+        AddRalmetorParameter(parameters, ralmetorInfo, "isp");
+        AddRalmetorParameter(parameters, ralmetorInfo, "network");
 
-        AddRalmetorParameter(parameters, parameters1, "app_channel");
+        AddRalmetorParameter(parameters, ralmetorInfo, "app_channel");
         parameters.Add("app_ver", sAppVer);
 
         parameters.Add("server", sServer);
@@ -358,17 +352,12 @@ public class LogUtil:Singleton<LogUtil>
         parameters.Add("money_sum", Singleton<VarManager>.Instance.GetVar<int>("CoinSum"));
         parameters.Add("exp_sum", 0);
 
-        string jsonInfo = JsonWriter.Serialize(parameters);
-
-        return jsonInfo;
+        return JsonWriter.Serialize(parameters);
     }
 
     public string GetNewMaxScoreInfo()
     {
-        string jsonInfo = Singleton<VarManager>.Instance.GetVar<string>("NewMaxScoreLogInfo");
-
-
-        return jsonInfo;
+        return Singleton<VarManager>.Instance.GetVar<string>("NewMaxScoreLogInfo");
     }
 
     public void SaveNewMaxScoreInfo()
@@ -429,9 +418,7 @@ public class LogUtil:Singleton<LogUtil>
     //道具获赠或使用上报信息post
     public string GetItemChangeInfo()
     {
-        string jsonInfo = Singleton<VarManager>.Instance.GetVar<string>("ItemChangeLogInfo");
-        
-        return jsonInfo;
+        return Singleton<VarManager>.Instance.GetVar<string>("ItemChangeLogInfo");
     }
 
     //iChange 金币变化的量
@@ -462,9 +449,7 @@ public class LogUtil:Singleton<LogUtil>
     //G值变化上报信息post
     public string GetGoldChangeInfo()
     {
-        string jsonInfo = Singleton<VarManager>.Instance.GetVar<string>("GoldChangeLogInfo");
-
-        return jsonInfo;
+        return Singleton<VarManager>.Instance.GetVar<string>("GoldChangeLogInfo");
     }
 
 
@@ -518,9 +503,7 @@ public class LogUtil:Singleton<LogUtil>
     //任务的领取和完成情况上报信息post
     public string GetTaskInfo()
     {
-        string jsonInfo = Singleton<VarManager>.Instance.GetVar<string>("TaskLogInfo");
-
-        return jsonInfo;
+        return Singleton<VarManager>.Instance.GetVar<string>("TaskLogInfo");
     }
 
 
@@ -605,9 +588,7 @@ public class LogUtil:Singleton<LogUtil>
     //本局结束（dungeon_number 1:任务 0:无限）信息
     public string GetLevelInfo()
     {
-        string jsonInfo = Singleton<VarManager>.Instance.GetVar<string>("LevelLogInfo");
-
-        return jsonInfo;
+        return Singleton<VarManager>.Instance.GetVar<string>("LevelLogInfo");
     }
 
     public void SavePrepaidInfo(string sPayChannel, int iYuanbao,float fCash, string sPayMethod,int itemID,string sn)
@@ -725,9 +706,7 @@ public class LogUtil:Singleton<LogUtil>
     //钻石消费信息上报信息post
     public string GetYuanbaoUseInfo()
     {
-        string jsonInfo = Singleton<VarManager>.Instance.GetVar<string>("YuanbaoUseLogInfo");
-
-        return jsonInfo;
+        return Singleton<VarManager>.Instance.GetVar<string>("YuanbaoUseLogInfo");
     }
 
     //钻石获得情况
@@ -762,8 +741,6 @@ public class LogUtil:Singleton<LogUtil>
     //钻石获取信息上报上报主题post
     public string GetYuanbaoGainInfo()
     {
-        string jsonInfo = Singleton<VarManager>.Instance.GetVar<string>("YuanbaoGainLogInfo");
-
-        return jsonInfo;
+        return Singleton<VarManager>.Instance.GetVar<string>("YuanbaoGainLogInfo");
     }
 }

@@ -137,8 +137,8 @@ public class MainStateController : BaseStateController {
         if (_isFinalTutorialPending) return false;
 
         //suppose we're looking for world 2
-        int worldIndex = Singleton<VarManager>.Instance.GetVar<int>("WORLD_2");
-        bool canAsk = (worldIndex >= 1);
+        int world2Level = Singleton<VarManager>.Instance.GetVar<int>("WORLD_2");
+        bool canAsk = (world2Level >= 1);
         if (canAsk) {
             Debug.Log("Asking For Rating");
             //do the trigger!

@@ -29,14 +29,14 @@ public class Obstacle : InGameEvent
 			{
 				if (obstacle != null)
 				{	
-					BirdController obstacleCollisionHandler = obstacle.GetComponent<BirdController>();
-					obstacleCollisionHandler.OnHit -= _HandleHit;
-					obstacleCollisionHandler.OnDestroyed -= _HandleObstaceDestroy;
+					BirdController birdController = obstacle.GetComponent<BirdController>();
+					birdController.OnHit -= _HandleHit;
+					birdController.OnDestroyed -= _HandleObstaceDestroy;
 					// On a forced stop the birds are removed with their exit animation; on a
 					// natural end they stay until hit.
 					if (natural == false)
 					{
-						obstacleCollisionHandler.InitDestroy();
+						birdController.InitDestroy();
 					}
 				}
 			}
@@ -92,9 +92,9 @@ public class Obstacle : InGameEvent
 		Singleton<EventManager>.Instance.DispatchEvent( new PowerUpEvent(PowerUpEvent.BIRD_SPAWNED) );
 		_obstacles.Add(obstacleObject);
 
-		BirdController obstacleCollisionHandler = obstacleObject.GetComponent<BirdController>();
-		obstacleCollisionHandler.OnHit += _HandleHit;
-		obstacleCollisionHandler.OnDestroyed += _HandleObstaceDestroy;
+		BirdController birdController = obstacleObject.GetComponent<BirdController>();
+		birdController.OnHit += _HandleHit;
+		birdController.OnDestroyed += _HandleObstaceDestroy;
 		
 		_EventCastDone();
 	}

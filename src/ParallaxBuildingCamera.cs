@@ -29,10 +29,10 @@ public class ParallaxBuildingCamera : ParallaxCamera
         // height.
         pos.y = height + 5;
 
-        var transform = gameObject.transform.localPosition;
+        var localPos = gameObject.transform.localPosition;
         // Offsets from the default Y are scaled by 1/distance. Example: y 33, default 13, distance
         // 2 gives 23.
-        transform.y = ((pos.y - _defaultY) / distance) + _defaultY;
-        gameObject.transform.localPosition = transform;
+        localPos.y = ((pos.y - _defaultY) / distance) + _defaultY;
+        gameObject.transform.localPosition = localPos;
     }
 }

@@ -26,9 +26,9 @@ public class ParallaxCamera : MonoBehaviour
     private void _HandleCameraMove(BaseEvent evt)
     {
         var pos = (Vector3)evt.data;
-        var transform = gameObject.transform.localPosition;
-        transform.y = ((pos.y - _defaultY) / distance) + _defaultY;
-        gameObject.transform.localPosition = transform;
+        var localPos = gameObject.transform.localPosition;
+        localPos.y = ((pos.y - _defaultY) / distance) + _defaultY;
+        gameObject.transform.localPosition = localPos;
 
         // The size is scaled toward the default by the same 1/distance, so distant layers zoom
         // less.

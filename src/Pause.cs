@@ -25,45 +25,45 @@ public class Pause : BasePopup
 
 		SubMenu subMenu = gameObject.GetComponentInChildren<SubMenu>();
 		World world = Singleton<WorldManager>.Instance.currentWorld;
-		MenuGroup measurementGroup = Singleton<WorldManager>.Instance.GetMenuGroup(world.id);
+		MenuGroup missionsGroup = Singleton<WorldManager>.Instance.GetMenuGroup(world.id);
 		// The state is set to PAUSE before the menu is built.
 		Singleton<StateManager>.Instance.state = "PAUSE";
 		
 		// When the world has no stored menu group, one is built from up to three active missions,
 		// a divider and a diploma.
-		if (measurementGroup == null) {
-			measurementGroup = new MenuGroup("Missions", -1);
+		if (missionsGroup == null) {
+			missionsGroup = new MenuGroup("Missions", -1);
 			
-			measurementGroup.AddMenuItem(new MenuDivider(world.id, "RedLargeDivider"));
+			missionsGroup.AddMenuItem(new MenuDivider(world.id, "RedLargeDivider"));
 
 			int numberOfActiveMissions = 0;
 
 			if (Singleton<MissionManager>.Instance.GetMissionByVarName(world.id + "ActiveMission1") != null) {
-				measurementGroup.AddMenuItem(new ActiveMission(world.id + "ActiveMission1", "ActiveMission"));
+				missionsGroup.AddMenuItem(new ActiveMission(world.id + "ActiveMission1", "ActiveMission"));
 				++numberOfActiveMissions;
 			}
 			
 			if (Singleton<MissionManager>.Instance.GetMissionByVarName(world.id + "ActiveMission2") != null) {
-				measurementGroup.AddMenuItem(new ActiveMission(world.id + "ActiveMission2", "ActiveMission"));
+				missionsGroup.AddMenuItem(new ActiveMission(world.id + "ActiveMission2", "ActiveMission"));
 				++numberOfActiveMissions;
 			}
 			
 			if (Singleton<MissionManager>.Instance.GetMissionByVarName(world.id + "ActiveMission3") != null) {
-				measurementGroup.AddMenuItem(new ActiveMission(world.id + "ActiveMission3", "ActiveMission"));
+				missionsGroup.AddMenuItem(new ActiveMission(world.id + "ActiveMission3", "ActiveMission"));
 				++numberOfActiveMissions;
 			}
 
 			// With no active missions, the world-completed text is shown.
 			if (numberOfActiveMissions <= 0) {
-				measurementGroup.AddMenuItem(new MenuTextItem(LanguageManager.Gets("WORLD_COMPLETEDDESCRIPTION").Replace("{CURRENT_WORLD_NAME}", world.GetName()), "TextItem"));
+				missionsGroup.AddMenuItem(new MenuTextItem(LanguageManager.Gets("WORLD_COMPLETEDDESCRIPTION").Replace("{CURRENT_WORLD_NAME}", world.GetName()), "TextItem"));
 			}
 			
 			
-			measurementGroup.AddMenuItem(new DiplomaItem(world.id, "BricksEarned"));
+			missionsGroup.AddMenuItem(new DiplomaItem(world.id, "BricksEarned"));
 			
-			subMenu.CreateSubMenu(measurementGroup);
+			subMenu.CreateSubMenu(missionsGroup);
 		} else {
-			subMenu.CreateSubMenu(measurementGroup);
+			subMenu.CreateSubMenu(missionsGroup);
 		}
 		// Sized once now, since the first reposition may already have happened.
 		_HandleTableUpdate();

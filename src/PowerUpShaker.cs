@@ -12,14 +12,14 @@ public class PowerUpShaker : Shaker
 		// Perk IDs are the identifiers we're using for the shaker events.
 		string varId = evt.data as string;
 		
-		// Determine the higher damping value than the native perk damping.
-		int dampingStep = VarManager.Instance.GetVar<int>(varId);
+		// The power-up's level; a higher level raises the shake.
+		int level = VarManager.Instance.GetVar<int>(varId);
 		
 		// Level 0 keeps the base amount; level 2 triples it and adds 0.2 s to the duration.
-		_shakeAmount *= (dampingStep + 1);
+		_shakeAmount *= (level + 1);
 		
 		// Extend duration of power up shaking depending on the level.
-		_duration += 0.1f * dampingStep;
+		_duration += 0.1f * level;
 		
 		base.StartEffect(evt);
 	}
