@@ -195,8 +195,8 @@ public class RewardStage : Singleton<RewardStage>
             return;
         }
         // Clamp to the LV3 cap. Example: cap 100, current 90, +25 sets the bar to 100.
-        var x = VarManager.Instance.GetVar<float>("ENERGY_FOR_REWARD_STAGE") + energy;
-        float toProgress = x > SettingsManager.Instance.rewardStageEnergyLv3 ? SettingsManager.Instance.rewardStageEnergyLv3 : x;
+        var newEnergy = VarManager.Instance.GetVar<float>("ENERGY_FOR_REWARD_STAGE") + energy;
+        float toProgress = newEnergy > SettingsManager.Instance.rewardStageEnergyLv3 ? SettingsManager.Instance.rewardStageEnergyLv3 : newEnergy;
         if (needAnimate)
         {
             // The animated path goes through the "changeEnergy" tween. That tween calls
@@ -314,8 +314,8 @@ public class RewardStage : Singleton<RewardStage>
             return;
         }
 
-        var x = VarManager.Instance.GetVar<float>("ENERGY_FOR_REWARD_STAGE") + energyProgress;
-        float toProgress = x > SettingsManager.Instance.rewardStageEnergyLv3 ? SettingsManager.Instance.rewardStageEnergyLv3 : x;
+        var newEnergy = VarManager.Instance.GetVar<float>("ENERGY_FOR_REWARD_STAGE") + energyProgress;
+        float toProgress = newEnergy > SettingsManager.Instance.rewardStageEnergyLv3 ? SettingsManager.Instance.rewardStageEnergyLv3 : newEnergy;
         VarManager.Instance.SetVar<float>("ENERGY_FOR_REWARD_STAGE", toProgress);
 
         _UpdateProgressDisplay(toProgress);
@@ -341,10 +341,10 @@ public class RewardStage : Singleton<RewardStage>
 
     void _UpdateProgressDisplayCallback(float progress) {
         _UpdateProgressDisplay(progress);
-        // A is the bar fraction from 0 to 1. The red bar only ever turns on here. It is turned off
-        // in _Reset and _EndRewardStage.
-        var A = progress / SettingsManager.Instance.rewardStageEnergyLv3;
-        if (terminating && A < SettingsManager.Instance.flashBar) {
+        // barFraction is the bar fraction from 0 to 1. The red bar only ever turns on here. It is
+        // turned off in _Reset and _EndRewardStage.
+        var barFraction = progress / SettingsManager.Instance.rewardStageEnergyLv3;
+        if (terminating && barFraction < SettingsManager.Instance.flashBar) {
             _redEnergy.SetActive(true);
         }
     }
@@ -498,9 +498,9 @@ public class RewardStage : Singleton<RewardStage>
         // one last brick, then clears the flag and announces REWARD_STAGE_LAST_BRICK.
         if (!_noGoldenBrick && evt.data != null)
         {
-            var b = (Brick) evt.data;
-            _ChangeBrickStateForRewardStage(b);
-            _currentBrickInStage = b;
+            var brick = (Brick) evt.data;
+            _ChangeBrickStateForRewardStage(brick);
+            _currentBrickInStage = brick;
             if (!_inStage)
             {
                 _noGoldenBrick = true;
@@ -745,9 +745,9 @@ public class RewardStage : Singleton<RewardStage>
             return;
         }
         // handle special bricks(become golden...)
-        int num = brick.coinsWorth;
-        VarManager.Instance.AddToVar<int>("CoinsEarned", num);
-        VarManager.Instance.AddToVar<int>("CoinsEarnedInCheckpoins", num);
+        int coins = brick.coinsWorth;
+        VarManager.Instance.AddToVar<int>("CoinsEarned", coins);
+        VarManager.Instance.AddToVar<int>("CoinsEarnedInCheckpoins", coins);
 
         GameObject go = WBTools.FindChildByName(brick.gameObject, "freezeFragment");
         if (go != null) {

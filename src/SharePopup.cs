@@ -102,11 +102,10 @@ public class SharePopup : BasePopup {
   }
 
   private void _SaveToCameraRoll() {
-    bool bSaved = true;
     // The hh in the format is a 12-hour clock with no AM/PM marker.
     string name = "99Bricks_" + System.DateTime.Now.ToString("MMddyy_hhmmss");
 
-    bSaved = EtceteraAndroid.saveImageToGallery(_screenshotPath, name);
+    bool bSaved = EtceteraAndroid.saveImageToGallery(_screenshotPath, name);
 
     if (bSaved) {
       UILabel saveLabel = _cameraRollButton.GetComponentInChildren<UILabel>();

@@ -16,14 +16,13 @@ public class SubMenu : MonoBehaviour
         int i = 0;
         foreach (DataItem menuItem in menuGroup.menuItems)
         {
-            GameObject itemGO = null;
             if (menuItem is MenuDataItem && !((MenuDataItem)menuItem).isActive)
             {
                 continue;
             }
             string iconResource = Singleton<ResourceManager>.Instance.GetResourceByName(menuItem.id);
 
-            itemGO = NGUITools.AddChild(gameObject, (GameObject)Resources.Load(iconResource, typeof(GameObject)));
+            GameObject itemGO = NGUITools.AddChild(gameObject, (GameObject)Resources.Load(iconResource, typeof(GameObject)));
             // The layer is set before the null check, so a failed prefab load throws here instead
             // of logging the warning.
             WBTools.SetLayerRecursively(itemGO, gameObject.layer);

@@ -109,32 +109,32 @@ public class SunRays : MonoBehaviour
             }
         }
         
-        Hashtable _GUIArgs  = new Hashtable();
-        _GUIArgs.Add("from", alphaFactor);
+        Hashtable tweenArgs  = new Hashtable();
+        tweenArgs.Add("from", alphaFactor);
         // Fade in and fade out both use 0.8 as full visibility; the rays never reach alpha factor
         // 1.
-        _GUIArgs.Add("to", 0.8f);
-        _GUIArgs.Add("time", 0.4f);
-        _GUIArgs.Add("onupdate", "_UpdateAlphaTween");
-        _GUIArgs.Add("onupdatetarget", gameObject);
-        _GUIArgs.Add("easetype", iTween.EaseType.linear);
+        tweenArgs.Add("to", 0.8f);
+        tweenArgs.Add("time", 0.4f);
+        tweenArgs.Add("onupdate", "_UpdateAlphaTween");
+        tweenArgs.Add("onupdatetarget", gameObject);
+        tweenArgs.Add("easetype", iTween.EaseType.linear);
         
-        iTween.ValueTo(gameObject, _GUIArgs);
+        iTween.ValueTo(gameObject, tweenArgs);
     }
     
     public void FadeOut()
     {
-        Hashtable _GUIArgs  = new Hashtable();
-        _GUIArgs.Add("from", 0.8f);
-        _GUIArgs.Add("to", 0.0f);
-        _GUIArgs.Add("time", 0.4f);
-        _GUIArgs.Add("onupdate", "_UpdateAlphaTween");
-        _GUIArgs.Add("onupdatetarget", gameObject);
-        _GUIArgs.Add("oncomplete", "_CompleteFadeOut");
-        _GUIArgs.Add("oncompletetarget", gameObject);
-        _GUIArgs.Add("easetype", iTween.EaseType.linear);
+        Hashtable tweenArgs  = new Hashtable();
+        tweenArgs.Add("from", 0.8f);
+        tweenArgs.Add("to", 0.0f);
+        tweenArgs.Add("time", 0.4f);
+        tweenArgs.Add("onupdate", "_UpdateAlphaTween");
+        tweenArgs.Add("onupdatetarget", gameObject);
+        tweenArgs.Add("oncomplete", "_CompleteFadeOut");
+        tweenArgs.Add("oncompletetarget", gameObject);
+        tweenArgs.Add("easetype", iTween.EaseType.linear);
         
-        iTween.ValueTo(gameObject, _GUIArgs);
+        iTween.ValueTo(gameObject, tweenArgs);
     }
     
     void _UpdateAlphaTween(float val)

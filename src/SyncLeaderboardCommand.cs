@@ -35,19 +35,19 @@ public class SyncLeaderboardCommand : AbstractCommand {
 		if (Singleton<LeaderboardManager>.Instance.currentUser != null) {
 			// Unequal values mean the last synced score differs from local; equal values skip the
 			// check entirely.
-			int num = Singleton<LeaderboardManager>.Instance.GetLastSynchedScore(this._leaderboardId);
+			int lastSyncedScore = Singleton<LeaderboardManager>.Instance.GetLastSynchedScore(this._leaderboardId);
 			// The float var is truncated to int, e.g. 1234.9 becomes 1234.
-			int num2 = (int)Singleton<VarManager>.Instance.GetVar<float>(this._varName);
-			if (num != num2) {
+			int localScore = (int)Singleton<VarManager>.Instance.GetVar<float>(this._varName);
+			if (lastSyncedScore != localScore) {
 				Debug.Log("Last registered posted score and local score for leaderboard [" + this._leaderboardId + "] not equal, checking GameCenter scores...");
 				string id = Singleton<LeaderboardManager>.Instance.currentUser.id;
 				// A null score array reports nothing, not even a first score.
 				if (scores != null) {
 					foreach (ScoreData scoreData in scores) {
 						if (scoreData.userId == id) {
-							if (scoreData.score < num2) {
-								Debug.Log("\n\n--------------------\n\nWe should report a new highscore!\nHigscore in GC: " + scoreData.score + "\nHighscore local: " + num2 + "\n\n--------------------\n\n");
-								Singleton<LeaderboardManager>.Instance.ReportScore(this._leaderboardId, num2);
+							if (scoreData.score < localScore) {
+								Debug.Log("\n\n--------------------\n\nWe should report a new highscore!\nHigscore in GC: " + scoreData.score + "\nHighscore local: " + localScore + "\n\n--------------------\n\n");
+								Singleton<LeaderboardManager>.Instance.ReportScore(this._leaderboardId, localScore);
 							}
 							// Once the player's entry is found it stops, whether or not it
 							// reported.
@@ -55,8 +55,8 @@ public class SyncLeaderboardCommand : AbstractCommand {
 						}
 					}
 					// No entry for this user, so the local score is sent as a first score.
-					Debug.Log("\n\n--------------------\n\nWe should report a first highscore!\nHighscore local: " + num2 + "\n\n--------------------\n\n");
-					Singleton<LeaderboardManager>.Instance.ReportScore(this._leaderboardId, num2);
+					Debug.Log("\n\n--------------------\n\nWe should report a first highscore!\nHighscore local: " + localScore + "\n\n--------------------\n\n");
+					Singleton<LeaderboardManager>.Instance.ReportScore(this._leaderboardId, localScore);
 				}
 			}
 		}
