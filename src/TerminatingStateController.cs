@@ -173,11 +173,10 @@ public class TerminatingStateController : BaseStateController
     void OnUpdateBubbleLeft(float value)
     {
         UISprite sprite = _dyingBubbleLeft.GetComponent<UISprite>();
-        float tmp = 1.0f;
         float currentEnergy = Singleton<VarManager>.Instance.GetVar<float>("ENERGY_FOR_REWARD_STAGE");
         // Alpha falls as the energy rises. For example, energy 30 of a level-3 threshold of 60
         // gives 0.5 × 0.15 = 0.075. It is clamped to 0 once the threshold is passed.
-        tmp = 1.0f - currentEnergy / Singleton<SettingsManager>.Instance.rewardStageEnergyLv3;
+        float tmp = 1.0f - currentEnergy / Singleton<SettingsManager>.Instance.rewardStageEnergyLv3;
         if (tmp < 0)
         {
             tmp = 0;
@@ -189,9 +188,8 @@ public class TerminatingStateController : BaseStateController
     void OnUpdateBubbleRight(float value)
     {
         UISprite sprite = _dyingBubbleRight.GetComponent<UISprite>();
-        float tmp = 1.0f;
         float currentEnergy = Singleton<VarManager>.Instance.GetVar<float>("ENERGY_FOR_REWARD_STAGE");
-        tmp = 1.0f - currentEnergy / Singleton<SettingsManager>.Instance.rewardStageEnergyLv3;
+        float tmp = 1.0f - currentEnergy / Singleton<SettingsManager>.Instance.rewardStageEnergyLv3;
         if (tmp < 0)
         {
             tmp = 0;

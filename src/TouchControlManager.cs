@@ -238,8 +238,7 @@ public class TouchControlManager : MonoBehaviour
 	
 	private void _SetBrickPositionWithRule1(Vector2 fingerPos, Vector2 deltaMove)
 	{
-		float yDiff = 0;
-		yDiff = _SetYPosWithRule1(fingerPos, deltaMove);
+		float yDiff = _SetYPosWithRule1(fingerPos, deltaMove);
 		
 		// While moving down, horizontal movement is suppressed so a downward drag does not shift
 		// the brick sideways.

@@ -196,8 +196,7 @@ public class TowerLevelManager : Singleton<TowerLevelManager> {
     public int GetCurrentCoinReward() {
         // Worked example: 10 bricks, coinCheckpoint 2, addition 1, increment 0.5 and TowerLevel 3
         // gives round(10*2*(1+2*0.5)) = 40.
-        int reward = Mathf.RoundToInt(BrickManager.Instance.brickCountOfLastTowerLevel * SettingsManager.Instance.coinCheckpoint * (SettingsManager.Instance.coinCheckpointAddition + (VarManager.Instance.GetVar<int>("TowerLevel") - 1) * SettingsManager.Instance.coinCheckpointAdditionInc));
-        return reward;
+        return Mathf.RoundToInt(BrickManager.Instance.brickCountOfLastTowerLevel * SettingsManager.Instance.coinCheckpoint * (SettingsManager.Instance.coinCheckpointAddition + (VarManager.Instance.GetVar<int>("TowerLevel") - 1) * SettingsManager.Instance.coinCheckpointAdditionInc));
     }
 
     public void OnLevelUp(float heightDiff) {
@@ -278,8 +277,7 @@ public class TowerLevelManager : Singleton<TowerLevelManager> {
         TowerLevel lastTowerLevel = _towerLevels[_towerLevels.Count-1];
         // Each looped level is taller than the last defined one by offset times loopIncrease, and
         // reuses its coin reward.
-        TowerLevel newTowerLevel = new TowerLevel("LEVEL_LOOP" + offset, level, lastTowerLevel.heightNeeded + offset * lastTowerLevel.loopIncrease, lastTowerLevel.coinReward, 0);
-        return newTowerLevel;
+        return new TowerLevel("LEVEL_LOOP" + offset, level, lastTowerLevel.heightNeeded + offset * lastTowerLevel.loopIncrease, lastTowerLevel.coinReward, 0);
     }
 
     /// <summary>

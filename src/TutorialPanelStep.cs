@@ -120,7 +120,7 @@ public class TutorialPanelStep : TutorialStep {
 		}
 	}
 	
-	private void _HandlePanelOnClose(TextBubble tutorialPanel) {
+	private void _HandlePanelOnClose(TextBubble textBubble) {
 		_TutorialStepDone();
 	}
 	

@@ -11,8 +11,8 @@ public class TutorialShowDottedLineStep : TutorialPanelStep {
 	public override void StartStep() {
 		base.StartStep();
 		
-		GameObject prefab = Singleton<ResourceManager>.Instance.InstantiateByName("TUTORIAL_DOTTED_LINE", new Vector3(3.5f, 10, 5), null);
+		GameObject dottedLine = Singleton<ResourceManager>.Instance.InstantiateByName("TUTORIAL_DOTTED_LINE", new Vector3(3.5f, 10, 5), null);
 		// TutorialRemoveDottedLineStep finds the line by this name.
-		prefab.name = "dottedLine";
+		dottedLine.name = "dottedLine";
 	}
 }

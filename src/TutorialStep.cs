@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class TutorialStep : MonoBehaviour {
 	
-	public delegate void TutorialStepHandler(TutorialStep tutorialPanel);
+	public delegate void TutorialStepHandler(TutorialStep tutorialStep);
 	
 	public event TutorialStepHandler OnTutorialStepDone;
 	

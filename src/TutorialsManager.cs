@@ -155,7 +155,7 @@ public class TutorialsManager : Singleton<TutorialsManager> {
     public void StartTutorials () {
         // Needs a current tutorial; with none, this call throws.
         currentTutorial.Enable();
-        GameObject touchArea = new GameObject();
+        GameObject stepsContainer = new GameObject();
         Singleton<BrickManager>.Instance.PauseSpawn();
 
         _tutorialWizardContainer = new GameObject();
@@ -168,7 +168,7 @@ public class TutorialsManager : Singleton<TutorialsManager> {
 
         _currentStepIndex = 0;
 
-        _tutorialSteps = currentTutorial.GetSteps(touchArea, _tutorialWizard);
+        _tutorialSteps = currentTutorial.GetSteps(stepsContainer, _tutorialWizard);
 
         Singleton<EventManager>.Instance.AddEventListener(TextBubbleEvent.OPEN_COMPLETED, _HandleTextBubbleOpened);
         Singleton<EventManager>.Instance.AddEventListener(TextBubbleEvent.CLOSE_COMPLETED, _HandleTextBubbleClosed);
@@ -201,7 +201,7 @@ public class TutorialsManager : Singleton<TutorialsManager> {
         }
     }
 
-    private void _HandleTutorialStepDone (TutorialStep tutorialPanel) {
+    private void _HandleTutorialStepDone (TutorialStep tutorialStep) {
         // Moves to the next step until the last one is done; the last one completes the tutorial.
         if (_currentStepIndex < _tutorialSteps.Count - 1)
         {

@@ -91,8 +91,7 @@ public class WindController : MonoBehaviour {
         // With _force 2 and variance 0.75, the force runs from 1.25 at phase 0 up to 2 at phase 1.
         _forcePerHit.x = (_force - _forceVariance) + _forceVariance * _windFase;
 
-        float height = Singleton<VarManager>.Instance.GetVar<float>("Height");
-        float baseY = height;
+        float baseY = Singleton<VarManager>.Instance.GetVar<float>("Height");
         float unit = 1f/_RAYS_PER_UNIT;
         // Only two rows are cast per step; the index wraps at 30, so the full area is rescanned
         // every 15 physics steps.

@@ -186,22 +186,21 @@ public class ZoomCamera : MonoBehaviour
                     targetViewHeight = _minSize;
                 }
 
-                float newX = targetViewHeight - _zoomedOutPaddingBottom - 1;
-                setTransform(targetViewHeight, newX);
+                float newY = targetViewHeight - _zoomedOutPaddingBottom - 1;
+                setTransform(targetViewHeight, newY);
 
             }
             else
             {
-                // Follows the top of the tower. The value is a Y position despite its name, and it
-                // never drops below _minY.
-                float newX = bheight - _minSize + Singleton<SettingsManager>.Instance.cameraTopOffset;
+                // Follows the top of the tower. The value never drops below _minY.
+                float newY = bheight - _minSize + Singleton<SettingsManager>.Instance.cameraTopOffset;
 
-                if (newX < _minY)
+                if (newY < _minY)
                 {
-                    newX = _minY;
+                    newY = _minY;
                 }
 			
-                setTransform(_minSize, newX);
+                setTransform(_minSize, newY);
             }
         }
     }
@@ -265,9 +264,9 @@ public class ZoomCamera : MonoBehaviour
         {
             _cameraPos = value;
 
-            var transform = gameObject.transform.localPosition;
-            transform.y = _cameraPos.y;
-            gameObject.transform.localPosition = transform;
+            var localPosition = gameObject.transform.localPosition;
+            localPosition.y = _cameraPos.y;
+            gameObject.transform.localPosition = localPosition;
             // Z of the stored vector carries the orthographic size, not a depth.
             camera.orthographicSize = _cameraPos.z;
 
@@ -281,18 +280,17 @@ public class ZoomCamera : MonoBehaviour
             Singleton<EventManager>.Instance.DispatchEvent(new CameraEvent(CameraEvent.MOVE, _cameraPos));
 			
             // Publishes the bottom edge of the view: centre Y minus the half-height.
-            Singleton<VarManager>.Instance.SetVar<float>("CameraHeight", transform.y - camera.orthographicSize);
+            Singleton<VarManager>.Instance.SetVar<float>("CameraHeight", localPosition.y - camera.orthographicSize);
         }
     }
 
     private void scaleBackgroundUp(float pos, float ortSize)
     {
-        float posX = pos + ortSize;
-        float size = ortSize;
+        float topY = pos + ortSize;
 
         // Example: size 14 and y 14 give scaleX 3 and scaleY 3.
-        float scaleX = Mathf.Ceil(size / 10.0f) + 1;
-        float scaleY = Mathf.Ceil(posX / 20.0f) + 1;
+        float scaleX = Mathf.Ceil(ortSize / 10.0f) + 1;
+        float scaleY = Mathf.Ceil(topY / 20.0f) + 1;
 
         // Grows only during a tween; shrinking waits for the tween's end.
         if (_prevScaleX < scaleX || _prevScaleY < scaleY)
@@ -303,11 +301,10 @@ public class ZoomCamera : MonoBehaviour
 
     private void scaleBackgroundDown(float pos, float ortSize)
     {
-        float posX = pos + ortSize;
-        float size = ortSize;
+        float topY = pos + ortSize;
 
-        float scaleX = Mathf.Ceil(size / 10.0f) + 1;
-        float scaleY = Mathf.Ceil(posX / 20.0f) + 1;
+        float scaleX = Mathf.Ceil(ortSize / 10.0f) + 1;
+        float scaleY = Mathf.Ceil(topY / 20.0f) + 1;
 
         scaleTo(scaleX, scaleY);
     }
