@@ -15,8 +15,6 @@ public class CharacterStaff : MonoBehaviour {
 		EventManager.Instance.AddEventListener("SelectedStaff", _HandleStaffChange);
 		
 		_HandleStaffChange(null);
-		
-		_destroyPreviousAnimation = StaffManager.Instance.selectedStaff != null;
     }
 	
 	private void OnDestroy()
