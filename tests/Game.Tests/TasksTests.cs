@@ -75,14 +75,19 @@ public class TasksTests
 		Assert.Equal(1, _vars.GetVar<int>("Diamond"));
 	}
 
+	static void StartVitality()
+	{
+		VitalityManager vitality = new GameObject("Vitality").AddComponent<VitalityManager>();
+		vitality.timeCountLabel = new GameObject("TimeCount").AddComponent<UILabel>();
+		Engine.Frame();
+	}
+
 	[Fact]
 	public void VitalityIsSpentPerGameAndOneComesBackTenMinutesAfterTheLastChange()
 	{
 		_vars.SetVar("VITALITY", 3);
 		_vars.SetVar("DEC_VITALITY_TIME", DateTime.Now.AddMinutes(-10).ToString(CultureInfo.InvariantCulture));
-		VitalityManager vitality = new GameObject("Vitality").AddComponent<VitalityManager>();
-		vitality.timeCountLabel = new GameObject("TimeCount").AddComponent<UILabel>();
-		Engine.Frame();
+		StartVitality();
 		Assert.Equal(4, _vars.GetVar<int>("VITALITY"));
 		_events.DispatchEvent(new GameEvent(GameEvent.START_GAME));
 		Assert.Equal(3, _vars.GetVar<int>("VITALITY"));
@@ -93,9 +98,7 @@ public class TasksTests
 	{
 		_vars.SetVar("VITALITY", 1);
 		_vars.SetVar("DEC_VITALITY_TIME", DateTime.Now.AddMinutes(-25).ToString(CultureInfo.InvariantCulture));
-		VitalityManager vitality = new GameObject("Vitality").AddComponent<VitalityManager>();
-		vitality.timeCountLabel = new GameObject("TimeCount").AddComponent<UILabel>();
-		Engine.Frame();
+		StartVitality();
 		Assert.Equal(3, _vars.GetVar<int>("VITALITY"));
 		// Saved as five minutes ago, so a restart goes on with the five minutes left.
 		DateTime saved = DateTime.Parse(_vars.GetVar<string>("DEC_VITALITY_TIME"), CultureInfo.InvariantCulture);
