@@ -25,6 +25,13 @@ public class DailyTaskButton : MonoBehaviour {
         }
 	}
 
+    void OnDestroy() {
+        if (Singleton<EventManager>.exists)
+        {
+            Singleton<EventManager>.Instance.RemoveEventListener(_needWorldName + "UnlockShown", _HandleTargetWorldUnlocked);
+        }
+    }
+
     /// <summary>
     /// One-shot handler: it unregisters itself first so a repeated unlock event does nothing more.
     /// </summary>

@@ -51,9 +51,7 @@ public class GameStateController : BaseStateController {
             if (Singleton<TaskManager>.Instance.EndGame()) {
                 Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.GAME_OVER));
                 _gameOverFlag = true;
-                // GAME_OVER is dispatched again here when the task is completed.
                 if (Singleton<TaskManager>.Instance.CompleteTask()) {
-                    Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.GAME_OVER));
                     Singleton<StateManager>.Instance.state = "PLACE_ROOF";
                 }
                 else {

@@ -586,12 +586,15 @@ public class GameTests : IDisposable
 		Assert.True(RunUntil(() => Singleton<WorldManager>.Instance.currentWorld.unlockShown));
 		Click("DailyTaskButton");
 		Click("StartTaskButton");
+		int gameOvers = 0;
+		Singleton<EventManager>.Instance.AddEventListener(GameEvent.GAME_OVER, evt => gameOvers++);
 		Assert.True(RunUntil(() => Singleton<BrickManager>.Instance.currentBrick != null));
 		while (State == "GAME" || State == "INTRO")
 		{
 			Drop();
 		}
 		Assert.True(RunUntil(() => State == "BASK"));
+		Assert.Equal(1, gameOvers);
 		Engine.RunSeconds(2);
 		Click("ContinueButton");
 		Assert.True(RunUntil(() => GameObject.Find("TaskReward(Clone)") != null));
